@@ -1,0 +1,35 @@
+using Norlebex.MobileApps.Core;
+using Norlebex.MobileApps.Core.Presentation.Localization;
+using Norlebex.MobileApps.UserInterface.Analytics;
+using Norlebex.MobileApps.UserInterface.Common;
+
+namespace Norlebex.MobileApps.UserInterface.Settings.Help.Support
+{
+    /// <summary>
+    /// Support screen. Its only behaviour is logging a visit on Start.
+    /// </summary>
+    public sealed class SupportViewModel : ViewModelBase
+    {
+        readonly ITranslationManager _translationManager;
+        readonly IDefaultAnalyticsLogger _analyticsLogger;
+
+        public SupportViewModel(ITranslationManager translationManager, IDefaultAnalyticsLogger analyticsLogger)
+        {
+            _translationManager = Guard.ArgumentNotNull(translationManager, nameof(translationManager));
+            _analyticsLogger = Guard.ArgumentNotNull(analyticsLogger, nameof(analyticsLogger));
+        }
+
+        public override void Start()
+        {
+            base.Start();
+
+            // Logged after base startup, once per Start call.
+            _analyticsLogger.LogScreen(AnalyticScreen.SupportScreen);
+        }
+
+        public ITranslationManager TranslationManager
+        {
+            get { return _translationManager; }
+        }
+    }
+}

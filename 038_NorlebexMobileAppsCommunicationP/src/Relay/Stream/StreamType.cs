@@ -1,0 +1,14 @@
+namespace Norlebex.MobileApps.CommunicationProvider.Relay.Stream
+{
+    public enum StreamType
+    {
+        /// <summary>
+        /// Declared first, so an unset stream type reads as Unknown.
+        /// </summary>
+        Unknown,
+        A2dp,
+        HandsFreeProfile,
+        Jack,
+        Euro
+    }
+}

@@ -1,0 +1,23 @@
+namespace Norlebex.MobileApps.Model.Common
+{
+	/// <summary>
+	/// One side, or both sides to denote the action should be applied to.
+	/// </summary>
+	public enum ActionSide
+	{
+		/// <summary>
+		/// Denotes left.
+		/// </summary>
+		Left = 0,
+
+		/// <summary>
+		/// Denotes right.
+		/// </summary>
+		Right,
+
+		/// <summary>
+		/// Denotes both sides.
+		/// </summary>
+		Both
+	}
+}

@@ -1,0 +1,18 @@
+namespace Norlebex.MobileApps.Model.Common
+{
+	/// <summary>
+	/// One single side.
+	/// </summary>
+	public enum Side
+	{
+		/// <summary>
+		/// Left side.
+		/// </summary>
+		Left,
+
+		/// <summary>
+		/// Right side.
+		/// </summary>
+		Right
+	}
+}

@@ -1,0 +1,28 @@
+namespace Norlebex.MobileApps.Model.Common
+{
+	/// <summary>
+	/// One or more sides.
+	/// </summary>
+	public enum Sides
+	{
+		/// <summary>
+		/// No side.
+		/// </summary>
+		NotSet,
+
+		/// <summary>
+		/// One side, either left or right.
+		/// </summary>
+		Left,
+
+		/// <summary>
+		/// One side, either right or left.
+		/// </summary>
+		Right,
+
+		/// <summary>
+		/// Both sides, left and right.
+		/// </summary>
+		Both
+	}
+}

@@ -1,0 +1,14 @@
+namespace Norlebex.MobileApps.Model.Communication
+{
+	/// <summary>
+	/// NotConnected is the default value, 0.
+	/// </summary>
+	public enum DeviceConnectionState
+	{
+		NotConnected,
+		WaitingForConnectivity,
+		Connecting,
+		Reconnecting,
+		Connected
+	}
+}

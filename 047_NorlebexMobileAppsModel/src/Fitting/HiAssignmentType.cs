@@ -1,0 +1,14 @@
+namespace Norlebex.MobileApps.Model.Fitting
+{
+	public enum HiAssignmentType
+	{
+		/// <summary>
+		/// Unknown is the default value, 0.
+		/// </summary>
+		Unknown,
+		Monaural,
+		Binaural,
+		Cros,
+		Incompatible
+	}
+}

@@ -1,0 +1,14 @@
+namespace Norlebex.MobileApps.Model.Fitting
+{
+	public enum StreamingProgramAccessType
+	{
+		/// <summary>
+		/// Unknown is the default value, 0.
+		/// </summary>
+		Unknown,
+		EasyIComPlug,
+		EasyIComFm,
+		EasyIComA2Dp,
+		EasyIComHfp
+	}
+}

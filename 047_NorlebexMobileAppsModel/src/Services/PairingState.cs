@@ -1,0 +1,13 @@
+namespace Norlebex.MobileApps.Model.Services
+{
+	public enum PairingState
+	{
+		/// <summary>
+		/// InProgress is the default value, 0.
+		/// </summary>
+		InProgress,
+		Successful,
+		Cancelled,
+		Failed
+	}
+}

@@ -1,0 +1,14 @@
+namespace Norlebex.MobileApps.Model.Streamer
+{
+	public enum BatteryState
+	{
+		/// <summary>
+		/// Unknown is the default value, 0.
+		/// </summary>
+		Unknown,
+		VeryLow,
+		Low,
+		Medium,
+		Full
+	}
+}

@@ -1,0 +1,16 @@
+namespace Norlebex.MobileApps.Model.Streaming
+{
+    /// <summary>
+    /// Unknown is the default value; new stream types belong at the end.
+    /// </summary>
+    public enum StreamType
+    {
+        Unknown,
+        A2dp,
+        HandsFreeProfile,
+        Jack,
+        Euro,
+        TvLink,
+        RemoteMic
+    }
+}

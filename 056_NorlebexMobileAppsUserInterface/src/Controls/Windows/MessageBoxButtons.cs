@@ -1,0 +1,19 @@
+namespace Norlebex.MobileApps.UserInterface.Controls.Windows
+{
+    /// <summary>
+    /// The dialog's button set, which decides which MessageBoxResult values can come back.
+    /// </summary>
+    public enum MessageBoxButtons
+    {
+        Ok,
+        OkCancel,
+        RetryCancel,
+        Cancel,
+        ContinueRetryCancel,
+        YesNo,
+        YesNoCancel,
+        RightLeft,
+        RightLeftCancel,
+        Custom
+    }
+}

@@ -1,0 +1,14 @@
+namespace Norlebex.MobileApps.UserInterface.ViewModels.Settings.AccessoryConnectivity
+{
+    public enum HiConnectivityState
+    {
+        /// <summary>
+        /// Absent means no instrument on that side, so it cannot be tested; Unknown means the side
+        /// is present but has not been answered yet.
+        /// </summary>
+        Absent,
+        Unknown,
+        NotConnected,
+        Connected
+    }
+}

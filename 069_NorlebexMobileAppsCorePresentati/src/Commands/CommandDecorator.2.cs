@@ -1,0 +1,9 @@
+namespace Norlebex.MobileApps.Core.Presentation.Commands
+{
+    /// <summary>
+    /// Shorthand for a decorator whose second type argument is fixed to object.
+    /// </summary>
+    public sealed class CommandDecorator<TTargetParam> : CommandDecorator<TTargetParam, object>
+    {
+    }
+}

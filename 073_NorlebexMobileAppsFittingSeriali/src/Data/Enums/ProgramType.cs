@@ -1,0 +1,55 @@
+namespace Norlebex.MobileApps.FittingSerialization.Data.Enums
+{
+    /// <summary>
+    /// Explicit numbers; serialized data depends on them, so keep them when adding types.
+    /// </summary>
+    public enum ProgramType
+    {
+        Undefined = 0,
+        Auto = 1,
+        Mute = 2,
+        SpeechInQuiet = 3,
+        SpeechTvIComFmMic = 4,
+        SpeechTvIComMic = 5,
+        SpeechInNoise = 6,
+        SpeechInVeryLoudNoise = 7,
+        Music = 8,
+        MusicIComMic = 9,
+        MusicFmMic = 10,
+        Phone = 11,
+        PhoneTCoilMic = 12,
+        PhoneClickNTalkMic = 13,
+        SchoolFmMic = 14,
+        CalmSituationFm = 15,
+        PhoneFmMic = 16,
+        TvFmMic = 17,
+        ComfortInNoise = 18,
+        ManualDirection = 19,
+        ReverberantRoomQuiet = 20,
+        Custom = 21,
+        TvTCoilMic = 22,
+        PublicBuildingsTCoilMic = 23,
+        Measurement = 24,
+        NoProgram = 25,
+        ComfortInVeryLoudNoise = 26,
+        PhoneICom = 27,
+        AutoStereoZoom = 28,
+        BinauralWindNoiseCanceller = 29,
+        ScenarioTest = 30,
+        SpeechInNoiseWithOmniNoiseFloor = 31,
+        MuteProgram = 32,
+        Quiet = 33,
+        ReverberantSpeech = 34,
+        InCar = 35,
+        Car = 36,
+        Conv1On1 = 37,
+        ConvInSmallGroup = 38,
+        ConvInLargeGroup = 39,
+        ConvInNoise = 40,
+        CrosMute = 41,
+        CrosOmni = 42,
+        CrosBf = 43,
+        CrosBinBf = 44,
+        NoiseNoSpeech = 45
+    }
+}

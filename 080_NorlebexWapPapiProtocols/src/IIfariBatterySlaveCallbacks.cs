@@ -1,0 +1,14 @@
+namespace Norlebex.Wap.Papi.Protocols
+{
+    using IfariBattery;
+    
+    /// <summary>
+    /// Battery request callbacks; answer each through the matching Send method on sender.
+    /// </summary>
+    public interface IIfariBatterySlaveCallbacks : Common.IProtocolCtrlCallbacks
+    {
+        void EnableChargerTestModeReq(IIfariBatterySlave sender, EnableChargerTestModeReq msg);
+        void GetGasGaugeMonitoringStateReq(IIfariBatterySlave sender, GetGasGaugeMonitoringStateReq msg);
+        void CheckChargerStatusReq(IIfariBatterySlave sender, CheckChargerStatusReq msg);
+    }
+}

@@ -1,0 +1,14 @@
+namespace Norlebex.Wap.Papi.Protocols
+{
+    using IfariBluetooth;
+    
+    /// <summary>
+    /// Bluetooth request callbacks; reply through sender with the request's sequence id.
+    /// </summary>
+    public interface IIfariBluetoothSlaveCallbacks : Common.IProtocolCtrlCallbacks
+    {
+        void EnableTestModeReq(IIfariBluetoothSlave sender, EnableTestModeReq msg);
+        void ClearPairingTableReq(IIfariBluetoothSlave sender, ClearPairingTableReq msg);
+        void AddToPairingTableReq(IIfariBluetoothSlave sender, AddToPairingTableReq msg);
+    }
+}

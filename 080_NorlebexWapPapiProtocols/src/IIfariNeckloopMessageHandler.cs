@@ -1,0 +1,16 @@
+namespace Norlebex.Wap.Papi.Protocols
+{
+    using IfariNeckloop;
+    
+    /// <summary>
+    /// Neckloop message dispatch; a false result means the message was not handled here.
+    /// </summary>
+    public interface IIfariNeckloopMessageHandler
+    {
+        bool TryHandleIsNeckloopPluggedReq(IsNeckloopPluggedReq msg);
+        bool TryHandleSelfTuningReq(SelfTuningReq msg);
+
+        bool TryHandleIsNeckloopPluggedRsp(IsNeckloopPluggedRsp msg);
+        bool TryHandleSelfTuningRsp(SelfTuningRsp msg);
+    }
+}

@@ -1,0 +1,13 @@
+namespace Norlebex.Wap.Papi.Protocols
+{
+    using IfariNeckloop;
+    
+    /// <summary>
+    /// Neckloop request callbacks; reply through sender.
+    /// </summary>
+    public interface IIfariNeckloopSlaveCallbacks : Common.IProtocolCtrlCallbacks
+    {
+        void IsNeckloopPluggedReq(IIfariNeckloopSlave sender, IsNeckloopPluggedReq msg);
+        void SelfTuningReq(IIfariNeckloopSlave sender, SelfTuningReq msg);
+    }
+}

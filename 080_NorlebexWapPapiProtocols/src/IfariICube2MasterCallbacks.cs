@@ -1,0 +1,12 @@
+using Norlebex.Wap.Papi.Protocols.Common;
+using Norlebex.Wap.Papi.Protocols;
+
+namespace Norlebex.Wap.Papi.Protocols
+{
+    /// <summary>
+    /// This empty class satisfies both callback interfaces so it can be registered.
+    /// </summary>
+    public class IfariICube2MasterCallbacks : IIfariICube2MasterCallbacks, IProtocolCtrlCallbacks
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Norlebex.Wap.Papi.Lib
+{
+    public interface IExceptionFactory
+    {
+        Exception CreateCommunicationException(string message, Exception inner = null);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Norlebex.Wap.Papi.LinkLayer
+{
+    public enum ClientRunState
+    {
+        NotRunning,
+        TryRun,
+        Running,
+        ShuttingDown
+    }
+}
