@@ -10,7 +10,7 @@ namespace Norlebex.Wap.Papi.Protocols
     /// Master side of the accessory protocol: sends the set-requests and matches the responses to
     /// pending requests by sequence ID.
     /// </summary>
-    public class AccessoryMaster : ProtocolCtrlBase, IAccessoryMaster
+    public class AccessoryMaster : ProtocolCtrlBase, IAccessoryMaster, IAccessoryMessageHandler
     {
         #region Fields
         /// <summary>

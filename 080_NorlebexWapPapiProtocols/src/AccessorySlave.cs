@@ -12,7 +12,7 @@ namespace Norlebex.Wap.Papi.Protocols
     /// callbacks, which answer by calling the Send...Rsp methods with the request's sequence ID.
     /// </summary>
     public class AccessorySlave : ProtocolCtrlBase,
-        IAccessorySlave
+        IAccessorySlave, IAccessoryMessageHandler
     {
         #region Fields
         readonly List<IAccessorySlaveCallbacks> _callbacksPool = new List<IAccessorySlaveCallbacks>();

@@ -136,7 +136,7 @@ namespace Norlebex.Wap.Papi.Protocols
                 Network.WriteUInt16(stream, itemId);
 
                 /* value */
-                BaseTypesSerialization.CreateDynamicArrayWriter(
+                BaseTypesSerialization.CreateDynamicArrayWriter<UInt32, byte>(
                     Network.WriteUInt32,
                     Network.WriteUInt8
                     )(stream, value);
@@ -204,7 +204,7 @@ namespace Norlebex.Wap.Papi.Protocols
                 BaseTypesSerialization.WriteEnum8(stream, result);
 
                 /* value */
-                BaseTypesSerialization.CreateDynamicArrayWriter(
+                BaseTypesSerialization.CreateDynamicArrayWriter<UInt32, byte>(
                     Network.WriteUInt32,
                     Network.WriteUInt8
                     )(stream, value);

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using EngMarconi;
+using static Norlebex.Wap.Papi.Protocols.EngMarconi;
 using Norlebex.Wap.Papi.LinkLayer;
 using Norlebex.Wap.Papi.Lib;
 using Norlebex.Wap.Papi.Protocols.Common;

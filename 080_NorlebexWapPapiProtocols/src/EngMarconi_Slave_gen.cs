@@ -1,5 +1,4 @@
-using EngMarconi;
-using Norlebex.Wap.Papi.Base;
+using static Norlebex.Wap.Papi.Protocols.EngMarconi;
 using Norlebex.Wap.Papi.Protocols.Common;
 using System;
 

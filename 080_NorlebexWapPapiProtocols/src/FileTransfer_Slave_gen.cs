@@ -1,5 +1,4 @@
-using FileTransfer;
-using Norlebex.Wap.Papi.Base;
+using static Norlebex.Wap.Papi.Protocols.FileTransfer;
 using Norlebex.Wap.Papi.Protocols.Common;
 using System;
 

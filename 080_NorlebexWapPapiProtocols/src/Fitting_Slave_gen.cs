@@ -1,5 +1,4 @@
-using Fitting;
-using Norlebex.Wap.Papi.Base;
+using static Norlebex.Wap.Papi.Protocols.Fitting;
 using Norlebex.Wap.Papi.Protocols.Common;
 using System;
 

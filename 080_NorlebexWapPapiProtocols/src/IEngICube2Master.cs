@@ -1,5 +1,4 @@
-using EngICube2;
-using Norlebex.Wap.Papi.Base;
+using static Norlebex.Wap.Papi.Protocols.EngICube2;
 using Norlebex.Wap.Papi.Protocols.Common;
 
 namespace Norlebex.Wap.Papi.Protocols 

@@ -1,5 +1,4 @@
-using EngNanoCom;
-using Norlebex.Wap.Papi.Base;
+using static Norlebex.Wap.Papi.Protocols.EngNanoCom;
 using Norlebex.Wap.Papi.Protocols.Common;
 
 namespace Norlebex.Wap.Papi.Protocols 

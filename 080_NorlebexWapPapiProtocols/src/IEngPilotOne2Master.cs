@@ -1,5 +1,4 @@
-using EngPilotOne2;
-using Norlebex.Wap.Papi.Base;
+using static Norlebex.Wap.Papi.Protocols.EngPilotOne2;
 using Norlebex.Wap.Papi.Protocols.Common;
 
 namespace Norlebex.Wap.Papi.Protocols 

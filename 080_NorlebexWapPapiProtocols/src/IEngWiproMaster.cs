@@ -1,5 +1,4 @@
-using EngWipro;
-using Norlebex.Wap.Papi.Base;
+using static Norlebex.Wap.Papi.Protocols.EngWipro;
 using Norlebex.Wap.Papi.Protocols.Common;
 using System;
 

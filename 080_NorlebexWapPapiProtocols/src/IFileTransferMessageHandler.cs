@@ -1,4 +1,3 @@
-using Norlebex.Wap.Papi.Base;
 
 namespace Norlebex.Wap.Papi.Protocols
 {

@@ -1,5 +1,4 @@
-using IfariAudio;
-using Norlebex.Wap.Papi.Base;
+using static Norlebex.Wap.Papi.Protocols.IfariAudio;
 using Norlebex.Wap.Papi.Protocols.Common;
 using System;
 

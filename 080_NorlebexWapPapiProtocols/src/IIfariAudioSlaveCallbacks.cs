@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariAudio;
+    using static Norlebex.Wap.Papi.Protocols.IfariAudio;
 
     /// <summary>
     /// Callback set for the audio feature; each method receives a decoded request plus the slave

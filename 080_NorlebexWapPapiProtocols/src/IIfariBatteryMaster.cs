@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariBattery;
+    using static Norlebex.Wap.Papi.Protocols.IfariBattery;
     
     /// <summary>
     /// Master side of the battery feature: each send returns a pending request that resolves to the

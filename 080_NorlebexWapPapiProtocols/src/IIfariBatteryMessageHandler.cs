@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariBattery;
+    using static Norlebex.Wap.Papi.Protocols.IfariBattery;
     
     /// <summary>
     /// Dispatch table for battery messages; each method returns whether the given message was

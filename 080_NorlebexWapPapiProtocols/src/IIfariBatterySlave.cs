@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariBattery;
+    using static Norlebex.Wap.Papi.Protocols.IfariBattery;
     
     /// <summary>
     /// Slave side of the battery feature; every response echoes the request's sequenceId so the

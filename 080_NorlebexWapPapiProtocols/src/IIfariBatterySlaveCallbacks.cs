@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariBattery;
+    using static Norlebex.Wap.Papi.Protocols.IfariBattery;
     
     /// <summary>
     /// Battery request callbacks; answer each through the matching Send method on sender.

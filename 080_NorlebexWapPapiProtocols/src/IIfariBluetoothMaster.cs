@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariBluetooth;
+    using static Norlebex.Wap.Papi.Protocols.IfariBluetooth;
     
     /// <summary>
     /// Master side of the Bluetooth feature; each call returns a pending response with its own

@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariBluetooth;
+    using static Norlebex.Wap.Papi.Protocols.IfariBluetooth;
     
     /// <summary>
     /// Bluetooth message dispatch; a false result means the message was not handled here.

@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariBluetooth;
+    using static Norlebex.Wap.Papi.Protocols.IfariBluetooth;
     
     /// <summary>
     /// Bluetooth responses carry only the sequence id and an execution result.

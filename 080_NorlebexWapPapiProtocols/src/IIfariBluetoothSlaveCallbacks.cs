@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariBluetooth;
+    using static Norlebex.Wap.Papi.Protocols.IfariBluetooth;
     
     /// <summary>
     /// Bluetooth request callbacks; reply through sender with the request's sequence id.

@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariComPilot2;
+    using static Norlebex.Wap.Papi.Protocols.IfariComPilot2;
     
     /// <summary>
     /// ComPilot2 responses; every one echoes the request's sequenceId.

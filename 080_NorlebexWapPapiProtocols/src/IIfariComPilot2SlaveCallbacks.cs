@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariComPilot2;
+    using static Norlebex.Wap.Papi.Protocols.IfariComPilot2;
     
     /// <summary>
     /// ComPilot2 request callbacks; reply through sender.

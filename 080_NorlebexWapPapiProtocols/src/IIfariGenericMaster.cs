@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariGeneric;
+    using static Norlebex.Wap.Papi.Protocols.IfariGeneric;
     
     /// <summary>
     /// Production-data requests; the data travels as an opaque byte array.

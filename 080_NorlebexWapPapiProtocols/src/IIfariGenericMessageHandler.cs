@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariGeneric;
+    using static Norlebex.Wap.Papi.Protocols.IfariGeneric;
     
     /// <summary>
     /// Generic message dispatch; a false result means the message was not handled here.

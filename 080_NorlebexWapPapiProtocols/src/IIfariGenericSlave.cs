@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariGeneric;
+    using static Norlebex.Wap.Papi.Protocols.IfariGeneric;
     
     /// <summary>
     /// Generic responses; GetProductionDataRsp returns the stored bytes along with the result.

@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariGeneric;
+    using static Norlebex.Wap.Papi.Protocols.IfariGeneric;
     
     /// <summary>
     /// Generic request callbacks; reply through sender with the matching response.

@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariICube2;
+    using static Norlebex.Wap.Papi.Protocols.IfariICube2;
     
     /// <summary>
     /// Same button and LED contract as ComPilot2, but using the types of the IfariICube2 namespace.

@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariICube2;
+    using static Norlebex.Wap.Papi.Protocols.IfariICube2;
     
     /// <summary>
     /// ICube2 responses; every one echoes the request's sequenceId.

@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariICube2;
+    using static Norlebex.Wap.Papi.Protocols.IfariICube2;
     
     /// <summary>
     /// ICube2 request callbacks; reply through sender.

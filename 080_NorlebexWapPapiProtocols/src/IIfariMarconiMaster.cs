@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariMarconi;
+    using static Norlebex.Wap.Papi.Protocols.IfariMarconi;
     
     /// <summary>
     /// Radio test requests; each one completes with its own response type.

@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariMarconi;
+    using static Norlebex.Wap.Papi.Protocols.IfariMarconi;
     
     /// <summary>
     /// Marconi message dispatch; requests and responses each have a matching handler.

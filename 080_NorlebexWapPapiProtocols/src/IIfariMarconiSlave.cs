@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariMarconi;
+    using static Norlebex.Wap.Papi.Protocols.IfariMarconi;
     
     /// <summary>
     /// Marconi responses; every one echoes the request's sequenceId so the master can pair them.

@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariMarconi;
+    using static Norlebex.Wap.Papi.Protocols.IfariMarconi;
     
     /// <summary>
     /// Marconi request callbacks; reply through sender with the matching Send method and the same

@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariNanoCom;
+    using static Norlebex.Wap.Papi.Protocols.IfariNanoCom;
     
     /// <summary>
     /// NanoCom button and LED requests; the LED test takes only a color, with no LED id or

@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariNanoCom;
+    using static Norlebex.Wap.Papi.Protocols.IfariNanoCom;
     
     /// <summary>
     /// NanoCom message dispatch, one method per request and response type.

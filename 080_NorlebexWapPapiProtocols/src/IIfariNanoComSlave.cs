@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariNanoCom;
+    using static Norlebex.Wap.Papi.Protocols.IfariNanoCom;
     
     /// <summary>
     /// NanoCom responses; every one echoes the request's sequenceId.

@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariNanoCom;
+    using static Norlebex.Wap.Papi.Protocols.IfariNanoCom;
     
     /// <summary>
     /// NanoCom request callbacks; reply through sender.

@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariNeckloop;
+    using static Norlebex.Wap.Papi.Protocols.IfariNeckloop;
     
     /// <summary>
     /// Neckloop requests; self tuning depends on the given HibanVersion.

@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariNeckloop;
+    using static Norlebex.Wap.Papi.Protocols.IfariNeckloop;
     
     /// <summary>
     /// Neckloop message dispatch; a false result means the message was not handled here.

@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariNeckloop;
+    using static Norlebex.Wap.Papi.Protocols.IfariNeckloop;
     
     /// <summary>
     /// Neckloop responses; the tuning result returns capacity and resistance as single bytes.

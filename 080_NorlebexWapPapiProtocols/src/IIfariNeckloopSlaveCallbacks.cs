@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariNeckloop;
+    using static Norlebex.Wap.Papi.Protocols.IfariNeckloop;
     
     /// <summary>
     /// Neckloop request callbacks; reply through sender.

@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariPilotOne2;
+    using static Norlebex.Wap.Papi.Protocols.IfariPilotOne2;
     
     /// <summary>
     /// PilotOne2 button and LED requests; the LED test cycles at switchingTimeMs milliseconds.

@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariPilotOne2;
+    using static Norlebex.Wap.Papi.Protocols.IfariPilotOne2;
     
     /// <summary>
     /// PilotOne2 message dispatch, one method per request and response type.

@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariPilotOne2;
+    using static Norlebex.Wap.Papi.Protocols.IfariPilotOne2;
     
     /// <summary>
     /// PilotOne2 responses; every one echoes the request's sequenceId.

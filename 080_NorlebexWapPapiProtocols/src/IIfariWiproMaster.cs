@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariWipro;
+    using static Norlebex.Wap.Papi.Protocols.IfariWipro;
     
     /// <summary>
     /// Wipro radio test requests; the ping repetition count is a single byte, so 0 to 255.

@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using IfariWipro;
+    using static Norlebex.Wap.Papi.Protocols.IfariWipro;
     
     /// <summary>
     /// Wipro message dispatch; requests and responses each have a handler.

@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using IfariWipro;
+    using static Norlebex.Wap.Papi.Protocols.IfariWipro;
     
     /// <summary>
     /// Wipro responses; the ping response also reports success.

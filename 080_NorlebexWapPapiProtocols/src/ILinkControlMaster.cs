@@ -1,7 +1,7 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
     using Norlebex.Wap.Papi.Protocols.Common;
-    using LinkControl;
+    using static Norlebex.Wap.Papi.Protocols.LinkControl;
     
     /// <summary>
     /// Master end of link control, which opens and closes the per-feature links; unlike the other

@@ -1,6 +1,6 @@
 namespace Norlebex.Wap.Papi.Protocols
 {
-    using LinkControl;
+    using static Norlebex.Wap.Papi.Protocols.LinkControl;
     
     /// <summary>
     /// The only request the slave can start is a ping.

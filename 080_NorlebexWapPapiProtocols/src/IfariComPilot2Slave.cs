@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Norlebex.Wap.Papi.LinkLayer;
 using Norlebex.Wap.Papi.Protocols.Common;
-using Norlebex.Wap.Papi.Sessions;
 using Norlebex.Wap.Papi.Lib;
 
 namespace Norlebex.Wap.Papi.Protocols

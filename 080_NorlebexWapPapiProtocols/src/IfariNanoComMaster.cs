@@ -7,17 +7,6 @@ using Norlebex.Wap.Papi.Protocols.Common;
 namespace Norlebex.Wap.Papi.Protocols
 {
     /// <summary>
-    /// Controlling side: sends requests and hands back a pending object that later receives the
-    /// matching response.
-    /// </summary>
-    public interface IIfariNanoComMaster
-    {
-        IPendingScalarRequest<IfariNanoCom.EnableButtonTestModeRsp> SendEnableButtonTestModeReq(int timeout, bool enable);
-        IPendingScalarRequest<IfariNanoCom.GetButtonPressStateRsp> SendGetButtonPressStateReq(int timeout, IfariNanoCom.ButtonId buttonId);
-        IPendingScalarRequest<IfariNanoCom.LedTestRsp> SendLedTestReq(int timeout, bool enable, IfariNanoCom.Color color);
-    }
-
-    /// <summary>
     /// Accepts only response messages. Incoming requests are rejected with false, and HandleMessage
     /// then logs them as spurious.
     /// </summary>

@@ -7,17 +7,6 @@ using Norlebex.Wap.Papi.Protocols.Common;
 namespace Norlebex.Wap.Papi.Protocols
 {
     /// <summary>
-    /// Device side: answers requests. The caller supplies the sequence id taken from the request
-    /// being answered.
-    /// </summary>
-    public interface IIfariNanoComSlave
-    {
-        void SendEnableButtonTestModeRsp(ushort sequenceId, IfariNanoCom.ExecuteResult executeResult);
-        void SendGetButtonPressStateRsp(ushort sequenceId, IfariNanoCom.ExecuteResult executeResult, bool pressed);
-        void SendLedTestRsp(ushort sequenceId, IfariNanoCom.ExecuteResult executeResult);
-    }
-
-    /// <summary>
     /// Accepts only request messages and forwards each one to every registered callback. Responses
     /// are rejected with false.
     /// </summary>

@@ -9,7 +9,7 @@ namespace Norlebex.Wap.Papi.Protocols
    /// <summary>
    /// Incorporates a protocol (en)coder/decoder plus a message dispatcher for the 'papi_cl/server' peer of the 'IfariNeckloop' protocol.
    /// </summary>
-   public class IfariNeckloopMaster : Norlebex.Wap.Papi.Protocols.Common.ProtocolCtrlBase, IIfariNeckloopMaster
+   public class IfariNeckloopMaster : Norlebex.Wap.Papi.Protocols.Common.ProtocolCtrlBase, IIfariNeckloopMaster, IIfariNeckloopMessageHandler
     {
      private readonly List<IIfariNeckloopMasterCallbacks> _callbacksPool = new List<IIfariNeckloopMasterCallbacks>();
 

@@ -9,7 +9,7 @@ namespace Norlebex.Wap.Papi.Protocols
  /// <summary>
  /// Incorporates a protocol (en)coder/decoder plus a message dispatcher for the 'hearing client/manager' peer of the 'IfariNeckloop' protocol.
  /// </summary>
- public class IfariNeckloopSlave : Norlebex.Wap.Papi.Protocols.Common.ProtocolCtrlBase, IIfariNeckloopSlave
+ public class IfariNeckloopSlave : Norlebex.Wap.Papi.Protocols.Common.ProtocolCtrlBase, IIfariNeckloopSlave, IIfariNeckloopMessageHandler
   {
    private readonly List<IIfariNeckloopSlaveCallbacks> _callbacksPool = new List<IIfariNeckloopSlaveCallbacks>();
 

@@ -5,7 +5,7 @@ namespace Norlebex.Wap.Papi.Protocols
     using Norlebex.Wap.Papi.Lib;
     using Norlebex.Wap.Papi.LinkLayer;
     using Norlebex.Wap.Papi.Protocols.Common;
-    using Format = Norlebex.Wap.Papi.Lib.Format;
+    using Format = Norlebex.Wap.Papi.Format;
 
     public static class IfariPilotOne2
     {

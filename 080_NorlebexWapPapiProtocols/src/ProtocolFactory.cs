@@ -4,7 +4,6 @@ namespace Norlebex.Wap.Papi.Protocols
     using Lib;
     using LinkLayer;
     using Protocols.Common;
-    using Protocols.Lyric3;
 
     /// <summary>
     /// Factory for sub-protocol handlers. Every interface handled by Create also appears in

@@ -5,35 +5,6 @@ using Norlebex.Wap.Papi.Protocols.Common;
 
 namespace Norlebex.Wap.Papi.Protocols {
 
-	/// <summary>
-	/// Each message the protocol can receive has a TryHandle method. Returning false makes
-	/// HandleMessage log the message as spurious.
-	/// </summary>
-	public interface IRelayAisControlMessageHandler {
-		bool TryHandleGetAllAisReq( RelayAisControl.GetAllAisReq m);
-		bool TryHandleGetAisNameReq( RelayAisControl.GetAisNameReq m);
-		bool TryHandleGetAisSourceReq( RelayAisControl.GetAisSourceReq m);
-		bool TryHandleAisSourceActivateReq( RelayAisControl.AisSourceActivateReq m);
-		bool TryHandleAisSourceDeactivateReq( RelayAisControl.AisSourceDeactivateReq m);
-		bool TryHandlePhoneCallActionReq( RelayAisControl.PhoneCallActionReq m);
-		bool TryHandleAisVolumeUpReq( RelayAisControl.AisVolumeUpReq m);
-		bool TryHandleAisVolumeDownReq( RelayAisControl.AisVolumeDownReq m);
-		bool TryHandleIsStreamingEnabledReq( RelayAisControl.IsStreamingEnabledReq m);
-		bool TryHandleGetAllAisRsp( RelayAisControl.GetAllAisRsp m);
-		bool TryHandleGetAisNameRsp( RelayAisControl.GetAisNameRsp m);
-		bool TryHandleGetAisSourceRsp( RelayAisControl.GetAisSourceRsp m);
-		bool TryHandleAisSourceActivateRsp( RelayAisControl.AisSourceActivateRsp m);
-		bool TryHandleAisSourceDeactivateRsp( RelayAisControl.AisSourceDeactivateRsp m);
-		bool TryHandlePhoneCallActionRsp( RelayAisControl.PhoneCallActionRsp m);
-		bool TryHandleAisVolumeUpRsp( RelayAisControl.AisVolumeUpRsp m);
-		bool TryHandleAisVolumeDownRsp( RelayAisControl.AisVolumeDownRsp m);
-		bool TryHandleIsStreamingEnabledRsp( RelayAisControl.IsStreamingEnabledRsp m);
-		bool TryHandleAisChangeInd( RelayAisControl.AisChangeInd m);
-		bool TryHandleAisStateChangeInd( RelayAisControl.AisStateChangeInd m);
-		bool TryHandleBTMaxDeviceInd( RelayAisControl.BTMaxDeviceInd m);
-		bool TryHandleStreamingEnabledInd( RelayAisControl.StreamingEnabledInd m);
-	}
-
 
 	public static class RelayAisControl {
 

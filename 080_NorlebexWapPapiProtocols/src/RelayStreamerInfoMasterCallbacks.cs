@@ -1,6 +1,4 @@
-using Norlebex.Wap.Papi.Utils;
 using Norlebex.Wap.Papi.Protocols.Common;
-using Norlebex.Wap.Papi.Conversion;
 
 namespace Norlebex.Wap.Papi.Protocols
 {

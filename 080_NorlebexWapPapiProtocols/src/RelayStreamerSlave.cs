@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Norlebex.Wap.Papi.Lib;
 using Norlebex.Wap.Papi.LinkLayer;
 using Norlebex.Wap.Papi.Protocols.Common;
-using Norlebex.Wap.Papi.Protocols.Events;
 
 namespace Norlebex.Wap.Papi.Protocols
 {

@@ -1,6 +1,3 @@
-using Norlebex.Wap.Papi.Conversion;
-using Norlebex.Wap.Papi.Protocols.Requests;
-using Norlebex.Wap.Papi.Protocols.Responses;
 using Norlebex.Wap.Papi.Protocols.Common;
 
 namespace Norlebex.Wap.Papi.Protocols

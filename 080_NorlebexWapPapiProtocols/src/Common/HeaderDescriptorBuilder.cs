@@ -6,14 +6,14 @@ namespace Norlebex.Wap.Papi.Protocols.Common
     /// <summary>
     /// Allows building a simple string with field values of a header via a fluent interface.
     /// </summary>
-    public class HeaderDescriptorBuilder
+    public partial class HeaderDescriptorBuilder
     {
         /// <summary>
         /// Adds a header field to the descriptor.
         /// </summary>
         /// <param name="name">Name of the header field.</param>
         /// <param name="value">Value of the header field.</param>
-        public void Add(string name, object value)
+        public HeaderDescriptorBuilder Add(string name, object value)
         {
             // A separator goes before every field except the first, giving output such as "a=1,
             // b=2".
@@ -25,6 +25,7 @@ namespace Norlebex.Wap.Papi.Protocols.Common
             // Invariant culture keeps numbers formatted the same on every locale; a null value
             // prints as "<null>".
             _sb.AppendFormat(CultureInfo.InvariantCulture, "{0}={1}", name, value ?? "<null>");
+            return this;
         }
 
 

@@ -7,7 +7,7 @@ namespace Norlebex.Wap.Papi.Protocols.Common
     /// Collects list-message fragments keyed by an int; PendingMessagesCount is the number of keys
     /// that still have fragments.
     /// </summary>
-    public class ListMessageAccumulator<MessageT, ItemT> where MessageT : class, IListMessage<ItemT>
+    public partial class ListMessageAccumulator<MessageT, ItemT> where MessageT : class, IListMessage<ItemT>
     {
         public int PendingMessagesCount { get { return _fragments.Count; } }
 

@@ -4,12 +4,6 @@ using Norlebex.Wap.Papi.Lib;
 
 namespace Norlebex.Wap.Papi.Protocols.Common
 {
-    public interface IPendingScalarRequest<ValueT>
-        : IPendingRequest
-    {
-        ValueT Get();
-    }
-
     /// <summary>
     /// A request that completes with one response value or with an error, optionally after a
     /// timeout.

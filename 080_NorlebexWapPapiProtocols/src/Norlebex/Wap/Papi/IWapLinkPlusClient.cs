@@ -3,7 +3,7 @@ using System.Threading;
 
 using Norlebex.Wap.Papi.Protocols;
 using Norlebex.Wap.Papi.LinkLayer;
-using Norlebex.Wap.Papi.Protocols.LinkControl;
+using static Norlebex.Wap.Papi.Protocols.LinkControl;
 using Norlebex.Wap.Papi.Protocols.Common;
 
 

@@ -70,7 +70,7 @@ namespace Norlebex.Wap.Papi.Lib
         /// <param name="log">Used for logging purposes.</param>
         /// <param name="sender">Passed as value only to the callback.</param>
         /// <param name="eventArgs">Passed as value only to the callback.</param>
-        public static void Notify<T>(EventHandler<T> handler, ILog log, object sender, T eventArgs) where T : EventArgs
+        public static void Notify<T>(this EventHandler<T> handler, ILog log, object sender, T eventArgs) where T : EventArgs
         {
             Guard.ArgumentNotNull(log, "log");
 

@@ -3,7 +3,7 @@ using System.Linq;
 
 using Norlebex.Wap.Papi.Lib;
 using Norlebex.Wap.Papi.Protocols.Common;
-using Norlebex.Wap.Papi.Protocols.LinkControl;
+using static Norlebex.Wap.Papi.Protocols.LinkControl;
 
 namespace Norlebex.Wap.Papi.LinkLayer
 {

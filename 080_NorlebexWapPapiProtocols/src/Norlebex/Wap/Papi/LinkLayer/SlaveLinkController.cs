@@ -6,7 +6,7 @@ namespace Norlebex.Wap.Papi.LinkLayer
     using Lib;
     using Protocols;
     using Protocols.Common;
-    using Protocols.LinkControl;
+    using static Norlebex.Wap.Papi.Protocols.LinkControl;
 
 
     /// <summary>

@@ -1,0 +1,6 @@
+namespace Norlebex.Wap.Papi.Protocols.Common
+{
+    public interface IProtocolCtrlCallbacks
+    {
+    }
+}
