@@ -19,7 +19,7 @@ namespace Norlebex.MobileApps.Library.IoC
         {
             // Rejects a null container at construction so no forwarding call can later fail on a
             // missing target.
-            _container = Core.Guard.ArgumentNotNull(container, "container");
+            _container = Norlebex.MobileApps.Core.Guard.ArgumentNotNull(container, "container");
         }
 
         #region IContainer Members

@@ -104,5 +104,9 @@ namespace Norlebex.MobileApps.Core
 
     public class EventHandlerFactory : IEventHandlerFactory
     {
+        public TDelegate CreateHandlerFromAction<TDelegate, TEventArgs>(System.Action<object, TEventArgs> action) where TEventArgs : System.EventArgs
+        {
+            return (TDelegate) (object) System.Delegate.CreateDelegate(typeof(TDelegate), action, "Invoke");
+        }
     }
 }

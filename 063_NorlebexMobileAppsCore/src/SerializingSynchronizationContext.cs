@@ -65,10 +65,10 @@ namespace Norlebex.MobileApps.Core
         /// </summary>
         private void EnsureMainThread()
         {
-            if (!DeviceMainThreadDispatcher.IsCurrentThreadMain)
+            if (!MainThreadDispatcher.IsCurrentThreadMain)
             {
                 Console.WriteLine("Not Main Thread {0}", DebugStackTracer.GetTrace());
-                DeviceMainThreadDispatcher.Crash();
+                Environment.Exit(1);
                 throw new Exception("Not on main thread!");
             }
         }

@@ -555,34 +555,34 @@ namespace Norlebex.MobileApps.FittingSerialization
         private static void Write(Norlebex.MobileApps.FittingSerialization.Data.DataTypes.FittingConfiguration obj, ProtoWriter dest)
         {
             Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType hiAssignmentType = obj.HiAssignmentType;
-            // NotAssigned is the default and is not written; a reader that sees no field 2 leaves
+            // Unknown is the default and is not written; a reader that sees no field 2 leaves
             // HiAssignmentType at its default.
-            if (hiAssignmentType != Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.NotAssigned)
+            if (hiAssignmentType != Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Unknown)
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType type = hiAssignmentType;
-                // The wire numbers are fixed here: NotAssigned 0, Sophisticated 1, Simple 2,
-                // Generic 3, Key8 4. Reordering the enum must not change these numbers, or saved
+                // The wire numbers are fixed here: Unknown 0, Monaural 1, Binaural 2,
+                // Cros 3, Incompatible 4. Reordering the enum must not change these numbers, or saved
                 // data is read back as a different type.
                 switch (type)
                 {
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.NotAssigned:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Unknown:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
 
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Sophisticated:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Monaural:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
 
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Simple:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Binaural:
                         ProtoWriter.WriteInt32(2, dest);
                         break;
 
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Generic:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Cros:
                         ProtoWriter.WriteInt32(3, dest);
                         break;
 
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Key8:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Incompatible:
                         ProtoWriter.WriteInt32(4, dest);
                         break;
 
@@ -640,29 +640,29 @@ namespace Norlebex.MobileApps.FittingSerialization
                             obj = configuration;
                         }
                         int assignmentValue = source.ReadInt32();
-                        // This must mirror the writer's mapping: 0 NotAssigned, 1 Sophisticated, 2
-                        // Simple, 3 Generic, 4 Key8. Any other number throws, so unknown
+                        // This must mirror the writer's mapping: 0 Unknown, 1 Monaural, 2
+                        // Binaural, 3 Cros, 4 Incompatible. Any other number throws, so unknown
                         // assignment types are rejected, not defaulted.
                         switch (assignmentValue)
                         {
                             case 0:
-                                hiAssignmentType = Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.NotAssigned;
+                                hiAssignmentType = Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Unknown;
                                 break;
 
                             case 1:
-                                hiAssignmentType = Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Sophisticated;
+                                hiAssignmentType = Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Monaural;
                                 break;
 
                             case 2:
-                                hiAssignmentType = Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Simple;
+                                hiAssignmentType = Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Binaural;
                                 break;
 
                             case 3:
-                                hiAssignmentType = Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Generic;
+                                hiAssignmentType = Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Cros;
                                 break;
 
                             case 4:
-                                hiAssignmentType = Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Key8;
+                                hiAssignmentType = Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType.Incompatible;
                                 break;
 
                             default:

@@ -85,20 +85,22 @@ namespace Norlebex.MobileApps.HardwareAbstraction.Serialization
     [System.CodeDom.Compiler.GeneratedCodeAttribute("T4", "VS2010")]
     public enum AUTOMAT_STATE_T : byte
     {
-        MIXED_FRACTION = 0,
-        EXCLUSIVE_AS = 1,
-        NO_AUTOMAT_LOADED = 2,
+        MIXED_FRACTION_ACTIVE = 0,
+        EXCLUSIVE_AS_ACTIVE = 1,
+        NO_EXCLUSIVE_AS_ACTIVE = 2,
+        MIXED_FRACTION_UNKNOWN = 255,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("T4", "VS2010")]
     public enum BAS_SPATIAL_T : byte
     {
-        FRONT = 0,
-        RIGHT = 3,
-        LEFT = 4,
-        BACK = 7,
-        NOTARGET = 8,
-        DISENGAGED = 9,
+        BAS_SPATIAL_FRONT = 0,
+        BAS_SPATIAL_RIGHT = 3,
+        BAS_SPATIAL_LEFT = 4,
+        BAS_SPATIAL_BACK = 7,
+        BAS_SPATIAL_NO_TARGET = 8,
+        BAS_SPATIAL_DISENGAGED = 9,
+        BAS_SPATIAL_UNKNOWN = 255,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("T4", "VS2010")]
@@ -217,7 +219,7 @@ namespace Norlebex.MobileApps.HardwareAbstraction.Serialization
     public enum DeviceObjectId : ushort
     {
         Undefined = 0,
-        ReceiverIdData = 10,
+        ReceiverId = 10,
         ImplantLockState = 27,
         ImplantInfo = 28,
         HeliosPifAddress = 100,
@@ -320,11 +322,11 @@ namespace Norlebex.MobileApps.HardwareAbstraction.Serialization
     [System.CodeDom.Compiler.GeneratedCodeAttribute("T4", "VS2010")]
     public enum EXCL_AS_TRIGGER_ALLROUND_AUTO_T : byte
     {
-        MUSIC = 0,
-        CAR = 1,
-        ASZ = 2,
-        NUM_OF_TRIGGERS = 3,
-        NO_TRIGGER = 255,
+        EXCL_AS_MUSIC = 0,
+        EXCL_AS_CAR = 1,
+        EXCL_AS_ASZ = 2,
+        EXCL_AS_NO_TRIGGER = 3,
+        EXCL_AS_NO_TRIGGER_ANNIHILATED = 255,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("T4", "VS2010")]

@@ -1,4 +1,4 @@
-namespace Norlebex.MobileApps.FittingSerialization.Protobuf
+namespace Norlebex.MobileApps.FittingSerialization
 {
     using System;
     using ProtoBuf.Meta;
@@ -259,9 +259,9 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf
             }
 
             var val1 = obj.Value;
-            // FrontLeft is treated as the default and not written. The reader maps wire value 0 to
-            // FrontLeft, so an absent field 4 leaves Value at what the instance already held.
-            if ((val1 != Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontLeft))
+            // Undefined is treated as the default and not written. The reader maps wire value 0 to
+            // Undefined, so an absent field 4 leaves Value at what the instance already held.
+            if ((val1 != Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Undefined))
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
                 Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition val2 = val1;
@@ -269,31 +269,31 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf
                 // the enum throws rather than producing a value the reader would reject.
                 switch (val2)
                 {
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontLeft:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Undefined:
                         ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                         break;
 
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontCenter:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Auto:
                         ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                         break;
 
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontRight:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Left:
                         ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                         break;
 
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.CenterLeft:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Right:
                         ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                         break;
 
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.CenterRight:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Front:
                         ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                         break;
 
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.BackLeft:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Back:
                         ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                         break;
 
-                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.BackRight:
+                    case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Neutral:
                         ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                         break;
 
@@ -320,31 +320,31 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf
                     Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition val2 = item;
                     switch (val2)
                     {
-                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontLeft:
+                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Undefined:
                             ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                             break;
 
-                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontCenter:
+                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Auto:
                             ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                             break;
 
-                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontRight:
+                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Left:
                             ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                             break;
 
-                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.CenterLeft:
+                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Right:
                             ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                             break;
 
-                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.CenterRight:
+                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Front:
                             ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                             break;
 
-                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.BackLeft:
+                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Back:
                             ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                             break;
 
-                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.BackRight:
+                        case Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Neutral:
                             ProtoBuf.ProtoWriter.WriteInt32(((int)val2), writer);
                             break;
 
@@ -382,37 +382,37 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf
                             }
 
                             var val1 = reader.ReadInt32();
-                            // Wire values 0 to 6 map to FrontLeft through BackRight in declaration
-                            // order. For example, 4 gives CenterRight. Anything else throws
+                            // Wire values 0 to 6 map to Undefined through Neutral in declaration
+                            // order. For example, 4 gives Front. Anything else throws
                             // through ThrowEnumException.
                             switch (val1)
                             {
                                 case 0:
-                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontLeft;
+                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Undefined;
                                     break;
 
                                 case 1:
-                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontCenter;
+                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Auto;
                                     break;
 
                                 case 2:
-                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontRight;
+                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Left;
                                     break;
 
                                 case 3:
-                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.CenterLeft;
+                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Right;
                                     break;
 
                                 case 4:
-                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.CenterRight;
+                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Front;
                                     break;
 
                                 case 5:
-                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.BackLeft;
+                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Back;
                                     break;
 
                                 case 6:
-                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.BackRight;
+                                    value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Neutral;
                                     break;
 
                                 default:
@@ -461,31 +461,31 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf
                                     switch (val15)
                                     {
                                         case 0:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontLeft;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Undefined;
                                             break;
 
                                         case 1:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontCenter;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Auto;
                                             break;
 
                                         case 2:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontRight;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Left;
                                             break;
 
                                         case 3:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.CenterLeft;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Right;
                                             break;
 
                                         case 4:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.CenterRight;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Front;
                                             break;
 
                                         case 5:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.BackLeft;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Back;
                                             break;
 
                                         case 6:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.BackRight;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Neutral;
                                             break;
 
                                         default:
@@ -513,31 +513,31 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf
                                     switch (val15)
                                     {
                                         case 0:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontLeft;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Undefined;
                                             break;
 
                                         case 1:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontCenter;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Auto;
                                             break;
 
                                         case 2:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.FrontRight;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Left;
                                             break;
 
                                         case 3:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.CenterLeft;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Right;
                                             break;
 
                                         case 4:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.CenterRight;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Front;
                                             break;
 
                                         case 5:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.BackLeft;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Back;
                                             break;
 
                                         case 6:
-                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.BackRight;
+                                            value0 = Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition.Neutral;
                                             break;
 
                                         default:

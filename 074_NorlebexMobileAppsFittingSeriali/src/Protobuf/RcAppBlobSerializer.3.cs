@@ -2,7 +2,7 @@ using ProtoBuf;
 using Norlebex.MobileApps.FittingSerialization.Data;
 using Norlebex.MobileApps.FittingSerialization.Data.Enums;
 
-namespace Norlebex.MobileApps.FittingSerialization.Protobuf
+namespace Norlebex.MobileApps.FittingSerialization
 {
 	public sealed partial class RcAppBlobSerializer : ProtoBuf.Meta.TypeModel
 	{
@@ -24,144 +24,144 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf
 			default:
 				ProtoWriter.ThrowEnumException(protoWriter, instance);
 				break;
-			case ProgramType.BodyFocusedDomeMicStereo:
+			case ProgramType.Undefined:
 				ProtoWriter.WriteInt32((int) 0, protoWriter);
 				break;
-			case ProgramType.BodyFocusedDomeMicMono:
+			case ProgramType.Auto:
 				ProtoWriter.WriteInt32((int) 1, protoWriter);
 				break;
-			case ProgramType.BodyFocusedOpenMicStereo:
+			case ProgramType.Mute:
 				ProtoWriter.WriteInt32((int) 2, protoWriter);
 				break;
-			case ProgramType.BodyFocusedOpenMicMono:
+			case ProgramType.SpeechInQuiet:
 				ProtoWriter.WriteInt32((int) 3, protoWriter);
 				break;
-			case ProgramType.PBSFrontDomeMicStereo:
+			case ProgramType.SpeechTvIComFmMic:
 				ProtoWriter.WriteInt32((int) 4, protoWriter);
 				break;
-			case ProgramType.PBSFrontDomeMicMono:
+			case ProgramType.SpeechTvIComMic:
 				ProtoWriter.WriteInt32((int) 5, protoWriter);
 				break;
-			case ProgramType.PBSRearDomeMicStereo:
+			case ProgramType.SpeechInNoise:
 				ProtoWriter.WriteInt32((int) 6, protoWriter);
 				break;
-			case ProgramType.PBSRearDomeMicMono:
+			case ProgramType.SpeechInVeryLoudNoise:
 				ProtoWriter.WriteInt32((int) 7, protoWriter);
 				break;
-			case ProgramType.PBSRearOpenMicStereo:
+			case ProgramType.Music:
 				ProtoWriter.WriteInt32((int) 8, protoWriter);
 				break;
-			case ProgramType.PBSRearOpenMicMono:
+			case ProgramType.MusicIComMic:
 				ProtoWriter.WriteInt32((int) 9, protoWriter);
 				break;
-			case ProgramType.HRTF1:
+			case ProgramType.MusicFmMic:
 				ProtoWriter.WriteInt32((int) 10, protoWriter);
 				break;
-			case ProgramType.HRTF2:
+			case ProgramType.Phone:
 				ProtoWriter.WriteInt32((int) 11, protoWriter);
 				break;
-			case ProgramType.HRTF3:
+			case ProgramType.PhoneTCoilMic:
 				ProtoWriter.WriteInt32((int) 12, protoWriter);
 				break;
-			case ProgramType.HRTF4:
+			case ProgramType.PhoneClickNTalkMic:
 				ProtoWriter.WriteInt32((int) 13, protoWriter);
 				break;
-			case ProgramType.HRTF5:
+			case ProgramType.SchoolFmMic:
 				ProtoWriter.WriteInt32((int) 14, protoWriter);
 				break;
-			case ProgramType.HRTF6:
+			case ProgramType.CalmSituationFm:
 				ProtoWriter.WriteInt32((int) 15, protoWriter);
 				break;
-			case ProgramType.HRTF7:
+			case ProgramType.PhoneFmMic:
 				ProtoWriter.WriteInt32((int) 16, protoWriter);
 				break;
-			case ProgramType.HRTF8:
+			case ProgramType.TvFmMic:
 				ProtoWriter.WriteInt32((int) 17, protoWriter);
 				break;
-			case ProgramType.Comfort_HRTF:
+			case ProgramType.ComfortInNoise:
 				ProtoWriter.WriteInt32((int) 18, protoWriter);
 				break;
-			case ProgramType.FrontDome_MS:
+			case ProgramType.ManualDirection:
 				ProtoWriter.WriteInt32((int) 19, protoWriter);
 				break;
-			case ProgramType.FrontDome_Mono:
+			case ProgramType.ReverberantRoomQuiet:
 				ProtoWriter.WriteInt32((int) 20, protoWriter);
 				break;
-			case ProgramType.Comfort_GHDR_HRTF:
+			case ProgramType.Custom:
 				ProtoWriter.WriteInt32((int) 21, protoWriter);
 				break;
-			case ProgramType.Comfort_GHDR_MS:
+			case ProgramType.TvTCoilMic:
 				ProtoWriter.WriteInt32((int) 22, protoWriter);
 				break;
-			case ProgramType.Comfort_GHDR_Mono:
+			case ProgramType.PublicBuildingsTCoilMic:
 				ProtoWriter.WriteInt32((int) 23, protoWriter);
 				break;
-			case ProgramType.Direct_HRTF:
+			case ProgramType.Measurement:
 				ProtoWriter.WriteInt32((int) 24, protoWriter);
 				break;
-			case ProgramType.Direct_MS:
+			case ProgramType.NoProgram:
 				ProtoWriter.WriteInt32((int) 25, protoWriter);
 				break;
-			case ProgramType.Direct_Mono:
+			case ProgramType.ComfortInVeryLoudNoise:
 				ProtoWriter.WriteInt32((int) 26, protoWriter);
 				break;
-			case ProgramType.RearDome_1ch_HRTF:
+			case ProgramType.PhoneICom:
 				ProtoWriter.WriteInt32((int) 27, protoWriter);
 				break;
-			case ProgramType.RearDome_2ch_stereo:
+			case ProgramType.AutoStereoZoom:
 				ProtoWriter.WriteInt32((int) 28, protoWriter);
 				break;
-			case ProgramType.RearDome_2ch_MS:
+			case ProgramType.BinauralWindNoiseCanceller:
 				ProtoWriter.WriteInt32((int) 29, protoWriter);
 				break;
-			case ProgramType.RearDome_1ch_Mono:
+			case ProgramType.ScenarioTest:
 				ProtoWriter.WriteInt32((int) 30, protoWriter);
 				break;
-			case ProgramType.BinextraOmni_HRTF:
+			case ProgramType.SpeechInNoiseWithOmniNoiseFloor:
 				ProtoWriter.WriteInt32((int) 31, protoWriter);
 				break;
-			case ProgramType.BinextraOmni_MS:
+			case ProgramType.MuteProgram:
 				ProtoWriter.WriteInt32((int) 32, protoWriter);
 				break;
-			case ProgramType.BinExtraDirectional_stereo:
+			case ProgramType.Quiet:
 				ProtoWriter.WriteInt32((int) 33, protoWriter);
 				break;
-			case ProgramType.BinExtraDirectional_MS:
+			case ProgramType.ReverberantSpeech:
 				ProtoWriter.WriteInt32((int) 34, protoWriter);
 				break;
-			case ProgramType.BinExtraDirectional_Mono:
+			case ProgramType.InCar:
 				ProtoWriter.WriteInt32((int) 35, protoWriter);
 				break;
-			case ProgramType.SR_FrontDome_2ch_Stereo:
+			case ProgramType.Car:
 				ProtoWriter.WriteInt32((int) 36, protoWriter);
 				break;
-			case ProgramType.SR_FrontDome_2ch_MS:
+			case ProgramType.Conv1On1:
 				ProtoWriter.WriteInt32((int) 37, protoWriter);
 				break;
-			case ProgramType.HR_RearDome_2ch_Stereo:
+			case ProgramType.ConvInSmallGroup:
 				ProtoWriter.WriteInt32((int) 38, protoWriter);
 				break;
-			case ProgramType.HR_RearDome_2ch_MS:
+			case ProgramType.ConvInLargeGroup:
 				ProtoWriter.WriteInt32((int) 39, protoWriter);
 				break;
-			case ProgramType.LowPower_nDir_Remote_Stereo:
+			case ProgramType.ConvInNoise:
 				ProtoWriter.WriteInt32((int) 40, protoWriter);
 				break;
-			case ProgramType.LowPower_nDir_MS:
+			case ProgramType.CrosMute:
 				ProtoWriter.WriteInt32((int) 41, protoWriter);
 				break;
-			case ProgramType.MultipleBeampattern_2ch_Stereo:
+			case ProgramType.CrosOmni:
 				ProtoWriter.WriteInt32((int) 42, protoWriter);
 				break;
-			case ProgramType.MultipleBeampattern_2ch_MS:
+			case ProgramType.CrosBf:
 				ProtoWriter.WriteInt32((int) 43, protoWriter);
 				break;
-			case ProgramType.MultipleBeampattern_4ch_Stereo:
+			case ProgramType.CrosBinBf:
 				ProtoWriter.WriteInt32((int) 44, protoWriter);
 				break;
 			// A new member needs the next free number, 46, and a matching case in Read. Reusing a
 			// number would make two members decode to the same one.
-			case ProgramType.MultipleBeampattern_4ch_mid:
+			case ProgramType.NoiseNoSpeech:
 				ProtoWriter.WriteInt32((int) 45, protoWriter);
 				break;
 			}
@@ -184,142 +184,142 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf
 				protoReader.ThrowEnumException(typeof(ProgramType), (int) fieldNumber);
 				break;
 			case (int) 0:
-				value = ProgramType.BodyFocusedDomeMicStereo;
+				value = ProgramType.Undefined;
 				break;
 			case (int) 1:
-				value = ProgramType.BodyFocusedDomeMicMono;
+				value = ProgramType.Auto;
 				break;
 			case (int) 2:
-				value = ProgramType.BodyFocusedOpenMicStereo;
+				value = ProgramType.Mute;
 				break;
 			case (int) 3:
-				value = ProgramType.BodyFocusedOpenMicMono;
+				value = ProgramType.SpeechInQuiet;
 				break;
 			case (int) 4:
-				value = ProgramType.PBSFrontDomeMicStereo;
+				value = ProgramType.SpeechTvIComFmMic;
 				break;
 			case (int) 5:
-				value = ProgramType.PBSFrontDomeMicMono;
+				value = ProgramType.SpeechTvIComMic;
 				break;
 			case (int) 6:
-				value = ProgramType.PBSRearDomeMicStereo;
+				value = ProgramType.SpeechInNoise;
 				break;
 			case (int) 7:
-				value = ProgramType.PBSRearDomeMicMono;
+				value = ProgramType.SpeechInVeryLoudNoise;
 				break;
 			case (int) 8:
-				value = ProgramType.PBSRearOpenMicStereo;
+				value = ProgramType.Music;
 				break;
 			case (int) 9:
-				value = ProgramType.PBSRearOpenMicMono;
+				value = ProgramType.MusicIComMic;
 				break;
 			case (int) 10:
-				value = ProgramType.HRTF1;
+				value = ProgramType.MusicFmMic;
 				break;
 			case (int) 11:
-				value = ProgramType.HRTF2;
+				value = ProgramType.Phone;
 				break;
 			case (int) 12:
-				value = ProgramType.HRTF3;
+				value = ProgramType.PhoneTCoilMic;
 				break;
 			case (int) 13:
-				value = ProgramType.HRTF4;
+				value = ProgramType.PhoneClickNTalkMic;
 				break;
 			case (int) 14:
-				value = ProgramType.HRTF5;
+				value = ProgramType.SchoolFmMic;
 				break;
 			case (int) 15:
-				value = ProgramType.HRTF6;
+				value = ProgramType.CalmSituationFm;
 				break;
 			case (int) 16:
-				value = ProgramType.HRTF7;
+				value = ProgramType.PhoneFmMic;
 				break;
 			case (int) 17:
-				value = ProgramType.HRTF8;
+				value = ProgramType.TvFmMic;
 				break;
 			case (int) 18:
-				value = ProgramType.Comfort_HRTF;
+				value = ProgramType.ComfortInNoise;
 				break;
 			case (int) 19:
-				value = ProgramType.FrontDome_MS;
+				value = ProgramType.ManualDirection;
 				break;
 			case (int) 20:
-				value = ProgramType.FrontDome_Mono;
+				value = ProgramType.ReverberantRoomQuiet;
 				break;
 			case (int) 21:
-				value = ProgramType.Comfort_GHDR_HRTF;
+				value = ProgramType.Custom;
 				break;
 			case (int) 22:
-				value = ProgramType.Comfort_GHDR_MS;
+				value = ProgramType.TvTCoilMic;
 				break;
 			case (int) 23:
-				value = ProgramType.Comfort_GHDR_Mono;
+				value = ProgramType.PublicBuildingsTCoilMic;
 				break;
 			case (int) 24:
-				value = ProgramType.Direct_HRTF;
+				value = ProgramType.Measurement;
 				break;
 			case (int) 25:
-				value = ProgramType.Direct_MS;
+				value = ProgramType.NoProgram;
 				break;
 			case (int) 26:
-				value = ProgramType.Direct_Mono;
+				value = ProgramType.ComfortInVeryLoudNoise;
 				break;
 			case (int) 27:
-				value = ProgramType.RearDome_1ch_HRTF;
+				value = ProgramType.PhoneICom;
 				break;
 			case (int) 28:
-				value = ProgramType.RearDome_2ch_stereo;
+				value = ProgramType.AutoStereoZoom;
 				break;
 			case (int) 29:
-				value = ProgramType.RearDome_2ch_MS;
+				value = ProgramType.BinauralWindNoiseCanceller;
 				break;
 			case (int) 30:
-				value = ProgramType.RearDome_1ch_Mono;
+				value = ProgramType.ScenarioTest;
 				break;
 			case (int) 31:
-				value = ProgramType.BinextraOmni_HRTF;
+				value = ProgramType.SpeechInNoiseWithOmniNoiseFloor;
 				break;
 			case (int) 32:
-				value = ProgramType.BinextraOmni_MS;
+				value = ProgramType.MuteProgram;
 				break;
 			case (int) 33:
-				value = ProgramType.BinExtraDirectional_stereo;
+				value = ProgramType.Quiet;
 				break;
 			case (int) 34:
-				value = ProgramType.BinExtraDirectional_MS;
+				value = ProgramType.ReverberantSpeech;
 				break;
 			case (int) 35:
-				value = ProgramType.BinExtraDirectional_Mono;
+				value = ProgramType.InCar;
 				break;
 			case (int) 36:
-				value = ProgramType.SR_FrontDome_2ch_Stereo;
+				value = ProgramType.Car;
 				break;
 			case (int) 37:
-				value = ProgramType.SR_FrontDome_2ch_MS;
+				value = ProgramType.Conv1On1;
 				break;
 			case (int) 38:
-				value = ProgramType.HR_RearDome_2ch_Stereo;
+				value = ProgramType.ConvInSmallGroup;
 				break;
 			case (int) 39:
-				value = ProgramType.HR_RearDome_2ch_MS;
+				value = ProgramType.ConvInLargeGroup;
 				break;
 			case (int) 40:
-				value = ProgramType.LowPower_nDir_Remote_Stereo;
+				value = ProgramType.ConvInNoise;
 				break;
 			case (int) 41:
-				value = ProgramType.LowPower_nDir_MS;
+				value = ProgramType.CrosMute;
 				break;
 			case (int) 42:
-				value = ProgramType.MultipleBeampattern_2ch_Stereo;
+				value = ProgramType.CrosOmni;
 				break;
 			case (int) 43:
-				value = ProgramType.MultipleBeampattern_2ch_MS;
+				value = ProgramType.CrosBf;
 				break;
 			case (int) 44:
-				value = ProgramType.MultipleBeampattern_4ch_Stereo;
+				value = ProgramType.CrosBinBf;
 				break;
 			case (int) 45:
-				value = ProgramType.MultipleBeampattern_4ch_mid;
+				value = ProgramType.NoiseNoSpeech;
 				break;
 			}
 			return value;
@@ -338,61 +338,61 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf
 				// ends here and throws after the header.
 				ProtoWriter.ThrowEnumException(protoWriter, instance);
 				break;
-			case ProgramId.BodyFocusedDomeMicStereo:
+			case ProgramId.Unknown:
 				ProtoWriter.WriteInt32((int) 0, protoWriter);
 				break;
-			case ProgramId.BodyFocusedDomeMicMono:
+			case ProgramId.Auto:
 				ProtoWriter.WriteInt32((int) 1, protoWriter);
 				break;
-			case ProgramId.BodyFocusedOpenMicStereo:
+			case ProgramId.Manual01:
 				ProtoWriter.WriteInt32((int) 2, protoWriter);
 				break;
-			case ProgramId.BodyFocusedOpenMicMono:
+			case ProgramId.Manual02:
 				ProtoWriter.WriteInt32((int) 3, protoWriter);
 				break;
-			case ProgramId.PBSFrontDomeMicStereo:
+			case ProgramId.Manual03:
 				ProtoWriter.WriteInt32((int) 4, protoWriter);
 				break;
-			case ProgramId.PBSFrontDomeMicMono:
+			case ProgramId.Manual04:
 				ProtoWriter.WriteInt32((int) 5, protoWriter);
 				break;
-			case ProgramId.PBSRearDomeMicStereo:
+			case ProgramId.Manual05:
 				ProtoWriter.WriteInt32((int) 6, protoWriter);
 				break;
-			case ProgramId.PBSRearDomeMicMono:
+			case ProgramId.Manual06:
 				ProtoWriter.WriteInt32((int) 7, protoWriter);
 				break;
-			case ProgramId.PBSRearOpenMicStereo:
+			case ProgramId.Manual07:
 				ProtoWriter.WriteInt32((int) 8, protoWriter);
 				break;
-			case ProgramId.PBSRearOpenMicMono:
+			case ProgramId.Manual08:
 				ProtoWriter.WriteInt32((int) 9, protoWriter);
 				break;
-			// Same member name, different wire number. Comfort_HRTF is written as 10 here but as
-			// 18 for ProgramType, so a ProgramType number must never be decoded as a ProgramId, or
+			// The numbers overlap with ProgramType's: 10 is Manual09 here but
+			// MusicFmMic for ProgramType, so a ProgramType number must never be decoded as a ProgramId, or
 			// the reverse.
-			case ProgramId.Comfort_HRTF:
+			case ProgramId.Manual09:
 				ProtoWriter.WriteInt32((int) 10, protoWriter);
 				break;
-			case ProgramId.FrontDome_MS:
+			case ProgramId.Manual10:
 				ProtoWriter.WriteInt32((int) 11, protoWriter);
 				break;
-			case ProgramId.Comfort_GHDR_HRTF:
+			case ProgramId.Manual11:
 				ProtoWriter.WriteInt32((int) 12, protoWriter);
 				break;
-			case ProgramId.Comfort_GHDR_MS:
+			case ProgramId.Manual12:
 				ProtoWriter.WriteInt32((int) 13, protoWriter);
 				break;
-			case ProgramId.Comfort_GHDR_Mono:
+			case ProgramId.Manual13:
 				ProtoWriter.WriteInt32((int) 14, protoWriter);
 				break;
-			case ProgramId.Direct_HRTF:
+			case ProgramId.Manual14:
 				ProtoWriter.WriteInt32((int) 15, protoWriter);
 				break;
-			case ProgramId.Direct_MS:
+			case ProgramId.Manual15:
 				ProtoWriter.WriteInt32((int) 16, protoWriter);
 				break;
-			case ProgramId.Direct_Mono:
+			case ProgramId.Manual16:
 				ProtoWriter.WriteInt32((int) 17, protoWriter);
 				break;
 			}
@@ -411,58 +411,58 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf
 				protoReader.ThrowEnumException(typeof(ProgramId), (int) fieldNumber);
 				break;
 			case (int) 0:
-				value = ProgramId.BodyFocusedDomeMicStereo;
+				value = ProgramId.Unknown;
 				break;
 			case (int) 1:
-				value = ProgramId.BodyFocusedDomeMicMono;
+				value = ProgramId.Auto;
 				break;
 			case (int) 2:
-				value = ProgramId.BodyFocusedOpenMicStereo;
+				value = ProgramId.Manual01;
 				break;
 			case (int) 3:
-				value = ProgramId.BodyFocusedOpenMicMono;
+				value = ProgramId.Manual02;
 				break;
 			case (int) 4:
-				value = ProgramId.PBSFrontDomeMicStereo;
+				value = ProgramId.Manual03;
 				break;
 			case (int) 5:
-				value = ProgramId.PBSFrontDomeMicMono;
+				value = ProgramId.Manual04;
 				break;
 			case (int) 6:
-				value = ProgramId.PBSRearDomeMicStereo;
+				value = ProgramId.Manual05;
 				break;
 			case (int) 7:
-				value = ProgramId.PBSRearDomeMicMono;
+				value = ProgramId.Manual06;
 				break;
 			case (int) 8:
-				value = ProgramId.PBSRearOpenMicStereo;
+				value = ProgramId.Manual07;
 				break;
 			case (int) 9:
-				value = ProgramId.PBSRearOpenMicMono;
+				value = ProgramId.Manual08;
 				break;
 			case (int) 10:
-				value = ProgramId.Comfort_HRTF;
+				value = ProgramId.Manual09;
 				break;
 			case (int) 11:
-				value = ProgramId.FrontDome_MS;
+				value = ProgramId.Manual10;
 				break;
 			case (int) 12:
-				value = ProgramId.Comfort_GHDR_HRTF;
+				value = ProgramId.Manual11;
 				break;
 			case (int) 13:
-				value = ProgramId.Comfort_GHDR_MS;
+				value = ProgramId.Manual12;
 				break;
 			case (int) 14:
-				value = ProgramId.Comfort_GHDR_Mono;
+				value = ProgramId.Manual13;
 				break;
 			case (int) 15:
-				value = ProgramId.Direct_HRTF;
+				value = ProgramId.Manual14;
 				break;
 			case (int) 16:
-				value = ProgramId.Direct_MS;
+				value = ProgramId.Manual15;
 				break;
 			case (int) 17:
-				value = ProgramId.Direct_Mono;
+				value = ProgramId.Manual16;
 				break;
 			}
 			return value;

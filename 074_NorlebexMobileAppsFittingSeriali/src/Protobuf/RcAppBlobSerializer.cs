@@ -1,4 +1,4 @@
-namespace Norlebex.MobileApps.FittingSerialization.Protobuf
+namespace Norlebex.MobileApps.FittingSerialization
 {
 	using System.Collections.Generic;
 

@@ -4,7 +4,7 @@ using Norlebex.MobileApps.Core.Threading;
 
 namespace Norlebex.MobileApps.Core.Common.Events
 {
-    public static class EventHandlerExtensions
+    public static partial class EventHandlerExtensions
     {
         [DebuggerStepThrough]
         public static void Notify(this EventHandler handler, object sender, EventArgs args)

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 using Norlebex.MobileApps.Core.Threading;
 
 namespace Norlebex.MobileApps.Core.Common.Events
@@ -11,7 +12,7 @@ namespace Norlebex.MobileApps.Core.Common.Events
         /// Change <paramref name="field"/> to <paramref name="fieldValue"/> and notify if <paramref name="field"/> <c>not equals</c> <paramref name="fieldValue"/>
         /// </summary>
         [DebuggerStepThrough]
-        public static bool ChangeAndNotify<TField>(this PropertyChangedEventHandler handler, ref TField field, TField fieldValue, object sender, string propertyName)
+        public static bool ChangeAndNotify<TField>(this PropertyChangedEventHandler handler, ref TField field, TField fieldValue, object sender, [CallerMemberName] string propertyName = "")
         {
             // Assign first, then notify, so handlers reading the property see the new value.
             if (Equals(field, fieldValue)) return false;

@@ -108,15 +108,15 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes
 
             switch (applicationIdentifier)
             {
-                case ApplicationIdentifier.Dubai:
+                case ApplicationIdentifier.MobileApp:
                     {
                         return applicationCompatibilityInfo.DubaiCompatibilityVersion;
                     }
-                case ApplicationIdentifier.Fuzion:
+                case ApplicationIdentifier.RemoteApp:
                     {
                         return applicationCompatibilityInfo.FuzionCompatibilityVersion;
                     }
-                case ApplicationIdentifier.Cooper:
+                case ApplicationIdentifier.RetailApp:
                     {
                         return applicationCompatibilityInfo.CooperCompatibilityVersion;
                     }

@@ -1,4 +1,4 @@
-namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes
+namespace Norlebex.MobileApps.FittingSerialization.DataTypes
 {
     using System.Collections.Generic;
     using System.Linq;
@@ -9,7 +9,7 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes
     using Norlebex.MobileApps.FittingSerialization.Data.Interfaces;
     using Norlebex.MobileApps.FittingSerialization.Data.Interfaces.HiFeatures.Internal;
 
-    using Utility;
+    using Norlebex.MobileApps.FittingSerialization.Data.Utility;
 
     /// <summary>
     /// DataContract for IProgram

@@ -5,8 +5,8 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.Enums
     /// </summary>
     public enum ApplicationIdentifier
     {
-        Dubai,
-        Fuzion,
-        Cooper
+        MobileApp,
+        RemoteApp,
+        RetailApp
     }
 }

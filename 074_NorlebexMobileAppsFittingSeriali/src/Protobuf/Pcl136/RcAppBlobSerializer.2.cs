@@ -1,4 +1,4 @@
-namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Pcl136;
+namespace Norlebex.MobileApps.FittingSerialization;
 
 using Norlebex.MobileApps.FittingSerialization.Data.Enums;
 using ProtoBuf;

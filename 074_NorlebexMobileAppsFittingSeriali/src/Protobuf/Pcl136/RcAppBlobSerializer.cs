@@ -7,7 +7,7 @@ using InternalHiFeatureTypes = global::Norlebex.MobileApps.FittingSerialization.
 using HiFeatureInterfaces = global::Norlebex.MobileApps.FittingSerialization.Data.Interfaces.HiFeatures.Internal;
 using FittingEnums = global::Norlebex.MobileApps.FittingSerialization.Data.Enums;
 
-namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Pcl136
+namespace Norlebex.MobileApps.FittingSerialization
 {
     public sealed partial class RcAppBlobSerializer : TypeModel
     {

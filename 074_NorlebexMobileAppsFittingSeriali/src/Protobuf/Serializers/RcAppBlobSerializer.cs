@@ -8,7 +8,7 @@ using Norlebex.MobileApps.FittingSerialization.DataTypes;
 using System.Collections.Generic;
 using ProtoBuf.Meta;
 
-namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
+namespace Norlebex.MobileApps.FittingSerialization
 {
     
     #pragma warning disable CS1591, CS0612, CS3021, IDE1006
@@ -68,7 +68,7 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
         /// <summary>
         /// Writes the concrete configuration as fields 2 to 8. Each list element becomes its own
         /// length-delimited entry under the same field number, so an empty or null list writes
-        /// nothing. Side and PrivateLabel are left out when they are Undefined, and HiType and the
+        /// nothing. Side and PrivateLabel are left out when they are Left and None, and HiType and the
         /// version are left out when null. A reader then keeps whatever value its target object
         /// already has for them.
         /// </summary>
@@ -113,16 +113,16 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
                 }
             }
             global::Norlebex.MobileApps.FittingSerialization.Data.Enums.Side side= (global::Norlebex.MobileApps.FittingSerialization.Data.Enums.Side)configuration.Side;
-            // Undefined is never written. On read, a missing field 5 leaves Side unchanged, which
-            // equals Undefined on a new object.
-            if (side != Side.Undefined)
+            // Left is never written. On read, a missing field 5 leaves Side unchanged, which
+            // equals Left on a new object.
+            if (side != Side.Left)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
                 // Only values this switch knows are written. Any other Side value throws, so
                 // nothing reaches the stream that the reader at field 5 would reject.
                 switch (side)
                 {
-                    case Side.Undefined:
+                    case Side.Left:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)side, writer);
                         break;
                     case Side.Right:
@@ -150,39 +150,39 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
             // The wire value is the enum's integer value. The read side accepts only 0, 1, 2 and 6
             // to 12, so these cases and the read switch must change together.
             global::Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel privateLabel= (global::Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel)configuration.PrivateLabel;
-            if (privateLabel != PrivateLabel.Undefined)
+            if (privateLabel != PrivateLabel.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
                 switch (privateLabel)
                 {
-                    case PrivateLabel.Undefined:
+                    case PrivateLabel.None:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)privateLabel, writer);
                         break;
-                    case PrivateLabel.Ixtenia:
+                    case PrivateLabel.GARRADEX:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)privateLabel, writer);
                         break;
-                    case PrivateLabel.MelneTia:
+                    case PrivateLabel.Ralviza:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)privateLabel, writer);
                         break;
-                    case PrivateLabel.Eldaro:
+                    case PrivateLabel.TorriRen:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)privateLabel, writer);
                         break;
-                    case PrivateLabel.DraraTro:
+                    case PrivateLabel.DorveniaGenericPL:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)privateLabel, writer);
                         break;
-                    case PrivateLabel.Clarity:
+                    case PrivateLabel.Alreza:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)privateLabel, writer);
                         break;
-                    case PrivateLabel.Cyvalia:
+                    case PrivateLabel.Argosy:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)privateLabel, writer);
                         break;
-                    case PrivateLabel.Bellenex:
+                    case PrivateLabel.Mitano:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)privateLabel, writer);
                         break;
-                    case PrivateLabel.TalveLia:
+                    case PrivateLabel.Unknown:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)privateLabel, writer);
                         break;
-                    case PrivateLabel.MeldaTix:
+                    case PrivateLabel.Balance:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)privateLabel, writer);
                         break;
                     default:
@@ -329,7 +329,7 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
                         switch (sideValue)
                         {
                             case 0:
-                                side= Side.Undefined;
+                                side= Side.Left;
                                 break;
                             case 1:
                                 side= Side.Right;
@@ -397,34 +397,34 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
                         switch (labelValue)
                         {
                             case 0:
-                                privateLabel= PrivateLabel.Undefined;
+                                privateLabel= PrivateLabel.None;
                                 break;
                             case 1:
-                                privateLabel= PrivateLabel.Ixtenia;
+                                privateLabel= PrivateLabel.GARRADEX;
                                 break;
                             case 2:
-                                privateLabel= PrivateLabel.MelneTia;
+                                privateLabel= PrivateLabel.Ralviza;
                                 break;
                             case 6:
-                                privateLabel= PrivateLabel.Eldaro;
+                                privateLabel= PrivateLabel.TorriRen;
                                 break;
                             case 7:
-                                privateLabel= PrivateLabel.DraraTro;
+                                privateLabel= PrivateLabel.DorveniaGenericPL;
                                 break;
                             case 8:
-                                privateLabel= PrivateLabel.Clarity;
+                                privateLabel= PrivateLabel.Alreza;
                                 break;
                             case 9:
-                                privateLabel= PrivateLabel.Cyvalia;
+                                privateLabel= PrivateLabel.Argosy;
                                 break;
                             case 10:
-                                privateLabel= PrivateLabel.Bellenex;
+                                privateLabel= PrivateLabel.Mitano;
                                 break;
                             case 11:
-                                privateLabel= PrivateLabel.TalveLia;
+                                privateLabel= PrivateLabel.Unknown;
                                 break;
                             case 12:
-                                privateLabel= PrivateLabel.MeldaTix;
+                                privateLabel= PrivateLabel.Balance;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel), labelValue);
@@ -467,19 +467,19 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             switch (value)
             {
-                case HiAssignmentType.Undefined:
+                case HiAssignmentType.Unknown:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case HiAssignmentType.Rite:
+                case HiAssignmentType.Monaural:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case HiAssignmentType.Transition:
+                case HiAssignmentType.Binaural:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case HiAssignmentType.Adaptive:
+                case HiAssignmentType.Cros:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case HiAssignmentType.Ignore:
+                case HiAssignmentType.Incompatible:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
                 default:
@@ -498,19 +498,19 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
             switch (number)
             {
                 case 0:
-                    result= HiAssignmentType.Undefined;
+                    result= HiAssignmentType.Unknown;
                     break;
                 case 1:
-                    result= HiAssignmentType.Rite;
+                    result= HiAssignmentType.Monaural;
                     break;
                 case 2:
-                    result= HiAssignmentType.Transition;
+                    result= HiAssignmentType.Binaural;
                     break;
                 case 3:
-                    result= HiAssignmentType.Adaptive;
+                    result= HiAssignmentType.Cros;
                     break;
                 case 4:
-                    result= HiAssignmentType.Ignore;
+                    result= HiAssignmentType.Incompatible;
                     break;
                 default:
                     reader.ThrowEnumException(typeof(global::Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType), number);
@@ -520,7 +520,7 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
             return result;
         }
         /// <summary>
-        /// Wrapper for Side as field 1. Unlike the configuration field 5, Undefined is written here
+        /// Wrapper for Side as field 1. Unlike the configuration field 5, Left is written here
         /// as 0.
         /// </summary>
         private static void Write(global::Norlebex.MobileApps.FittingSerialization.Data.Enums.Side value, global::ProtoBuf.ProtoWriter writer)
@@ -528,7 +528,7 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             switch (value)
             {
-                case Side.Undefined:
+                case Side.Left:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
                 case Side.Right:
@@ -540,7 +540,7 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
             }
         }
         /// <summary>
-        /// Accepts only 0 (Undefined) and 1 (Right). Any other number throws.
+        /// Accepts only 0 (Left) and 1 (Right). Any other number throws.
         /// </summary>
         private static Norlebex.MobileApps.FittingSerialization.Data.Enums.Side Read(Norlebex.MobileApps.FittingSerialization.Data.Enums.Side value, global::ProtoBuf.ProtoReader reader)
         {
@@ -549,7 +549,7 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
             switch (number)
             {
                 case 0:
-                    result= Side.Undefined;
+                    result= Side.Left;
                     break;
                 case 1:
                     result= Side.Right;
@@ -570,34 +570,34 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             switch (value)
             {
-                case PrivateLabel.Undefined:
+                case PrivateLabel.None:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case PrivateLabel.Ixtenia:
+                case PrivateLabel.GARRADEX:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case PrivateLabel.MelneTia:
+                case PrivateLabel.Ralviza:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case PrivateLabel.Eldaro:
+                case PrivateLabel.TorriRen:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case PrivateLabel.DraraTro:
+                case PrivateLabel.DorveniaGenericPL:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case PrivateLabel.Clarity:
+                case PrivateLabel.Alreza:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case PrivateLabel.Cyvalia:
+                case PrivateLabel.Argosy:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case PrivateLabel.Bellenex:
+                case PrivateLabel.Mitano:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case PrivateLabel.TalveLia:
+                case PrivateLabel.Unknown:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
-                case PrivateLabel.MeldaTix:
+                case PrivateLabel.Balance:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)value, writer);
                     break;
                 default:
@@ -615,34 +615,34 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
             switch (number)
             {
                 case 0:
-                    result= PrivateLabel.Undefined;
+                    result= PrivateLabel.None;
                     break;
                 case 1:
-                    result= PrivateLabel.Ixtenia;
+                    result= PrivateLabel.GARRADEX;
                     break;
                 case 2:
-                    result= PrivateLabel.MelneTia;
+                    result= PrivateLabel.Ralviza;
                     break;
                 case 6:
-                    result= PrivateLabel.Eldaro;
+                    result= PrivateLabel.TorriRen;
                     break;
                 case 7:
-                    result= PrivateLabel.DraraTro;
+                    result= PrivateLabel.DorveniaGenericPL;
                     break;
                 case 8:
-                    result= PrivateLabel.Clarity;
+                    result= PrivateLabel.Alreza;
                     break;
                 case 9:
-                    result= PrivateLabel.Cyvalia;
+                    result= PrivateLabel.Argosy;
                     break;
                 case 10:
-                    result= PrivateLabel.Bellenex;
+                    result= PrivateLabel.Mitano;
                     break;
                 case 11:
-                    result= PrivateLabel.TalveLia;
+                    result= PrivateLabel.Unknown;
                     break;
                 case 12:
-                    result= PrivateLabel.MeldaTix;
+                    result= PrivateLabel.Balance;
                     break;
                 default:
                     reader.ThrowEnumException(typeof(global::Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel), number);
@@ -667,7 +667,7 @@ namespace Norlebex.MobileApps.FittingSerialization.Protobuf.Serializers
                 global::ProtoBuf.ProtoWriter.EndSubItem(token, writer);
             }
             else if(((object)(((object)program)).GetType()) != typeof(global::Norlebex.MobileApps.FittingSerialization.Data.Interfaces.IProgram))
-                global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Norlebex.MobileApps.FittingSerialization.Data.Interfaces.IProgram), ((object)(((object)program)).GetType()));
+                global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Norlebex.MobileApps.FittingSerialization.Data.Interfaces.IProgram), ((((object)program)).GetType()));
         }
         /// <summary>
         /// Mirror of the configuration wrapper reader. Field 1 carries a concrete Program, and

@@ -1,4 +1,4 @@
-namespace Norlebex.MobileApps.FittingSerialization.Serialization.RcAppBlob
+namespace Norlebex.MobileApps.FittingSerialization
 {
     using System;
 

@@ -1,0 +1,7 @@
+namespace Norlebex.MobileApps.Core.Logging
+{
+    public interface ILogWriter
+    {
+        void WriteLog(LogEntry logEntry);
+    }
+}
