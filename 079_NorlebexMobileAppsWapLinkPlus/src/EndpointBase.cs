@@ -5,7 +5,6 @@ using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.Core.Threading;
 using Norlebex.Wap.Papi;
-using Norlebex.Wap.Papi.Codes;
 using Norlebex.Wap.Papi.Protocols.Common;
 
 namespace Norlebex.MobileApps.WapLinkPlus
@@ -61,8 +60,7 @@ namespace Norlebex.MobileApps.WapLinkPlus
                     Guard.Assert(ProtocolCtrl != null);
                 }
 
-                // Open completes only when the link stops running or Dispose cancels the token, so
-                // callers awaiting this stay suspended for the life of the connection.
+                // Open completes once the link is running or Dispose cancels the token.
                 await TaskGroup.Run(WaitWhileRunningAsync, _openCts.Token);
             }
                 // Dispose if closed during open.
@@ -80,7 +78,7 @@ namespace Norlebex.MobileApps.WapLinkPlus
 
         private async Task WaitWhileRunningAsync(CancellationToken ct)
         {
-            while (ProtocolCtrl.IsRunning)
+            while (!ProtocolCtrl.IsRunning)
             {
                 // The handler is attached before the cancellation check and the await, so a change
                 // raised between the loop test and the await is still observed.

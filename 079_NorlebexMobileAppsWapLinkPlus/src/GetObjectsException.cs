@@ -1,4 +1,3 @@
-using Norlebex.Wap.Papi.Codes;
 
 namespace Norlebex.MobileApps.WapLinkPlus
 {

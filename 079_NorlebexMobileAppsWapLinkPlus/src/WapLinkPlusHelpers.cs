@@ -9,7 +9,7 @@ namespace Norlebex.MobileApps.WapLinkPlus
   /// <summary>
   /// Provides helper methods for dealing with the WAP.
   /// </summary>
-  internal static class WapLinkPlusHelpers
+  internal static partial class WapLinkPlusHelpers
   {
     /// <summary>
     /// Gets executed if an expected and unexpected exception situation emerges. Logs these situations
@@ -76,7 +76,7 @@ namespace Norlebex.MobileApps.WapLinkPlus
 
       // The lambda stores the result so the void overload's mapping and logging are reused; if
       // func throws, result stays default and is never returned.
-      WrapExceptions(() => result = func.Invoke());
+      WrapExceptions(() => { result = func.Invoke(); });
 
       return result;
     }

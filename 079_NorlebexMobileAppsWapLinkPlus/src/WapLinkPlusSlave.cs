@@ -42,7 +42,7 @@ namespace Norlebex.MobileApps.WapLinkPlus
     /// </summary>
     /// <param name="stream">The <see cref="Stream"/> which provides the connection between master and slave.</param>
     /// <exception cref="ArgumentNullException">Thrown if <paramref name="stream"/> is <c>null</c>.</exception>
-    public WapLinkPlusSlave(Stream stream)
+    public WapLinkPlusSlave(System.IO.Stream stream)
     {
       // The guard runs first so a null stream fails here and never reaches StreamTransport.
       Guard.ArgumentNotNull(stream, "stream");
@@ -56,7 +56,8 @@ namespace Norlebex.MobileApps.WapLinkPlus
         ClientRole.Slave,
         1000,
         1000,
-        1000);
+        1000,
+        false);
     }
 
     #endregion

@@ -13,7 +13,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl
     using Core.Threading;
     using Norlebex.Wap.Papi.Protocols;
     using Norlebex.Wap.Papi.Protocols.Common;
-    using Norlebex.Wap.Papi.Protocols.RelayAisControl;
+    using static Norlebex.Wap.Papi.Protocols.RelayAisControl;
     using Common;
     using Types;
     using Types.Internal;
@@ -123,7 +123,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl
             var response = await ProtectAsync(p => p.SendPhoneCallActionReq(Configuration.WapLinkPlusTimeoutMilliseconds, aisId, action.ToPhoneCallActionType()));
 
             // Binds to the PhoneCallActionResult overload, so only
-            // PHONE_CALL_ACTION_RESULT_SUCCESS passes.
+            // Ok passes.
             EnsureSuccessfulResult(response.status);
         }
 
@@ -205,7 +205,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl
         {
             Guard.ArgumentNotNull(callerName, "callerName");
 
-            if (result != Result.SUCCESS)
+            if (result != Result.Ok)
             {
                 throw new WapLinkPlusException(string.Format(CultureInfo.InvariantCulture, "{0} responded with failure.", callerName));
             }
@@ -219,7 +219,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl
         {
             Guard.ArgumentNotNull(callerName, "callerName");
 
-            if (result != PhoneCallActionResult.PHONE_CALL_ACTION_RESULT_SUCCESS)
+            if (result != PhoneCallActionResult.Ok)
             {
                 throw new WapLinkPlusException(string.Format(CultureInfo.InvariantCulture, "{0} responded with failure.", callerName));
             }

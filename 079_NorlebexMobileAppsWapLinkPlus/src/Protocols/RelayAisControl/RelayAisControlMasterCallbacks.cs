@@ -4,7 +4,7 @@ using System;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Logging;
-using Norlebex.Wap.Papi.Protocols.RelayAisControl;
+using static Norlebex.Wap.Papi.Protocols.RelayAisControl;
 using Papi = Norlebex.Wap.Papi.Protocols;
 
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl
@@ -33,15 +33,15 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl
             // as an error and dropped, so subscribers see nothing for it.
             switch (msg.changeReason)
             {
-                case ChangeReason.Added:
+                case ChangeReason.AisAdded:
                     // Each event carries only the AIS source id, so a subscriber must query the
                     // relay separately for details.
                     AisAdded.Notify(this, new EventArgs<byte>(msg.aisSourceId));
                     break;
-                case ChangeReason.Removed:
+                case ChangeReason.AisRemoved:
                     AisRemoved.Notify(this, new EventArgs<byte>(msg.aisSourceId)); 
                     break;
-                case ChangeReason.CapabilityChanged:
+                case ChangeReason.AisCapabilityChanged:
                     AisCapabilityChanged.Notify(this, new EventArgs<byte>(msg.aisSourceId));
                     break;
 

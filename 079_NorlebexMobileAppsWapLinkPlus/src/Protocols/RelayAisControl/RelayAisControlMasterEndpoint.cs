@@ -7,7 +7,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl
     /// Master endpoint for the audio-input-source control protocol, owning a single callbacks
     /// instance.
     /// </summary>
-    internal sealed class RelayAisControlMasterEndpoint : EndpointBase<IRelayAisControlMaster, IRelayAisControlMasterCallbacks>, IRelayAisControlMasterEndpoint
+    internal sealed class RelayAisControlMasterEndpoint : EndpointBase<Norlebex.Wap.Papi.Protocols.IRelayAisControlMaster, IRelayAisControlMasterCallbacks>, IRelayAisControlMasterEndpoint
     {
         private readonly RelayAisControlMasterCallbacks _callbacks;
 

@@ -11,7 +11,7 @@ using Norlebex.MobileApps.WapLinkPlus.Protocols.Common;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiAbstraction.Types;
 using Norlebex.Wap.Papi.Protocols;
 using Norlebex.Wap.Papi.Protocols.Common;
-using Norlebex.Wap.Papi.Protocols.RelayHiAbstraction;
+using static Norlebex.Wap.Papi.Protocols.RelayHiAbstraction;
 using Papi = Norlebex.Wap.Papi.Protocols;
 
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiAbstraction
@@ -62,7 +62,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiAbstraction
         {
             Guard.ArgumentNotNull(callerName, "callerName");
 
-            if (result == HiReadoutResult.Success)
+            if (result == HiReadoutResult.Ok)
             {
                 return;
             }
@@ -75,17 +75,17 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiAbstraction
             {
                 // Success maps to None only for completeness; EnsureSuccessfulResult returns
                 // before calling this on success.
-                case HiReadoutResult.Success:
+                case HiReadoutResult.Ok:
                     return GetObjectsErrorCode.None;
                 case HiReadoutResult.Failed:
                     return GetObjectsErrorCode.Failed;
-                case HiReadoutResult.TimeOut:
+                case HiReadoutResult.Timeout:
                     return GetObjectsErrorCode.Timeout;
-                case HiReadoutResult.InvalidObject:
+                case HiReadoutResult.InvalidObjectId:
                     return GetObjectsErrorCode.InvalidObjectId;
-                case HiReadoutResult.RequestLengthExceeded:
+                case HiReadoutResult.ExceededRequestLength:
                     return GetObjectsErrorCode.ExceededRequestLength;
-                case HiReadoutResult.ResponseLengthExceeded:
+                case HiReadoutResult.ExceededResponseLength:
                     return GetObjectsErrorCode.ExceededResponseLength;
 
                 // A result value not listed here throws instead of mapping to a generic error

@@ -2,7 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 using Norlebex.MobileApps.Core.Threading;
 using Norlebex.Wap.Papi.Protocols;
-using Norlebex.Wap.Papi.Protocols.RelayHiAbstraction;
+using static Norlebex.Wap.Papi.Protocols.RelayHiAbstraction;
 using Papi = Norlebex.Wap.Papi.Protocols;
 
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiAbstraction

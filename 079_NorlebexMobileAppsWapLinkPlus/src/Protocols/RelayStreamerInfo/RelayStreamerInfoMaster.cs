@@ -6,7 +6,7 @@ using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.Core.Threading;
 using Norlebex.Wap.Papi.Protocols;
 using Norlebex.Wap.Papi.Protocols.Common;
-using Norlebex.Wap.Papi.Protocols.RelayStreamerInfo;
+using static Norlebex.Wap.Papi.Protocols.RelayStreamerInfo;
 
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamerInfo
 {
@@ -58,7 +58,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamerInfo
         {
             Guard.ArgumentNotNull(callerName, "callerName");
 
-            if (result != Result.Success)
+            if (result != Result.Ok)
             {
                 throw new WapLinkPlusException(string.Format(CultureInfo.InvariantCulture, "{0} responded with failure.",
                     callerName));

@@ -1,6 +1,6 @@
 using Norlebex.MobileApps.Core.Threading;
 using Norlebex.Wap.Papi.Protocols;
-using Norlebex.Wap.Papi.Protocols.RelayStreamerInfo;
+using static Norlebex.Wap.Papi.Protocols.RelayStreamerInfo;
 
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamerInfo
 {
@@ -17,7 +17,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamerInfo
 
         public override PtclTypes PtclType
         {
-            get { return PtclTypes.RelayStreamerInfoV2; }
+            get { return PtclTypes.RelayStreamerInfo; }
         }
     }
 }

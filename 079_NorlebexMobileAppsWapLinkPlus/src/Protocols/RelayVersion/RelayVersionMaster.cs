@@ -6,7 +6,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayVersion
     using Norlebex.MobileApps.Core.Logging;
     using Norlebex.MobileApps.Core.Threading;
     using Norlebex.Wap.Papi.Protocols;
-    using Norlebex.Wap.Papi.Protocols.RelayVersion;
+    using static Norlebex.Wap.Papi.Protocols.RelayVersion;
 
     using RelayVersionMasterProtocol = Norlebex.Wap.Papi.Protocols.IRelayVersionMaster;
 

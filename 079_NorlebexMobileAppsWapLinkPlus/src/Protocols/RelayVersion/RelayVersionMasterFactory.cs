@@ -1,6 +1,5 @@
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayVersion
 {
-    using Norlebex.MobileApps.Core.DeviceApi;
     using Norlebex.MobileApps.Core.Threading;
     using Norlebex.MobileApps.WapLinkPlus;
     using Norlebex.Wap.Papi.Protocols;

@@ -23,13 +23,13 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl.Types
         {
             switch (sourceType)
             {
-                case SourceType.Av2dp:
+                case SourceType.A2dp:
                     return AisType.A2dp;
-                case SourceType.Aeuro:
+                case SourceType.Euro:
                     return AisType.Euro;
-                case SourceType.Ahf:
+                case SourceType.Hfp:
                     return AisType.HandsFreeProfile;
-                case SourceType.Ajack:
+                case SourceType.Jack:
                     return AisType.Jack;
                 default:
                     return AisType.Unknown;
@@ -65,9 +65,9 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl.Types
         {
             switch (capabilities)
             {
-                case Capabilities.IsVolAdjustable:
+                case Capabilities.IsVolumeAdjustable:
                     return AisCapabilities.IsVolumeAdjustable;
-                case Capabilities.No:
+                case Capabilities.None:
                     return AisCapabilities.None;
                 default:
                     return AisCapabilities.Unknown;
@@ -82,31 +82,31 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl.Types
         {
             switch (hfpState)
             {
-                case HfpState.HfpActive3Wc:
+                case HfpState.Active3WC:
                     return AisHandsFreeProfileState.Active3WC;
-                case HfpState.HfpCallHold:
+                case HfpState.CallHold:
                     return AisHandsFreeProfileState.CallHold;
-                case HfpState.HfpDiallingActive:
+                case HfpState.DiallingActive:
                     return AisHandsFreeProfileState.DiallingActive;
-                case HfpState.HfpDiallingCancelled:
+                case HfpState.DiallingCancelled:
                     return AisHandsFreeProfileState.DiallingCancelled;
-                case HfpState.HfpDiallingNotPossible:
+                case HfpState.DiallingNotPossible:
                     return AisHandsFreeProfileState.DiallingNotPossible;
-                case HfpState.HfpDisconnected:
+                case HfpState.Disconnected:
                     return AisHandsFreeProfileState.Disconnected;
-                case HfpState.HfpHsAudioActive:
+                case HfpState.HsAudioActive:
                     return AisHandsFreeProfileState.HsAudioActive;
-                case HfpState.HfpIgnore:
+                case HfpState.Ignore:
                     return AisHandsFreeProfileState.Ignore;
-                case HfpState.HfpNa:
+                case HfpState.NotApplicable:
                     return AisHandsFreeProfileState.NotApplicable;
-                case HfpState.HfpPhoneAudioActive:
+                case HfpState.PhoneAudioActive:
                     return AisHandsFreeProfileState.PhoneAudioActive;
-                case HfpState.HfpRinging3Wc:
+                case HfpState.Ringing3WC:
                     return AisHandsFreeProfileState.Ringing3WC;
-                case HfpState.HfpRingingIn:
+                case HfpState.RingingIn:
                     return AisHandsFreeProfileState.RingingIn;
-                case HfpState.HfpRingingOut:
+                case HfpState.RingingOut:
                     return AisHandsFreeProfileState.RingingOut;
                 default:
                     return AisHandsFreeProfileState.Unknown;
@@ -126,19 +126,17 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl.Types
                 case PhoneCallAction.Reject:
                     return PhoneCallActionType.Reject;
                 case PhoneCallAction.HangUp:
-                    // The names differ on each side: HangUp becomes Hangup, VoiceDial becomes
-                    // DialVoice and CallPredefinedNo becomes ContactCenter.
-                    return PhoneCallActionType.Hangup;
+                    return PhoneCallActionType.HangUp;
                 case PhoneCallAction.Hold:
                     return PhoneCallActionType.Hold;
                 case PhoneCallAction.Transfer:
                     return PhoneCallActionType.Transfer;
                 case PhoneCallAction.VoiceDial:
-                    return PhoneCallActionType.DialVoice;
+                    return PhoneCallActionType.VoiceDial;
                 case PhoneCallAction.Redial:
                     return PhoneCallActionType.Redial;
                 case PhoneCallAction.CallPredefinedNo:
-                    return PhoneCallActionType.ContactCenter;
+                    return PhoneCallActionType.CallPredefinedNo;
                 default:
                     // The message always names PhoneCallAction.Unknown, whatever value was
                     // actually passed.

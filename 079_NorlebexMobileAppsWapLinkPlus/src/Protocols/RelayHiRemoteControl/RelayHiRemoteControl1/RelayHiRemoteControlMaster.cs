@@ -1,6 +1,6 @@
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHiRemoteControl1
 {
-    using Common;
+    using Norlebex.MobileApps.WapLinkPlus.Protocols.Common;
     using Core;
     using Core.Common.Events;
     using Core.Logging;
@@ -11,7 +11,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
     using System.Globalization;
     using System.Runtime.CompilerServices;
     using System.Threading.Tasks;
-    using Types;
+    using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.Types;
 
     internal sealed class RelayHiRemoteControlMaster
         : MasterProtocol<Wap.Papi.Protocols.IRelayHiRemoteControlMaster, Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.Common.IRelayHiRemoteControlMasterCallbacksExtension1>, IRelayHiRemoteControlMaster
@@ -74,7 +74,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
                         // The request runs inside ProtectAsync with the timeout taken from
                         // Configuration on every call, so a change to the setting applies to the
                         // next request.
-                        var response = await ProtectAsync(p => p.SendVolumeUpReq(Configuration.WapLinkPlusTimeoutMilliseconds, ToHiSide(actionSide), Wap.Papi.Protocols.RelayHiRemoteControl.VolType.Relative));
+                        var response = await ProtectAsync(p => p.SendVolumeUpReq(Configuration.WapLinkPlusTimeoutMilliseconds, ToHiSide(actionSide), Wap.Papi.Protocols.RelayHiRemoteControl.VolType.Default));
                         // The response status is checked only after the awaited request completes.
                         // Transport errors surface from ProtectAsync before this point.
                         EnsureSuccessfulResult(response.status);
@@ -83,7 +83,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
                 case VolumeDirection.Down:
                     {
                         LogService.Log(this, LogSeverity.Debug, "Sending VolumeDown Request.  ActionSide:{0}", actionSide);
-                        var response = await ProtectAsync(p => p.SendVolumeDownReq(Configuration.WapLinkPlusTimeoutMilliseconds, ToHiSide(actionSide), Wap.Papi.Protocols.RelayHiRemoteControl.VolType.Relative));
+                        var response = await ProtectAsync(p => p.SendVolumeDownReq(Configuration.WapLinkPlusTimeoutMilliseconds, ToHiSide(actionSide), Wap.Papi.Protocols.RelayHiRemoteControl.VolType.Default));
                         EnsureSuccessfulResult(response.status);
                         break;
                     }
@@ -110,8 +110,8 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
             // The volume is passed on as given. There is no range check here, so any sbyte value
             // from -128 to 127 reaches the relay.
             LogService.Log(this, LogSeverity.Debug, "Sending SetVolume Request. Volume:{0} ActionSide:{1}", volume, actionSide);
-            // This request carries the Relative volume type, the same as the up and down requests.
-            var response = await ProtectAsync(p => p.SendSetVolumeReq(Configuration.WapLinkPlusTimeoutMilliseconds, ToHiSide(actionSide), Wap.Papi.Protocols.RelayHiRemoteControl.VolType.Relative, volume));
+            // This request carries the Default volume type, the same as the up and down requests.
+            var response = await ProtectAsync(p => p.SendSetVolumeReq(Configuration.WapLinkPlusTimeoutMilliseconds, ToHiSide(actionSide), Wap.Papi.Protocols.RelayHiRemoteControl.VolType.Default, volume));
             EnsureSuccessfulResult(response.status);
         }
 
@@ -229,7 +229,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
 
         /// <summary>
         /// This maps the public side enum onto the relay's side enum. Both, Left and Right map to
-        /// TwoSides, LeftSide and RightSide.
+        /// Both, Left and Right.
         /// </summary>
         private static Wap.Papi.Protocols.RelayHiRemoteControl.HiSide ToHiSide(HiActionSide actionSide)
         {
@@ -239,9 +239,9 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
 
             switch (actionSide)
             {
-                case HiActionSide.Both: return Wap.Papi.Protocols.RelayHiRemoteControl.HiSide.TwoSides;
-                case HiActionSide.Left: return Wap.Papi.Protocols.RelayHiRemoteControl.HiSide.LeftSide;
-                case HiActionSide.Right: return Wap.Papi.Protocols.RelayHiRemoteControl.HiSide.RightSide;
+                case HiActionSide.Both: return Wap.Papi.Protocols.RelayHiRemoteControl.HiSide.Both;
+                case HiActionSide.Left: return Wap.Papi.Protocols.RelayHiRemoteControl.HiSide.Left;
+                case HiActionSide.Right: return Wap.Papi.Protocols.RelayHiRemoteControl.HiSide.Right;
                 // This is reached only when a defined HiActionSide value gets no case. Add a case
                 // when the enum grows.
                 default: throw new ArgumentException("Unhandled ActionSide");
@@ -308,7 +308,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
             Guard.ArgumentNotNull(callerName, "callerName");
             // Any result other than Success is treated as a failure. The status value itself is
             // not included in the exception.
-            if (result != Wap.Papi.Protocols.RelayHiRemoteControl.Result.Success)
+            if (result != Wap.Papi.Protocols.RelayHiRemoteControl.Result.Ok)
             {
                 throw new WapLinkPlusException(string.Format(CultureInfo.InvariantCulture, "{0} responded with failure.", callerName));
             }

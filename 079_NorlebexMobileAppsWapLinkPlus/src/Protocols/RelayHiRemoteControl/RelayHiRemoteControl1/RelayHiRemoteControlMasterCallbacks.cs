@@ -5,7 +5,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
     using Core.Logging;
     using Norlebex.Wap.Papi.Protocols;
     using Norlebex.Wap.Papi.Protocols.Common;
-    using Norlebex.Wap.Papi.Protocols.RelayHiRemoteControl;
+    using static Norlebex.Wap.Papi.Protocols.RelayHiRemoteControl;
     using WapLinkPlus.Protocols.Common;
     using WapLinkPlus.Protocols.RelayHiRemoteControl.Common;
     using WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHiRemoteControl1.Types;
@@ -23,7 +23,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
         /// Handles a notice that the wearer picked a specific program; listeners receive both the
         /// side and the target program.
         /// </summary>
-        public void ProgramChangeInd(IRelayHiRemoteControlMaster sender, ProgramChangeInd msg)
+        public void ProgramChangeInd(Norlebex.Wap.Papi.Protocols.IRelayHiRemoteControlMaster sender, ProgramChangeInd msg)
         {
             LogService.Log(this, LogSeverity.Report, "Notified about explicit program toggle to: '{0}' for side: '{1}'",
                 msg.endUserProgramId, msg.hiSelection);
@@ -50,7 +50,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
         /// Handles a step to the next program; the target program is not known here, so only the
         /// side is passed on.
         /// </summary>
-        public void ProgramChangeNextInd(IRelayHiRemoteControlMaster sender, ProgramChangeNextInd msg)
+        public void ProgramChangeNextInd(Norlebex.Wap.Papi.Protocols.IRelayHiRemoteControlMaster sender, ProgramChangeNextInd msg)
         {
             LogService.Log(this, LogSeverity.Report, "Notified about relative toggle for side: '{0}'",
                 msg.hiSelection);

@@ -6,7 +6,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
     /// The end point implementation for this protocol.
     /// </summary>
     internal sealed class RelayHiRemoteControlMasterEndPoint : 
-        EndpointBase<IRelayHiRemoteControlMaster, IRelayHiRemoteControlMasterCallbacks>,
+        EndpointBase<Norlebex.Wap.Papi.Protocols.IRelayHiRemoteControlMaster, RelayHiRemoteControlMasterCallbacks>,
         IRelayHiRemoteControlMasterEndpoint
     {
         /// <summary>
@@ -28,7 +28,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
         /// <summary>
         /// Always returns that same instance, never a new one per call.
         /// </summary>
-        public override IRelayHiRemoteControlMasterCallbacks ProtocolCtrlCallbacks
+        public override RelayHiRemoteControlMasterCallbacks ProtocolCtrlCallbacks
         {
             get { return _callbacks; }
         }

@@ -35,7 +35,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
         {
             get
             {
-                return PtclTypes.RELAY_HI_REMOTE_CONTROL;
+                return PtclTypes.RelayHiRemoteControl;
             }
         }
 

@@ -14,7 +14,7 @@ using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.Types;
 
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHiRemoteControl2
 {
-    using Norlebex.Wap.Papi.Protocols.RelayHiRemoteControl_2;
+    using static Norlebex.Wap.Papi.Protocols.RelayHiRemoteControl_2;
 
     /// <summary>
     /// RelayHiRemoteControl_2 Master.
@@ -77,11 +77,11 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
                     // Every send goes through ProtectAsync with
                     // Configuration.WapLinkPlusTimeoutMilliseconds, so each request has its own
                     // timeout and the protocol is reached only through the protector. Volume steps
-                    // always use VolType.Free.
+                    // always use VolType.Default.
                     VolumeUpRsp volumeUpRsp = await this.ProtectAsync(p => p.SendVolumeUpReq(
                         Configuration.WapLinkPlusTimeoutMilliseconds,
                         ToHiSide(actionSide),
-                        VolType.Free
+                        VolType.Default
                         ));
 
                     this.EnsureSuccessfulResult(volumeUpRsp.status);
@@ -95,7 +95,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
                     VolumeDownRsp volumeDownRsp = await this.ProtectAsync(p => p.SendVolumeDownReq(
                         Configuration.WapLinkPlusTimeoutMilliseconds,
                         ToHiSide(actionSide),
-                        VolType.Free
+                        VolType.Default
                         ));
 
                     this.EnsureSuccessfulResult(volumeDownRsp.status);
@@ -129,7 +129,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
             SetVolumeRsp rsp = await this.ProtectAsync(p => p.SendSetVolumeReq(
                 Configuration.WapLinkPlusTimeoutMilliseconds,
                 RelayHiRemoteControlMaster2.ToHiSide(actionSide),
-                VolType.Free,
+                VolType.Default,
                 volume
                 ));
 

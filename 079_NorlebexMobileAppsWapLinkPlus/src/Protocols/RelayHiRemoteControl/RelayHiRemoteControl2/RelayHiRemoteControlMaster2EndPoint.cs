@@ -7,11 +7,10 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
     using Norlebex.MobileApps.Core.Logging;
     using Norlebex.MobileApps.Core.Threading;
     using Norlebex.MobileApps.WapLinkPlus.Protocols.Common;
-    using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHiRemoteControl2.Types;
     using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.Types;
     using Norlebex.Wap.Papi.Protocols;
     using Norlebex.Wap.Papi.Protocols.Common;
-    using Norlebex.Wap.Papi.Protocols.RelayHiRemoteControl_2;
+    using static Norlebex.Wap.Papi.Protocols.RelayHiRemoteControl_2;
 
     internal sealed class RelayHiRemoteControlMaster2EndPoint :
                     EndpointBase<IRelayHiRemoteControl_2Master, IRelayHiRemoteControlMaster2Callbacks>,
@@ -51,7 +50,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHi
         {
             get
             {
-                return PtclTypes.HIRC;
+                return PtclTypes.RelayHiRemoteControl_2;
             }
         }
     }

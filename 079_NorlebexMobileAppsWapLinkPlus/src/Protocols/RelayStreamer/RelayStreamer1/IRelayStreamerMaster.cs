@@ -8,7 +8,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
     /// <summary>
     /// Interface to the master side of RelayStreamer protocol - version 1.
     /// </summary>
-    public interface IRelayStreamerMaster : IMasterProtocol, IRelayStreamerMasterCallbacks, IRelayStreamerMasterCallbacksExtension1, IProtocolCtrlCallbacks
+    public interface IRelayStreamerMaster : IMasterProtocol, IRelayStreamerMasterCallbacksExtension1, IProtocolCtrlCallbacks
     {
         /// <summary>
         /// Asks streamer whether neckloop is plugged into the streamer.

@@ -7,9 +7,10 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
     using Norlebex.MobileApps.Core.Threading;
     using Norlebex.MobileApps.Core.Common.Events;
     using Norlebex.Wap.Papi.Protocols.Common;
-    using Norlebex.Wap.Papi.Protocols.RelayStreamer;
+    using static Norlebex.Wap.Papi.Protocols.RelayStreamer;
     using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Common;
     using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types;
+    using KeyAction = Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types.KeyAction;
     using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1.Types;
     using System.Text;
     using System.Globalization;
@@ -17,7 +18,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
     using System.Runtime.CompilerServices;
     #endregion
 
-	internal sealed class RelayStreamerMaster : MasterProtocol<Norlebex.Wap.Papi.Protocols.IRelayStreamerMaster, IRelayStreamerMasterCallbacks>, IRelayStreamerMaster, IRelayStreamerMasterCallbacksExtension1
+	internal sealed partial class RelayStreamerMaster : MasterProtocol<Norlebex.Wap.Papi.Protocols.IRelayStreamerMaster, IRelayStreamerMasterCallbacks>, IRelayStreamerMaster, IRelayStreamerMasterCallbacksExtension1
 	{
 	    public RelayStreamerMaster(IEndpoint<Norlebex.Wap.Papi.Protocols.IRelayStreamerMaster, IRelayStreamerMasterCallbacks> endpoint, AsyncLock wapLock, IProtocolExceptionProtector protector)
             : base(endpoint, wapLock, protector)
@@ -135,7 +136,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
             
 			Norlebex.MobileApps.Core.Logging.LogService.Log(this, LogSeverity.Info, "Sending SetSpeedDialNumber Request:{0}", number);
 			
-			var rsp = await this.ProtectAsync(p => p.SendConfigSetStringReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigStringElement.PhoneNumber, valueBytes));
+			var rsp = await this.ProtectAsync(p => p.SendConfigSetStringReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigStringElement.PredefinedDialNumber, valueBytes));
 			
 			this.EnsureSuccessfulResult(rsp.status);
 		}
@@ -146,7 +147,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
 			
 			Norlebex.MobileApps.Core.Logging.LogService.Log(this, LogSeverity.Info, "Sending GetSpeedDialNumber Request");
 			
-			var rsp = await this.ProtectAsync(p => p.SendConfigGetStringReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigStringElement.PhoneNumber));
+			var rsp = await this.ProtectAsync(p => p.SendConfigGetStringReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigStringElement.PredefinedDialNumber));
 			
 			this.EnsureSuccessfulResult(rsp.status);
 
@@ -161,7 +162,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
 			
 			Norlebex.MobileApps.Core.Logging.LogService.Log(this, LogSeverity.Info, "Sending SetAlertMode Request:{0}", alertMode);
 			
-			var rsp = await this.ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.AlertMode, (int)alertMode.ToWap()));
+			var rsp = await this.ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.BeepOrVoice, (int)alertMode.ToWap()));
 			
 			this.EnsureSuccessfulResult(rsp.status);
 		}
@@ -172,7 +173,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
 			
 			Norlebex.MobileApps.Core.Logging.LogService.Log(this, LogSeverity.Info, "Sending GetAlertMode Request");
 			
-			var rsp = await this.ProtectAsync(p => p.SendConfigGetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.AlertMode));
+			var rsp = await this.ProtectAsync(p => p.SendConfigGetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.BeepOrVoice));
 			
 			this.EnsureSuccessfulResult(rsp.status);
             // The raw integer is cast to the protocol enum before conversion. A value the enum
@@ -209,7 +210,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
 			
 			Norlebex.MobileApps.Core.Logging.LogService.Log(this, LogSeverity.Info, "Sending SetVoiceAlertLanguage Request:{0}", language);
 			
-			var rsp = await this.ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.VoiceAlertLang, (int)language.ToWap()));
+			var rsp = await this.ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.VoiceLang, (int)language.ToWap()));
 			
 			this.EnsureSuccessfulResult(rsp.status);
 		}
@@ -220,7 +221,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
 			
 			Norlebex.MobileApps.Core.Logging.LogService.Log(this, LogSeverity.Info, "Sending GetVoiceAlertLanguage Request");
 			
-			var rsp = await this.ProtectAsync(p => p.SendConfigGetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.VoiceAlertLang));
+			var rsp = await this.ProtectAsync(p => p.SendConfigGetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.VoiceLang));
 			
 			this.EnsureSuccessfulResult(rsp.status);
             return ((VoiceLangEnum)rsp.configValue).FromWap();
@@ -232,7 +233,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
 			
 			Norlebex.MobileApps.Core.Logging.LogService.Log(this, LogSeverity.Info, "Sending EnableCallerId Request: {0}", enable);
 			
-			var rsp = await this.ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.CallerId, enable ? 1 : 0));
+			var rsp = await this.ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.CallerIdent, enable ? 1 : 0));
 			
 			this.EnsureSuccessfulResult(rsp.status);
 		}
@@ -243,7 +244,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
 			
 			Norlebex.MobileApps.Core.Logging.LogService.Log(this, LogSeverity.Info, "Sending GetCallerId Request");
 			
-			var rsp = await this.ProtectAsync(p => p.SendConfigGetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.CallerId));
+			var rsp = await this.ProtectAsync(p => p.SendConfigGetReq(Configuration.WapLinkPlusTimeoutMilliseconds, ConfigElement.CallerIdent));
 			
 			this.EnsureSuccessfulResult(rsp.status);
 			
@@ -391,13 +392,13 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
         /// <summary>
         /// CallerMemberName fills in the calling method's name, so the exception names the failed
         /// operation, e.g. "SetAlertModeAsync responded with failure." Any status other than
-        /// ResultSuccess throws, including timeouts reported through the status.
+        /// Ok throws, including timeouts reported through the status.
         /// </summary>
         private void EnsureSuccessfulResult(Norlebex.Wap.Papi.Protocols.RelayStreamer.Result result, [CallerMemberName] string callerName = null)
         {
             Norlebex.MobileApps.Core.Guard.ArgumentNotNull(callerName, "callerName");
 
-            if (result != Norlebex.Wap.Papi.Protocols.RelayStreamer.Result.ResultSuccess)
+            if (result != Norlebex.Wap.Papi.Protocols.RelayStreamer.Result.Ok)
             {
                 throw new WapLinkPlusException(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} responded with failure.", callerName));
             }

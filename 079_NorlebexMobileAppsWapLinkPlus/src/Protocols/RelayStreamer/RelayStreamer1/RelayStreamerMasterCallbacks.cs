@@ -4,9 +4,9 @@ using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Common;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1.Types;
 using Norlebex.Wap.Papi.Protocols;
-using Norlebex.Wap.Papi.Protocols.RelayStreamer;
+using static Norlebex.Wap.Papi.Protocols.RelayStreamer;
 using StreamerTypes = Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types;
-using WapRelayStreamer = Norlebex.Wap.Papi.Protocols.RelayStreamer.RelayStreamer;
+using WapRelayStreamer = Norlebex.Wap.Papi.Protocols.RelayStreamer;
 
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
 {

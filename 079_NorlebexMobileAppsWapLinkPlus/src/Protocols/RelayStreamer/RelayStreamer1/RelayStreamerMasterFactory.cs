@@ -26,7 +26,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
         /// </summary>
         public override PtclTypes PtclType
         {
-            get { return PtclTypes.PtclRelayStreamer; }
+            get { return PtclTypes.RelayStreamer; }
         }
 
         #endregion Properties

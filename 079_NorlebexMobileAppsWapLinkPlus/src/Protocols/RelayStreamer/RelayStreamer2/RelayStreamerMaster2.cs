@@ -9,15 +9,16 @@ using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2.Typ
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types;
 using Norlebex.Wap.Papi.Protocols;
 using Norlebex.Wap.Papi.Protocols.Common;
-using Norlebex.Wap.Papi.Protocols.RelayStreamer_2;
+using static Norlebex.Wap.Papi.Protocols.RelayStreamer_2;
 using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
 using Configuration = Norlebex.MobileApps.WapLinkPlus.Configuration;
 using CultureInfo = System.Globalization.CultureInfo;
+using KeyAction = Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types.KeyAction;
 
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
 {
-    internal sealed class RelayStreamerMaster2 : MasterProtocol<IRelayStreamer_2Master, IRelayStreamerMaster2Callbacks>, IRelayStreamerMaster2
+    internal sealed partial class RelayStreamerMaster2 : MasterProtocol<IRelayStreamer_2Master, IRelayStreamerMaster2Callbacks>, IRelayStreamerMaster2
     {
         private readonly Regex _dialNumberRegex = new Regex(@"^[+]?[0-9]+$");
 
@@ -145,7 +146,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
 
             var response = await ProtectAsync(p => p.SendConfigSetStringReq(
                 Configuration.WapLinkPlusTimeoutMilliseconds,
-                ConfigStringElement.SpeedDial1StreamerNumber,
+                ConfigStringElement.PredefinedDialNumber,
                 valueBytes)).ConfigureAwait(false);
 
             EnsureSuccessfulResult(response.status);
@@ -159,7 +160,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
 
             var response = await ProtectAsync(p => p.SendConfigGetStringReq(
                 Configuration.WapLinkPlusTimeoutMilliseconds,
-                ConfigStringElement.SpeedDial1StreamerNumber)).ConfigureAwait(false);
+                ConfigStringElement.PredefinedDialNumber)).ConfigureAwait(false);
 
             EnsureSuccessfulResult(response.status);
 
@@ -175,7 +176,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
             LogService.Log(this, LogSeverity.Verbose, "Sending SetAlertMode Request:{0}", alertMode);
 
             var response = await ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds,
-                ConfigElement.AlertMode, (int)alertMode.ToWap())).ConfigureAwait(false);
+                ConfigElement.BeepOrVoice, (int)alertMode.ToWap())).ConfigureAwait(false);
             
             EnsureSuccessfulResult(response.status);
         }
@@ -187,7 +188,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
             LogService.Log(this, LogSeverity.Verbose, "Sending GetAlertMode Request");
 
             var response = await ProtectAsync(p => p.SendConfigGetReq(Configuration.WapLinkPlusTimeoutMilliseconds,
-                ConfigElement.AlertMode)).ConfigureAwait(false);
+                ConfigElement.BeepOrVoice)).ConfigureAwait(false);
             
             EnsureSuccessfulResult(response.status);
 
@@ -204,7 +205,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
 
 			var response = await ProtectAsync(p => p.SendConfigSetReq(
 				Configuration.WapLinkPlusTimeoutMilliseconds,
-				ConfigElement.VoiceAlertsMode,
+				ConfigElement.VoiceAlertMode,
 				(int)alertLevel.ToWap())).ConfigureAwait(false);
 
             EnsureSuccessfulResult(response.status);
@@ -218,7 +219,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
 
 			var response = await ProtectAsync(p => p.SendConfigGetReq(
 			    Configuration.WapLinkPlusTimeoutMilliseconds,
-				ConfigElement.VoiceAlertsMode)).ConfigureAwait(false);
+				ConfigElement.VoiceAlertMode)).ConfigureAwait(false);
 
             EnsureSuccessfulResult(response.status);
 
@@ -232,7 +233,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
             LogService.Log(this, LogSeverity.Verbose, "Sending SetVoiceAlertLanguage Request:{0}", language);
 
             var response = await ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds,
-				ConfigElement.VoiceAlertsLanguage, (int)language.ToWap())).ConfigureAwait(false);
+				ConfigElement.VoiceLang, (int)language.ToWap())).ConfigureAwait(false);
 
             EnsureSuccessfulResult(response.status);
 		}
@@ -245,7 +246,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
 
 			var response = await ProtectAsync(p => p.SendConfigGetReq(
 				Configuration.WapLinkPlusTimeoutMilliseconds,
-				ConfigElement.VoiceAlertsLanguage)).ConfigureAwait(false);
+				ConfigElement.VoiceLang)).ConfigureAwait(false);
 
             EnsureSuccessfulResult(response.status);
 
@@ -260,7 +261,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
 
             var response = await ProtectAsync(p => p.SendConfigSetReq(
 				Configuration.WapLinkPlusTimeoutMilliseconds,
-				ConfigElement.CallerIdOnOff, enable ? 1 : 0)).ConfigureAwait(false);
+				ConfigElement.CallerIdent, enable ? 1 : 0)).ConfigureAwait(false);
 
             EnsureSuccessfulResult(response.status);
         }
@@ -273,7 +274,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
 
 			var response = await ProtectAsync(p => p.SendConfigGetReq(
 				Configuration.WapLinkPlusTimeoutMilliseconds,
-				ConfigElement.CallerIdOnOff)).ConfigureAwait(false);
+				ConfigElement.CallerIdent)).ConfigureAwait(false);
 
             EnsureSuccessfulResult(response.status);
 
@@ -527,13 +528,13 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
         /// <summary>
         /// callerName is filled in by the compiler, so the exception message names the public
         /// method that failed, for example "GetAlertModeAsync responded with failure.". Any status
-        /// other than SUCCESS throws, and reply fields are read only after this check.
+        /// other than Ok throws, and reply fields are read only after this check.
         /// </summary>
         private void EnsureSuccessfulResult(Result result, [CallerMemberName] string callerName = null)
         {
             Guard.ArgumentNotNull(callerName, "callerName");
             
-            if (result != Result.SUCCESS)
+            if (result != Result.Ok)
             {
                 throw new WapLinkPlusException(string.Format(CultureInfo.InvariantCulture, "{0} responded with failure.", callerName));
             }

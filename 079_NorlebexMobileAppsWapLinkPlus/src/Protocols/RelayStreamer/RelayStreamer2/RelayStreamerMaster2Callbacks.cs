@@ -5,7 +5,8 @@ using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Common;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2.Types;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types;
 using Norlebex.Wap.Papi.Protocols;
-using Norlebex.Wap.Papi.Protocols.RelayStreamer_2;
+using static Norlebex.Wap.Papi.Protocols.RelayStreamer_2;
+using KeyAction = Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types.KeyAction;
 
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
 {
@@ -13,7 +14,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
     /// Re-raises streamer indications as events with app-level types, so listeners never see the
     /// protocol message classes. The sender argument is not used.
     /// </summary>
-    internal sealed class RelayStreamerMaster2Callbacks : IRelayStreamerMaster2Callbacks
+    internal sealed class RelayStreamerMaster2Callbacks : IRelayStreamer_2MasterCallbacks, IRelayStreamerMaster2Callbacks
     {
         #region Implementation of IRelayStreamerMaster2Callbacks
 

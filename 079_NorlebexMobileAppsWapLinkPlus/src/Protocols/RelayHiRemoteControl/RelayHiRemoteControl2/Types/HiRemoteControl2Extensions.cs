@@ -1,7 +1,7 @@
 using Norlebex.MobileApps.WapLinkPlus.Protocols.Common;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.Types;
 
-namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHiRemoteControl2.Types
+namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHiRemoteControl2
 {
     using RelayHiRemoteControl2EndUserProgramId = global::Norlebex.Wap.Papi.Protocols.RelayHiRemoteControl_2.EndUserProgramId;
     using RelayHiRemoteControl2HiSide = global::Norlebex.Wap.Papi.Protocols.RelayHiRemoteControl_2.HiSide;

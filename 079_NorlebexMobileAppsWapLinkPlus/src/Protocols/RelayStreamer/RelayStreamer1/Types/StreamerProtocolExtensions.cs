@@ -1,12 +1,12 @@
 using System;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types;
-using Norlebex.Wap.Papi.Protocols.RelayStreamer;
+using static Norlebex.Wap.Papi.Protocols.RelayStreamer;
 using AlertMode = Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types.AlertMode;
 using ConfigElement = Norlebex.Wap.Papi.Protocols.RelayStreamer.ConfigElement;
 using KeyAction = Norlebex.Wap.Papi.Protocols.RelayStreamer.KeyAction;
 using StreamerTypes = Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types;
-using WapRelayStreamer = Norlebex.Wap.Papi.Protocols.RelayStreamer.RelayStreamer;
+using WapRelayStreamer = Norlebex.Wap.Papi.Protocols.RelayStreamer;
 
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1.Types
 {
@@ -29,9 +29,9 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
             switch (alertMode)
             {
                 case AlertMode.Beep:
-                    return BeepOrVoiceEnum.beep;
+                    return BeepOrVoiceEnum.Beep;
                 case AlertMode.Voice:
-                    return BeepOrVoiceEnum.voice;
+                    return BeepOrVoiceEnum.Voice;
                 default:
                     throw new ArgumentException("Unhandled AlertMode conversion", "alertMode");
             }
@@ -44,9 +44,9 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
         {
             switch (beepOrVoice)
             {
-                case BeepOrVoiceEnum.beep:
+                case BeepOrVoiceEnum.Beep:
                     return AlertMode.Beep;
-                case BeepOrVoiceEnum.voice:
+                case BeepOrVoiceEnum.Voice:
                     return AlertMode.Voice;
                 default:
                     return AlertMode.Unknown;
@@ -62,13 +62,13 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
             switch (level)
             {
                 case VoiceAlertLevel.None:
-                    return VoiceAlertModeEnum.no_warnings;
+                    return VoiceAlertModeEnum.None;
                 case VoiceAlertLevel.WarningsOnly:
-                    return VoiceAlertModeEnum.warnings_only;
+                    return VoiceAlertModeEnum.WarningsOnly;
                 case VoiceAlertLevel.Standard:
-                    return VoiceAlertModeEnum.standard;
+                    return VoiceAlertModeEnum.Standard;
                 case VoiceAlertLevel.Detailed:
-                    return VoiceAlertModeEnum.detailed;
+                    return VoiceAlertModeEnum.Detailed;
                 default:
                     throw new ArgumentException("Unhandled VoiceAlertLevel conversion", "level");
             }
@@ -78,13 +78,13 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
         {
             switch (mode)
             {
-                case VoiceAlertModeEnum.no_warnings:
+                case VoiceAlertModeEnum.None:
                     return VoiceAlertLevel.None;
-                case VoiceAlertModeEnum.warnings_only:
+                case VoiceAlertModeEnum.WarningsOnly:
                     return VoiceAlertLevel.WarningsOnly;
-                case VoiceAlertModeEnum.standard:
+                case VoiceAlertModeEnum.Standard:
                     return VoiceAlertLevel.Standard;
-                case VoiceAlertModeEnum.detailed:
+                case VoiceAlertModeEnum.Detailed:
                     return VoiceAlertLevel.Detailed;
                 default:
                     return VoiceAlertLevel.Unknown;
@@ -100,25 +100,25 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
             switch (language)
             {
                 case VoiceAlertLanguage.AmericanEnglish:
-                    return VoiceLangEnum.american_english;
+                    return VoiceLangEnum.AmericanEnglish;
                 case VoiceAlertLanguage.French:
-                    return VoiceLangEnum.french;
+                    return VoiceLangEnum.French;
                 case VoiceAlertLanguage.Italian:
-                    return VoiceLangEnum.italian;
+                    return VoiceLangEnum.Italian;
                 case VoiceAlertLanguage.German:
-                    return VoiceLangEnum.german;
+                    return VoiceLangEnum.German;
                 case VoiceAlertLanguage.SpanishEuropean:
-                    return VoiceLangEnum.spanish_european;
+                    return VoiceLangEnum.SpanishEuropean;
                 case VoiceAlertLanguage.BrazilianPortuguese:
-                    return VoiceLangEnum.brazilian_portuguese;
+                    return VoiceLangEnum.BrazilianPortuguese;
                 case VoiceAlertLanguage.MandarinChinese:
-                    return VoiceLangEnum.mandarin_chinese;
+                    return VoiceLangEnum.MandarinChinese;
                 case VoiceAlertLanguage.Polish:
-                    return VoiceLangEnum.polish;
+                    return VoiceLangEnum.Polish;
                 case VoiceAlertLanguage.Dutch:
-                    return VoiceLangEnum.dutch;
+                    return VoiceLangEnum.Dutch;
                 case VoiceAlertLanguage.Japanese:
-                    return VoiceLangEnum.japanese;
+                    return VoiceLangEnum.Japanese;
                 default:
                     throw new ArgumentException("Unhandled VoiceAlertLanguage conversion", "language");
             }
@@ -132,25 +132,25 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
         {
             switch (language)
             {
-                case VoiceLangEnum.american_english:
+                case VoiceLangEnum.AmericanEnglish:
                     return VoiceAlertLanguage.AmericanEnglish;
-                case VoiceLangEnum.french:
+                case VoiceLangEnum.French:
                     return VoiceAlertLanguage.French;
-                case VoiceLangEnum.italian:
+                case VoiceLangEnum.Italian:
                     return VoiceAlertLanguage.Italian;
-                case VoiceLangEnum.german:
+                case VoiceLangEnum.German:
                     return VoiceAlertLanguage.German;
-                case VoiceLangEnum.spanish_european:
+                case VoiceLangEnum.SpanishEuropean:
                     return VoiceAlertLanguage.SpanishEuropean;
-                case VoiceLangEnum.brazilian_portuguese:
+                case VoiceLangEnum.BrazilianPortuguese:
                     return VoiceAlertLanguage.BrazilianPortuguese;
-                case VoiceLangEnum.mandarin_chinese:
+                case VoiceLangEnum.MandarinChinese:
                     return VoiceAlertLanguage.MandarinChinese;
-                case VoiceLangEnum.polish:
+                case VoiceLangEnum.Polish:
                     return VoiceAlertLanguage.Polish;
-                case VoiceLangEnum.dutch:
+                case VoiceLangEnum.Dutch:
                     return VoiceAlertLanguage.Dutch;
-                case VoiceLangEnum.japanese:
+                case VoiceLangEnum.Japanese:
                     return VoiceAlertLanguage.Japanese;
                 default:
                     return VoiceAlertLanguage.Unknown;
@@ -170,9 +170,9 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
             switch (button)
             {
                 case StreamerButton.Main:
-                    return ConfigElement.main_dialing_button;
+                    return ConfigElement.MainButtonLong;
                 case StreamerButton.Connect:
-                    return ConfigElement.connect_dialing_button;
+                    return ConfigElement.FunctionButtonLong;
                 default:
                     throw new ArgumentException("Unhandled StreamerButton conversion", "button");
             }
@@ -190,9 +190,9 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
             switch (button)
             {
                 case StreamerButton.Main:
-                    return ConfigElement.main_during_call_button;
+                    return ConfigElement.MainButtonLongDuringPhoneCall;
                 case StreamerButton.Connect:
-                    return ConfigElement.connect_during_call_button;
+                    return ConfigElement.FunctionButtonLongDuringPhoneCall;
                 default:
                     throw new ArgumentException("Unhandled StreamerButton conversion", "button");
             }
@@ -214,13 +214,13 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
                 switch (function)
                 {
                     case DialingFunction.None:
-                        return (int) MainButtonLongEnum.none;
+                        return (int) MainButtonLongEnum.None;
                     case DialingFunction.VoiceDial:
-                        return (int) MainButtonLongEnum.voice_dial;
+                        return (int) MainButtonLongEnum.VoiceDial;
                     case DialingFunction.Redial:
-                        return (int) MainButtonLongEnum.redial;
+                        return (int) MainButtonLongEnum.LastNoDial;
                     case DialingFunction.SpeedDial:
-                        return (int) MainButtonLongEnum.speed_dial;
+                        return (int) MainButtonLongEnum.PredefinedDialNumber;
                     default:
                         throw new ArgumentException("Unhandled DialingFunction conversion", "function");
                 }
@@ -230,13 +230,13 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
                 switch (function)
                 {
                     case DialingFunction.None:
-                        return (int) FunctionButtonLongEnum.none;
+                        return (int) FunctionButtonLongEnum.None;
                     case DialingFunction.VoiceDial:
-                        return (int) FunctionButtonLongEnum.voice_dial;
+                        return (int) FunctionButtonLongEnum.VoiceDial;
                     case DialingFunction.Redial:
-                        return (int) FunctionButtonLongEnum.redial;
+                        return (int) FunctionButtonLongEnum.LastNoDial;
                     case DialingFunction.SpeedDial:
-                        return (int) FunctionButtonLongEnum.speed_dial;
+                        return (int) FunctionButtonLongEnum.PredefinedDialNumber;
                     default:
                         throw new ArgumentException("Unhandled DialingFunction conversion", "function");
                 }
@@ -260,11 +260,11 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
                 switch (function)
                 {
                     case DuringCallFunction.None:
-                        return (int)MainButtonLongDuringPhoneCallEnum.none;
+                        return (int)MainButtonLongDuringPhoneCallEnum.None;
                     case DuringCallFunction.Transfer:
-                        return (int)MainButtonLongDuringPhoneCallEnum.transfer;
+                        return (int)MainButtonLongDuringPhoneCallEnum.TransferCall;
                     case DuringCallFunction.Hold:
-                        return (int)MainButtonLongDuringPhoneCallEnum.hold;
+                        return (int)MainButtonLongDuringPhoneCallEnum.HoldCall;
                     default:
                         throw new ArgumentException("Unhandled DuringCallFunction conversion", "function");
                 }
@@ -274,11 +274,11 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
                 switch (function)
                 {
                     case DuringCallFunction.None:
-                        return (int)FunctionButtonLongDuringPhoneCallEnum.none;
+                        return (int)FunctionButtonLongDuringPhoneCallEnum.None;
                     case DuringCallFunction.Transfer:
-                        return (int)FunctionButtonLongDuringPhoneCallEnum.transfer;
+                        return (int)FunctionButtonLongDuringPhoneCallEnum.TransferCall;
                     case DuringCallFunction.Hold:
-                        return (int)FunctionButtonLongDuringPhoneCallEnum.hold;
+                        return (int)FunctionButtonLongDuringPhoneCallEnum.HoldCall;
                     default:
                         throw new ArgumentException("Unhandled DuringCallFunction conversion", "function");
                 }
@@ -297,13 +297,13 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
         {
             switch (configValue)
             {
-                case MainButtonLongEnum.none:
+                case MainButtonLongEnum.None:
                     return DialingFunction.None;
-                case MainButtonLongEnum.voice_dial:
+                case MainButtonLongEnum.VoiceDial:
                     return DialingFunction.VoiceDial;
-                case MainButtonLongEnum.redial:
+                case MainButtonLongEnum.LastNoDial:
                     return DialingFunction.Redial;
-                case MainButtonLongEnum.speed_dial:
+                case MainButtonLongEnum.PredefinedDialNumber:
                     return DialingFunction.SpeedDial;
                 default:
                     return DialingFunction.Unknown;
@@ -314,13 +314,13 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
         {
             switch (configValue)
             {
-                case FunctionButtonLongEnum.none:
+                case FunctionButtonLongEnum.None:
                     return DialingFunction.None;
-                case FunctionButtonLongEnum.voice_dial:
+                case FunctionButtonLongEnum.VoiceDial:
                     return DialingFunction.VoiceDial;
-                case FunctionButtonLongEnum.redial:
+                case FunctionButtonLongEnum.LastNoDial:
                     return DialingFunction.Redial;
-                case FunctionButtonLongEnum.speed_dial:
+                case FunctionButtonLongEnum.PredefinedDialNumber:
                     return DialingFunction.SpeedDial;
                 default:
                     return DialingFunction.Unknown;
@@ -335,11 +335,11 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
         {
             switch (configValue)
             {
-                case MainButtonLongDuringPhoneCallEnum.none:
+                case MainButtonLongDuringPhoneCallEnum.None:
                     return DuringCallFunction.None;
-                case MainButtonLongDuringPhoneCallEnum.transfer:
+                case MainButtonLongDuringPhoneCallEnum.TransferCall:
                     return DuringCallFunction.Transfer;
-                case MainButtonLongDuringPhoneCallEnum.hold:
+                case MainButtonLongDuringPhoneCallEnum.HoldCall:
                     return DuringCallFunction.Hold;
                 default:
                     return DuringCallFunction.Unknown;
@@ -350,11 +350,11 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
         {
             switch (configValue)
             {
-                case FunctionButtonLongDuringPhoneCallEnum.none:
+                case FunctionButtonLongDuringPhoneCallEnum.None:
                     return DuringCallFunction.None;
-                case FunctionButtonLongDuringPhoneCallEnum.transfer:
+                case FunctionButtonLongDuringPhoneCallEnum.TransferCall:
                     return DuringCallFunction.Transfer;
-                case FunctionButtonLongDuringPhoneCallEnum.hold:
+                case FunctionButtonLongDuringPhoneCallEnum.HoldCall:
                     return DuringCallFunction.Hold;
                 default:
                     return DuringCallFunction.Unknown;
@@ -370,10 +370,10 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
         {
             switch (action)
             {
-                case StreamerTypes.KeyAction.VolumeUp: return KeyAction.volume_up;
-                case StreamerTypes.KeyAction.VolumeDown: return KeyAction.volume_down;
-                case StreamerTypes.KeyAction.KeysLocked: return KeyAction.keys_locked;
-                case StreamerTypes.KeyAction.KeysUnlocked: return KeyAction.keys_unlocked;
+                case StreamerTypes.KeyAction.VolumeUp: return KeyAction.VolumeUp;
+                case StreamerTypes.KeyAction.VolumeDown: return KeyAction.VolumeDown;
+                case StreamerTypes.KeyAction.KeysLocked: return KeyAction.KeysLocked;
+                case StreamerTypes.KeyAction.KeysUnlocked: return KeyAction.KeysUnlocked;
                 default:
                     throw new ArgumentException("Unhandled KeyAction conversion", "action");
             }
@@ -386,10 +386,10 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
         {
             switch (action)
             {
-                case KeyAction.volume_up: return StreamerTypes.KeyAction.VolumeUp;
-                case KeyAction.volume_down: return StreamerTypes.KeyAction.VolumeDown;
-                case KeyAction.keys_locked: return StreamerTypes.KeyAction.KeysLocked;
-                case KeyAction.keys_unlocked: return StreamerTypes.KeyAction.KeysUnlocked;
+                case KeyAction.VolumeUp: return StreamerTypes.KeyAction.VolumeUp;
+                case KeyAction.VolumeDown: return StreamerTypes.KeyAction.VolumeDown;
+                case KeyAction.KeysLocked: return StreamerTypes.KeyAction.KeysLocked;
+                case KeyAction.KeysUnlocked: return StreamerTypes.KeyAction.KeysUnlocked;
                 default:
                     return StreamerTypes.KeyAction.Unknown;
             }

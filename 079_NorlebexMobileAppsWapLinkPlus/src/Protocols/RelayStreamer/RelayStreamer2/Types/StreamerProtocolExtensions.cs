@@ -1,7 +1,7 @@
 using System;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types;
-using Norlebex.Wap.Papi.Protocols.RelayStreamer_2;
+using static Norlebex.Wap.Papi.Protocols.RelayStreamer_2;
 
 namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2.Types
 {
@@ -18,8 +18,8 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
 
             switch (alertMode)
             {
-                case AlertMode.Beep: return BeepOrVoiceEnum.BeepOrToneAlerts;
-                case AlertMode.Voice: return BeepOrVoiceEnum.VoiceAlerts;
+                case AlertMode.Beep: return BeepOrVoiceEnum.Beep;
+                case AlertMode.Voice: return BeepOrVoiceEnum.Voice;
             }
 
             throw new ArgumentException("Unhandled AlertMode conversion", "alertMode");
@@ -34,8 +34,8 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
         {
             switch (beepOrVoice)
             {
-                case BeepOrVoiceEnum.BeepOrToneAlerts: return AlertMode.Beep;
-                case BeepOrVoiceEnum.VoiceAlerts: return AlertMode.Voice;
+                case BeepOrVoiceEnum.Beep: return AlertMode.Beep;
+                case BeepOrVoiceEnum.Voice: return AlertMode.Voice;
             }
 
             return AlertMode.Unknown;
@@ -83,13 +83,13 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
 
             switch (language)
             {
-                case VoiceAlertLanguage.AmericanEnglish: return VoiceLangEnum.USEnglish;
+                case VoiceAlertLanguage.AmericanEnglish: return VoiceLangEnum.AmericanEnglish;
                 case VoiceAlertLanguage.French: return VoiceLangEnum.French;
                 case VoiceAlertLanguage.Italian: return VoiceLangEnum.Italian;
                 case VoiceAlertLanguage.German: return VoiceLangEnum.German;
-                case VoiceAlertLanguage.SpanishEuropean: return VoiceLangEnum.Spanish;
-                case VoiceAlertLanguage.BrazilianPortuguese: return VoiceLangEnum.Portuguese;
-                case VoiceAlertLanguage.MandarinChinese: return VoiceLangEnum.Chinese;
+                case VoiceAlertLanguage.SpanishEuropean: return VoiceLangEnum.SpanishEuropean;
+                case VoiceAlertLanguage.BrazilianPortuguese: return VoiceLangEnum.BrazilianPortuguese;
+                case VoiceAlertLanguage.MandarinChinese: return VoiceLangEnum.MandarinChinese;
                 case VoiceAlertLanguage.Polish: return VoiceLangEnum.Polish;
                 case VoiceAlertLanguage.Dutch: return VoiceLangEnum.Dutch;
                 case VoiceAlertLanguage.Japanese: return VoiceLangEnum.Japanese;
@@ -106,13 +106,13 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
         {
             switch (language)
             {
-                case VoiceLangEnum.USEnglish: return VoiceAlertLanguage.AmericanEnglish;
+                case VoiceLangEnum.AmericanEnglish: return VoiceAlertLanguage.AmericanEnglish;
                 case VoiceLangEnum.French: return VoiceAlertLanguage.French;
                 case VoiceLangEnum.Italian: return VoiceAlertLanguage.Italian;
                 case VoiceLangEnum.German: return VoiceAlertLanguage.German;
-                case VoiceLangEnum.Spanish: return VoiceAlertLanguage.SpanishEuropean;
-                case VoiceLangEnum.Portuguese: return VoiceAlertLanguage.BrazilianPortuguese;
-                case VoiceLangEnum.Chinese: return VoiceAlertLanguage.MandarinChinese;
+                case VoiceLangEnum.SpanishEuropean: return VoiceAlertLanguage.SpanishEuropean;
+                case VoiceLangEnum.BrazilianPortuguese: return VoiceAlertLanguage.BrazilianPortuguese;
+                case VoiceLangEnum.MandarinChinese: return VoiceAlertLanguage.MandarinChinese;
                 case VoiceLangEnum.Polish: return VoiceAlertLanguage.Polish;
                 case VoiceLangEnum.Dutch: return VoiceAlertLanguage.Dutch;
                 case VoiceLangEnum.Japanese: return VoiceAlertLanguage.Japanese;
@@ -129,8 +129,8 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
         {
             switch (button)
             {
-                case StreamerButton.Main: return ConfigElement.MainButtonShortPress;
-                case StreamerButton.Connect: return ConfigElement.FunctionButtonShortPress;
+                case StreamerButton.Main: return ConfigElement.MainButtonLong;
+                case StreamerButton.Connect: return ConfigElement.FunctionButtonLong;
             }
 
             throw new ArgumentException("Unhandled StreamerButton conversion", "button");
@@ -144,8 +144,8 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
         {
             switch (button)
             {
-                case StreamerButton.Main: return ConfigElement.MainButtonShortPressDuringPhoneCall;
-                case StreamerButton.Connect: return ConfigElement.FunctionButtonShortPressDuringPhoneCall;
+                case StreamerButton.Main: return ConfigElement.MainButtonLongDuringPhoneCall;
+                case StreamerButton.Connect: return ConfigElement.FunctionButtonLongDuringPhoneCall;
             }
 
             throw new ArgumentException("Unhandled StreamerButton conversion", "button");
@@ -165,9 +165,9 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
                     switch (function)
                     {
                         case DialingFunction.None: return (int) MainButtonLongEnum.None;
-                        case DialingFunction.VoiceDial: return (int) MainButtonLongEnum.SiriPersonalAssistant;
-                        case DialingFunction.Redial: return (int) MainButtonLongEnum.RedialLastNumber;
-                        case DialingFunction.SpeedDial: return (int) MainButtonLongEnum.SpeedDial;
+                        case DialingFunction.VoiceDial: return (int) MainButtonLongEnum.VoiceDial;
+                        case DialingFunction.Redial: return (int) MainButtonLongEnum.LastNoDial;
+                        case DialingFunction.SpeedDial: return (int) MainButtonLongEnum.PredefinedDialNumber;
                     }
                     throw new ArgumentException("Unhandled DialingFunction conversion", "function");
 
@@ -175,9 +175,9 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
                     switch (function)
                     {
                         case DialingFunction.None: return (int) FunctionButtonLongEnum.None;
-                        case DialingFunction.VoiceDial: return (int) FunctionButtonLongEnum.SiriPersonalAssistant;
-                        case DialingFunction.Redial: return (int) FunctionButtonLongEnum.RedialLastNumber;
-                        case DialingFunction.SpeedDial: return (int) FunctionButtonLongEnum.SpeedDial;
+                        case DialingFunction.VoiceDial: return (int) FunctionButtonLongEnum.VoiceDial;
+                        case DialingFunction.Redial: return (int) FunctionButtonLongEnum.LastNoDial;
+                        case DialingFunction.SpeedDial: return (int) FunctionButtonLongEnum.PredefinedDialNumber;
                     }
                     throw new ArgumentException("Unhandled DialingFunction conversion", "function");
 
@@ -221,7 +221,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
         }
 
         /// <summary>
-        /// Reads the Main button's stored value. The protocol's SiriPersonalAssistant is shown in
+        /// Reads the Main button's stored value. The protocol's VoiceDial is shown in
         /// the app as VoiceDial.
         /// </summary>
         public static DialingFunction FromWap(this MainButtonLongEnum configValue)
@@ -229,9 +229,9 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
             switch(configValue)
             {
                 case MainButtonLongEnum.None: return DialingFunction.None;
-                case MainButtonLongEnum.SiriPersonalAssistant: return DialingFunction.VoiceDial;
-                case MainButtonLongEnum.RedialLastNumber: return DialingFunction.Redial;
-                case MainButtonLongEnum.SpeedDial: return DialingFunction.SpeedDial;
+                case MainButtonLongEnum.VoiceDial: return DialingFunction.VoiceDial;
+                case MainButtonLongEnum.LastNoDial: return DialingFunction.Redial;
+                case MainButtonLongEnum.PredefinedDialNumber: return DialingFunction.SpeedDial;
             }
 
             return DialingFunction.Unknown;
@@ -246,9 +246,9 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
             switch (configValue)
             {
                 case FunctionButtonLongEnum.None: return DialingFunction.None;
-                case FunctionButtonLongEnum.SiriPersonalAssistant: return DialingFunction.VoiceDial;
-                case FunctionButtonLongEnum.RedialLastNumber: return DialingFunction.Redial;
-                case FunctionButtonLongEnum.SpeedDial: return DialingFunction.SpeedDial;
+                case FunctionButtonLongEnum.VoiceDial: return DialingFunction.VoiceDial;
+                case FunctionButtonLongEnum.LastNoDial: return DialingFunction.Redial;
+                case FunctionButtonLongEnum.PredefinedDialNumber: return DialingFunction.SpeedDial;
             }
 
             return DialingFunction.Unknown;
@@ -279,7 +279,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
         }
 
         /// <summary>
-        /// KeysUnlocked maps to the protocol's KeysNotLocked. This method has no guard, so Unknown
+        /// KeysUnlocked maps to the protocol's KeysUnlocked. This method has no guard, so Unknown
         /// and undefined values both reach the throw.
         /// </summary>
         public static Wap.Papi.Protocols.RelayStreamer_2.KeyAction ToWap(this RelayStreamer.Types.KeyAction action)
@@ -289,7 +289,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
                 case RelayStreamer.Types.KeyAction.VolumeUp: return Wap.Papi.Protocols.RelayStreamer_2.KeyAction.VolumeUp;
                 case RelayStreamer.Types.KeyAction.VolumeDown: return Wap.Papi.Protocols.RelayStreamer_2.KeyAction.VolumeDown;
                 case RelayStreamer.Types.KeyAction.KeysLocked: return Wap.Papi.Protocols.RelayStreamer_2.KeyAction.KeysLocked;
-                case RelayStreamer.Types.KeyAction.KeysUnlocked: return Wap.Papi.Protocols.RelayStreamer_2.KeyAction.KeysNotLocked;
+                case RelayStreamer.Types.KeyAction.KeysUnlocked: return Wap.Papi.Protocols.RelayStreamer_2.KeyAction.KeysUnlocked;
             }
 
             throw new ArgumentException("Unhandled KeyAction conversion", "action");
@@ -306,7 +306,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer2
                 case Wap.Papi.Protocols.RelayStreamer_2.KeyAction.VolumeUp: return RelayStreamer.Types.KeyAction.VolumeUp;
                 case Wap.Papi.Protocols.RelayStreamer_2.KeyAction.VolumeDown: return RelayStreamer.Types.KeyAction.VolumeDown;
                 case Wap.Papi.Protocols.RelayStreamer_2.KeyAction.KeysLocked: return RelayStreamer.Types.KeyAction.KeysLocked;
-                case Wap.Papi.Protocols.RelayStreamer_2.KeyAction.KeysNotLocked: return RelayStreamer.Types.KeyAction.KeysUnlocked;
+                case Wap.Papi.Protocols.RelayStreamer_2.KeyAction.KeysUnlocked: return RelayStreamer.Types.KeyAction.KeysUnlocked;
             }
 
             return RelayStreamer.Types.KeyAction.Unknown;

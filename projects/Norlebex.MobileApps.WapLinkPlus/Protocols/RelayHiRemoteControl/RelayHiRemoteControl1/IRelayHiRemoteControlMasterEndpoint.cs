@@ -1,0 +1,6 @@
+namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHiRemoteControl1
+{
+    internal interface IRelayHiRemoteControlMasterEndpoint : IEndpoint<Norlebex.Wap.Papi.Protocols.IRelayHiRemoteControlMaster, RelayHiRemoteControlMasterCallbacks>
+    {
+    }
+}
