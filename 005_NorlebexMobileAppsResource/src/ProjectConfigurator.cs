@@ -2,6 +2,7 @@ using Norlebex.MobileApps.Library.IoC;
 using Norlebex.MobileApps.Resource.Analytics;
 using Norlebex.MobileApps.Resource.Demo;
 using Norlebex.MobileApps.Resource.Version;
+using Norlebex.MobileApps.Resource.Web;
 
 namespace Norlebex.MobileApps.Resource
 {
@@ -21,6 +22,7 @@ namespace Norlebex.MobileApps.Resource
             containerRegistration.RegisterSingleton<IDemoResourceKeyProvider, DemoResourceKeyProvider>();
             containerRegistration.RegisterSingleton<IVersionResourceKeyProvider, VersionResourceKeyProvider>();
             containerRegistration.RegisterSingleton<IAnalyticsConfigurationResourceKeyProvider, AnalyticsConfigurationKeyProvider>();
+            containerRegistration.RegisterSingleton<IWebResourceKeyProvider, WebResourceKeyProvider>();
         }
     }
 }

@@ -3,14 +3,8 @@ using Norlebex.MobileApps.Library.IoC;
 
 namespace Norlebex.MobileApps.Analytics
 {
-    public sealed class ProjectConfigurator : ContainerConfigurator
+    public sealed partial class ProjectConfigurator : ContainerConfigurator
     {
-        /* Public Methods */
-        public override void Configure(IContainerRegistration containerRegistration)
-        {
-            ConfigureAnalyticLoggers(containerRegistration);
-        }
-
         /* Helper Methods */
         private void ConfigureAnalyticLoggers(IContainerRegistration containerRegistration)
         {

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Presentation.Commands;
+using Norlebex.MobileApps.Library.Core.Commands;
 
 namespace Norlebex.MobileApps.UserInterface.Common
 {

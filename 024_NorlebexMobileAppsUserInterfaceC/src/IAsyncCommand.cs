@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
-using Norlebex.MobileApps.Core.Presentation.Commands;
-using IRaiseCanExecuteChanged = Norlebex.MobileApps.Core.Presentation.Commands.IRaiseCanExecuteChanged;
+using Norlebex.MobileApps.Library.Core.Commands;
+using IRaiseCanExecuteChanged = Norlebex.MobileApps.Library.Core.Commands.IRaiseCanExecuteChanged;
 
 namespace Norlebex.MobileApps.UserInterface.Common
 {

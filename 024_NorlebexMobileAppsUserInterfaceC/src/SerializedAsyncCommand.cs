@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using Norlebex.MobileApps.Core.Presentation.Commands;
+using Norlebex.MobileApps.Library.Core.Commands;
 
 namespace Norlebex.MobileApps.UserInterface.Common
 {

@@ -2,7 +2,7 @@ namespace Norlebex.MobileApps.UserInterface.Common
 {
     using System;
 
-    using Library.Core.Commands;
+    using Norlebex.MobileApps.Library.Core.Commands;
 
     public class Command<T> : CommandBase, ICommand<T>, IRaiseCanExecuteChanged
     {

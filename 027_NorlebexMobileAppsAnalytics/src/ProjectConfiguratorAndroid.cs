@@ -18,7 +18,7 @@ namespace Norlebex.MobileApps.Analytics
       containerRegistration.RegisterSingleton<IGoogleAnalyticsTrackerFactory, GoogleAnalyticsTrackerFactory>();
 
       // A single global configuration is shared by all trackers rather than built per tracker.
-      containerRegistration.RegisterSingleton<IGoogleAnalyticsGlobalConfiguration, GoogleAnalyticsGlobalConfiguration>();
+      containerRegistration.RegisterSingleton<Core.Analytics.IGoogleAnalyticsGlobalConfiguration, Core.Analytics.GoogleAnalyticsGlobalConfiguration>();
     }
   }
 }

@@ -9,7 +9,7 @@ namespace Norlebex.MobileApps.Analytics
 	/// Registers the analytics services as singletons, so every consumer shares one instance of
 	/// each.
 	/// </summary>
-	public sealed class ProjectConfigurator : ContainerConfigurator
+	public sealed partial class ProjectConfigurator : ContainerConfigurator
 	{
 		public ProjectConfigurator()
 		{
@@ -25,6 +25,8 @@ namespace Norlebex.MobileApps.Analytics
 			// Registered under the core contract name, which the tracker factory also takes as its
 			// logger argument.
 			containerRegistration.RegisterSingleton<Core.Analytics.IAnalyticsLogger, AnalyticsLogger>();
+
+			ConfigureAnalyticLoggers(containerRegistration);
 		}
 	}
 }

@@ -38,48 +38,47 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo
             // and query interfaces. StreamerConfigurationRelay reads demo data in its constructor,
             // so resolving it fails if the serializer or data provider cannot supply accessory
             // profiles.
-            childContainerRegistration
-                // Device connection
-                .RegisterSingleton<IDeviceConnection, DeviceConnection>()
+            // Device connection
+            childContainerRegistration.RegisterSingleton<IDeviceConnection, DeviceConnection>();
 
-                // Discovery 
-                .RegisterSingleton<IDiscovery, Discovery>()
-                .RegisterSingleton<IDeviceDescriptorProvider, DeviceDescriptorProvider>()
-                
-                // Demo data
-                .RegisterSingleton<IDemoDataSerializer, DemoDataSerializer>()
-                .RegisterSingleton<IDemoDataProvider, DemoDataProvider>()
+            // Discovery
+            childContainerRegistration.RegisterSingleton<IDiscovery, Discovery>();
+            childContainerRegistration.RegisterSingleton<IDeviceDescriptorProvider, DeviceDescriptorProvider>();
 
-                // Fitting
-                .RegisterSingleton<IFittingProvider, FittingProvider>()
+            // Demo data
+            childContainerRegistration.RegisterSingleton<IDemoDataSerializer, DemoDataSerializer>();
+            childContainerRegistration.RegisterSingleton<IDemoDataProvider, DemoDataProvider>();
 
-                // Relays
-                .RegisterSingleton<IToggleProgramControlRelay, ToggleProgramRelay>()
-                .RegisterSingleton<IToggleProgramNotificationRelay, ToggleProgramNotificationRelay>()
-                .RegisterSingleton<IVolumeRelay, VolumeRelay>()
-                .RegisterSingleton<IVolumeNotificationRelay, VolumeNotificationRelay>()
-                .RegisterSingleton<IMuteRelay, MuteRelay>()
-                .RegisterSingleton<IZoomRelay, ZoomRelay>()
-                .RegisterSingleton<IStreamControlRelay, IStreamQueryRelay, StreamRelay>()
-                .RegisterSingleton<IStreamNotificationRelay, StreamNotificationRelay>()
-                .RegisterSingleton<IStreamerConfigurationRelay, StreamerConfigurationRelay>()
-                .RegisterSingleton<IStreamerConnectivityRelay, StreamerConnectivityRelay>()
-                .RegisterSingleton<IStreamerBatteryNotificationRelay, StreamerBatteryNotificationRelay>()
-                .RegisterSingleton<IStreamerBatteryStatusRelay, StreamerBatteryStatusRelay>()
-                .RegisterSingleton<ICrosBalanceRelay, CrosBalanceRelay>()
-                .RegisterSingleton<ICrosMuteRelay, CrosMuteRelay>()
-                
-                // Internal CommunicationProvider
-                .RegisterSingleton<ICommunicationProviderInternal, Norlebex.MobileApps.CommunicationProvider.Provider.CommunicationProvider>()
-                .RegisterSingleton<ICommunicationProviderService, CommunicationProviderService>()
-                .RegisterSingleton<ICommunicationProviderDescriptor, DemoCommunicationProviderDescriptor>()
-                .RegisterSingleton<IConnectivityProvider, ConnectivityProvider>()
-                .RegisterSingleton<IRelayProvider, RelayProvider>()
-                .RegisterSingleton<IStreamerRelayProvider, StreamerRelayProvider>()
-                .RegisterSingleton<IToggleProgramRelayProvider, ToggleProgramRelayProvider>()
-                .RegisterSingleton<IStreamRelayProvider, StreamRelayProvider>()
-                .RegisterSingleton<IHiFeatureRelayProvider, HiFeatureRelayProvider>()
-                .RegisterSingleton<ICrosRelayProvider, CrosRelayProvider>();
+            // Fitting
+            childContainerRegistration.RegisterSingleton<IFittingProvider, FittingProvider>();
+
+            // Relays
+            childContainerRegistration.RegisterSingleton<IToggleProgramControlRelay, ToggleProgramRelay>();
+            childContainerRegistration.RegisterSingleton<IToggleProgramNotificationRelay, ToggleProgramNotificationRelay>();
+            childContainerRegistration.RegisterSingleton<IVolumeRelay, VolumeRelay>();
+            childContainerRegistration.RegisterSingleton<IVolumeNotificationRelay, VolumeNotificationRelay>();
+            childContainerRegistration.RegisterSingleton<IMuteRelay, MuteRelay>();
+            childContainerRegistration.RegisterSingleton<IZoomRelay, ZoomRelay>();
+            childContainerRegistration.RegisterSingleton<IStreamControlRelay, IStreamQueryRelay, StreamRelay>();
+            childContainerRegistration.RegisterSingleton<IStreamNotificationRelay, StreamNotificationRelay>();
+            childContainerRegistration.RegisterSingleton<IStreamerConfigurationRelay, StreamerConfigurationRelay>();
+            childContainerRegistration.RegisterSingleton<IStreamerConnectivityRelay, StreamerConnectivityRelay>();
+            childContainerRegistration.RegisterSingleton<IStreamerBatteryNotificationRelay, StreamerBatteryNotificationRelay>();
+            childContainerRegistration.RegisterSingleton<IStreamerBatteryStatusRelay, StreamerBatteryStatusRelay>();
+            childContainerRegistration.RegisterSingleton<ICrosBalanceRelay, CrosBalanceRelay>();
+            childContainerRegistration.RegisterSingleton<ICrosMuteRelay, CrosMuteRelay>();
+
+            // Internal CommunicationProvider
+            childContainerRegistration.RegisterSingleton<ICommunicationProviderInternal, Norlebex.MobileApps.CommunicationProvider.Provider.CommunicationProvider>();
+            childContainerRegistration.RegisterSingleton<ICommunicationProviderService, CommunicationProviderService>();
+            childContainerRegistration.RegisterSingleton<ICommunicationProviderDescriptor, DemoCommunicationProviderDescriptor>();
+            childContainerRegistration.RegisterSingleton<IConnectivityProvider, ConnectivityProvider>();
+            childContainerRegistration.RegisterSingleton<IRelayProvider, RelayProvider>();
+            childContainerRegistration.RegisterSingleton<IStreamerRelayProvider, StreamerRelayProvider>();
+            childContainerRegistration.RegisterSingleton<IToggleProgramRelayProvider, ToggleProgramRelayProvider>();
+            childContainerRegistration.RegisterSingleton<IStreamRelayProvider, StreamRelayProvider>();
+            childContainerRegistration.RegisterSingleton<IHiFeatureRelayProvider, HiFeatureRelayProvider>();
+            childContainerRegistration.RegisterSingleton<ICrosRelayProvider, CrosRelayProvider>();
         }
     }
 }

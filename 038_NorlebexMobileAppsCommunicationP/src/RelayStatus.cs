@@ -7,6 +7,12 @@ namespace Norlebex.MobileApps.CommunicationProvider
         /// </summary>
         NotConnected,
         NotSupported,
-        Connected
+        Connected,
+        Disconnected = NotConnected,
+        Offline = NotConnected,
+        Inactive = NotConnected,
+        Active = Connected,
+        Available = Connected,
+        Ready = NotSupported
     }
 }

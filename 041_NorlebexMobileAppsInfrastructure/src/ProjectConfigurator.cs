@@ -1,6 +1,7 @@
 namespace Norlebex.MobileApps.Infrastructure
 {
     using Norlebex.MobileApps.Infrastructure.Localization;
+    using Norlebex.MobileApps.FittingSerialization.Core.RcAppBlob;
     using Norlebex.MobileApps.Core.Presentation.Localization;
     using Norlebex.MobileApps.Infrastructure.Serialization;
     using Norlebex.MobileApps.Infrastructure.Resources;
@@ -20,6 +21,7 @@ namespace Norlebex.MobileApps.Infrastructure
             containerRegistration.RegisterSingleton<IEnumLocalizationKeyProvider, EnumLocalizationKeyProvider>();
             containerRegistration.RegisterSingleton<IResourceManager, ResourceManager>();
             containerRegistration.RegisterSingleton<ISerializationService, SerializationService>();
+            containerRegistration.RegisterSingleton<IRcAppBlobSerializer, RcAppBlobSerializer>();
             // Device discovery is registered here as well, so resolving IDiscoveryService needs no
             // further configuration.
             containerRegistration.RegisterSingleton<IDiscoveryService, WapLinkPlus.Bluetooth.BluetoothDiscoveryService>();

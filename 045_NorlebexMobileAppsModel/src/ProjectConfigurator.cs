@@ -146,7 +146,7 @@ namespace Norlebex.MobileApps.Model
             containerRegistration.RegisterSingleton<Norlebex.MobileApps.Model.StreamerManagement.IStreamerFactory, Norlebex.MobileApps.Model.StreamerManagement.StreamerFactory>();
 
             // single side-only modifier factories
-            containerRegistration.RegisterMultipleSingleton<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.ISingleSideOnlyProgramModifierFactory<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.IProgramModifier>>(
+            containerRegistration.RegisterMultipleSingleton<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.ISingleSideOnlyProgramModifierFactory<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.IProgramModifier>>(new[] {
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.UnknownToggleProgramMuteModifierFactory),
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.AbsoluteToggleProgramActivationModifierFactory),
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.DeclareActiveToggleProgramModifierFactory),
@@ -156,7 +156,7 @@ namespace Norlebex.MobileApps.Model
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.StreamingProgramAbsoluteToggleProgramActivationModifierFactory),
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.StreamingProgramActivationModifierFactory),
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.StreamingProgramStartupToggleProgramActivationModifierFactory),
-                typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.UnknownToggleProgramCrosMuteModifierFactory));
+                typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.UnknownToggleProgramCrosMuteModifierFactory) });
             // StartupToggleProgramActivationModifierFactory is also in the side-only set above.
             // This registration adds it under its own closed generic interface, so a consumer that
             // needs exactly IStartupToggleProgramActivationModifier can resolve it directly
@@ -172,20 +172,20 @@ namespace Norlebex.MobileApps.Model
             containerRegistration.RegisterType<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.ISingleSideOnlyProgramModifierFactory<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.IAbsoluteToggleProgramActivationModifier>, Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.AbsoluteToggleProgramActivationModifierFactory>();
 
             // single hifeature modifier factories
-            containerRegistration.RegisterMultipleSingleton<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.HiFeature.ISingleHiFeatureProgramModifierFactory<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.IProgramModifier>>(
+            containerRegistration.RegisterMultipleSingleton<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.HiFeature.ISingleHiFeatureProgramModifierFactory<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.IProgramModifier>>(new[] {
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.HiFeature.MuteModifierFactory),
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.HiFeature.OutputModifierFactory),
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.HiFeature.ZoomControlModifierFactory),
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.HiFeature.CrosBalanceModifierFactory),
-                typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.HiFeature.CrosMuteModifierFactory));
+                typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.HiFeature.CrosMuteModifierFactory) });
 
             // single stream descriptor modifier factories
-            containerRegistration.RegisterMultipleSingleton<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.StreamDescriptor.ISingleStreamDescriptorProgramModifierFactory<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.IProgramModifier>>(
+            containerRegistration.RegisterMultipleSingleton<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.StreamDescriptor.ISingleStreamDescriptorProgramModifierFactory<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.IProgramModifier>>(new[] {
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.StreamDescriptor.StreamProgramPauseDefaultModifierFactory),
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.StreamDescriptor.StreamPhoneProgramPauseModifierFactory),
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.StreamDescriptor.StreamPhoneProgramActionModifierFactory),
                 typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.StreamDescriptor.StreamPhoneProgramStartupToggleProgramActivationModifierFactory),
-                typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.StreamProgramVolumeModifierFactory));
+                typeof(Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly.StreamProgramVolumeModifierFactory) });
             // StreamPhoneProgramActionModifierFactory is also in the stream descriptor set above.
             // This adds direct resolution by its specific modifier type, using RegisterType as the
             // side-only registrations do.
@@ -205,10 +205,10 @@ namespace Norlebex.MobileApps.Model
             containerRegistration.RegisterSingleton<Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.IToggleProgramModifierFactory, Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.IStreamingProgramModifierFactory, Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.IProgramModifierFactory, Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.ProgramModifierFactory>();
 
             // single streamer modifier factories
-            containerRegistration.RegisterMultipleSingleton<Norlebex.MobileApps.Model.StreamerManagement.Modifiers.Factories.Single.ISingleStreamerModifierFactory<Norlebex.MobileApps.Model.StreamerManagement.Modifiers.IStreamerModifier>>(
+            containerRegistration.RegisterMultipleSingleton<Norlebex.MobileApps.Model.StreamerManagement.Modifiers.Factories.Single.ISingleStreamerModifierFactory<Norlebex.MobileApps.Model.StreamerManagement.Modifiers.IStreamerModifier>>(new[] {
                 typeof(Norlebex.MobileApps.Model.StreamerManagement.Modifiers.Factories.Single.StreamerBatteryStatusModifierFactory),
                 typeof(Norlebex.MobileApps.Model.StreamerManagement.Modifiers.Factories.Single.StreamerConfigurationModifierFactory),
-                typeof(Norlebex.MobileApps.Model.StreamerManagement.Modifiers.Factories.Single.StreamerConnectivityModifierFactory));
+                typeof(Norlebex.MobileApps.Model.StreamerManagement.Modifiers.Factories.Single.StreamerConnectivityModifierFactory) });
 
             // streamer modifier collection factory
             containerRegistration.RegisterSingleton<Norlebex.MobileApps.Model.StreamerManagement.Modifiers.Factories.IStreamerModifierFactory, Norlebex.MobileApps.Model.StreamerManagement.Modifiers.Factories.StreamerModifierFactory>();

@@ -5,6 +5,7 @@ using Norlebex.MobileApps.UserInterface.ViewModels.RemoteControl.ProgramSelectio
 using Norlebex.MobileApps.UserInterface.ViewModels.RemoteControl.ProgramSelection.ProgramViews;
 using Norlebex.MobileApps.Model.ProgramManagement.Toggle;
 using Norlebex.MobileApps.Model.ProgramManagement.Streaming;
+using Norlebex.MobileApps.Core.Presentation.Localization;
 
 namespace Norlebex.MobileApps.UserInterface
 {
@@ -34,6 +35,9 @@ namespace Norlebex.MobileApps.UserInterface
             containerRegistration.RegisterSingleton<IProgramViewModelFactory, ProgramViewModelFactory>();
 
             containerRegistration.RegisterSingleton<ILanguageService, LanguageService>();
+
+            containerRegistration.RegisterSingleton<ITranslationManager, TranslationManager>();
+            containerRegistration.RegisterSingleton<ITranslationProviderControlFactory, TranslationProviderControlFactory>();
         }
     }
 }

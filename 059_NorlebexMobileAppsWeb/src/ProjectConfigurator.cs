@@ -20,6 +20,7 @@ namespace Norlebex.MobileApps.Web
             containerRegistration.RegisterSingleton<IWebServiceConfigurationProvider, WebServiceConfigurationProvider>();
 
             containerRegistration.RegisterSingleton<IGetMediaInfoOperationFactory, GetMediaInfoOperationFactory>();
+            containerRegistration.RegisterSingleton<IGetMediaInfoOperationBuilder, GetMediaInfoOperationBuilder>();
             containerRegistration.RegisterSingleton<ISupportMediaClient, SupportMediaClient>();
             containerRegistration.RegisterSingleton<IUpdateThumbnailImageDataOperationBuilder, UpdateThumbnailImageDataOperationBuilder>();
             containerRegistration.RegisterSingleton<IUpdateThumbnailImageDataOperationFactory, UpdateThumbnailImageDataOperationFactory>();

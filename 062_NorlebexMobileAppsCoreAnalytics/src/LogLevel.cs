@@ -23,6 +23,12 @@ namespace Norlebex.MobileApps.Core.Analytics
         /// <summary>
         /// Log warnings and errors. No infos are logged.
         /// </summary>
-        Warning
+        Warning,
+
+        Warn = Warning,
+        Disabled = Error,
+        Minimum = Warning,
+        Full = Info,
+        Debug = Verbose
     }
 }

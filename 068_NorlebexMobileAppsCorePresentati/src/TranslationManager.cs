@@ -8,6 +8,11 @@ namespace Norlebex.MobileApps.Core.Presentation.Localization
 {
     public sealed class TranslationManager : TranslationManagerBase
     {
+        public TranslationManager(IEnumLocalizationKeyProvider enumLocalizationKeyProvider, ITranslationProviderControlFactory translationProviderControlFactory)
+            : base(enumLocalizationKeyProvider, translationProviderControlFactory)
+        {
+        }
+
         protected override IEnumerable<ResourceManager> LocalizationResourceManagers
         {
             get

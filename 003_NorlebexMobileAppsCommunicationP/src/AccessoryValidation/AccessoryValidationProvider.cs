@@ -23,7 +23,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.AccessoryValidatio
         private static readonly IEnumerable<PrivateLabel> SupportedPrivateLabel = new List<PrivateLabel>
                                                                                       {
                                                                                           PrivateLabel.Elroto, 
-                                                                                          PrivateLabel.Telravio
+                                                                                          PrivateLabel.Alreza
                                                                                       };
 
         #endregion
@@ -43,7 +43,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.AccessoryValidatio
         {
             // Null configuration entries are skipped, so they neither block nor grant support. All
             // returns true for an empty sequence, so a fitting with no devices, or only null
-            // entries, counts as supported. A device whose label is not Elroto or Telravio makes
+            // entries, counts as supported. A device whose label is not Elroto or Alreza makes
             // the result false. A null container or a null configuration collection throws rather
             // than returning false.
             return rcAppBlobContainer.HiFittingConfigurations.Where(c => c != null).All(c => SupportedPrivateLabel.Contains(c.PrivateLabel));

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;
-using Norlebex.MobileApps.Core.Common.Windows.Input;
 using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.Core.Presentation.Localization;
 using Norlebex.MobileApps.Core.Threading;
@@ -113,7 +112,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
             RegisterEvents();
 
             _pairingService.StartDiscoveryCommand.Execute(null);
-            _analyticsLogger.LogEvent(AnalyticEventCategory.Pairing, AnalyticEventAction.StartSearch);
+            _analyticsLogger.LogEvent(AnalyticEventCategory.Pairing, AnalyticEventAction.StartSearch, AnalyticEventLabel.None);
         }
 
         public override void Stop()

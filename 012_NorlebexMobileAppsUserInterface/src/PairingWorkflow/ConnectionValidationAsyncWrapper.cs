@@ -66,7 +66,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
                 {
                     _connectionService.ConnectionFailed += connectionFailedDelegate;
                     _connectionService.Settings.PropertyChanged += connectionSettingsChangedDelegate;
-                    _streamerStatusService.Settings.SettingsUpdated += streamerSettingsUpdatedDelegate;
+                    _streamerStatusService.SettingsUpdated += streamerSettingsUpdatedDelegate;
 
                     // Whichever of connected, failed or cancelled comes first decides the result.
                     // Later signals are ignored by TrySetResult.
@@ -82,7 +82,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
                     // do not reach this instance.
                     _connectionService.Settings.PropertyChanged -= connectionSettingsChangedDelegate;
                     _connectionService.ConnectionFailed -= connectionFailedDelegate;
-                    _streamerStatusService.Settings.SettingsUpdated -= streamerSettingsUpdatedDelegate;
+                    _streamerStatusService.SettingsUpdated -= streamerSettingsUpdatedDelegate;
 
                     return connectionFailure;
                 }

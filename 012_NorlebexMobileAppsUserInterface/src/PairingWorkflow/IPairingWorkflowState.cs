@@ -30,7 +30,9 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
     public enum AccessoryDiscoveryTimeOutAction
     {
         DemoMode,
-        Retry
+        Retry,
+        EnableDemo = DemoMode,
+        RestartSearch = Retry
     }
 
     public interface IPairingWorkflowState

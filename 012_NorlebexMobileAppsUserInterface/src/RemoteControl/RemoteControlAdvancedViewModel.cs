@@ -175,7 +175,7 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl
                 }
 
                 _availableSidesForVolume = value;
-                NotifyPropertyChanged(() => AvailableSidesForVolume);
+                NotifyPropertyChanged(MemberName.Get(() => AvailableSidesForVolume));
             }
         }
 
@@ -220,7 +220,7 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl
                 }
 
                 _isLeftVolumeRangeEnabled = value;
-                NotifyPropertyChanged(() => IsLeftVolumeRangeEnabled);
+                NotifyPropertyChanged(MemberName.Get(() => IsLeftVolumeRangeEnabled));
             }
         }
 
@@ -235,7 +235,7 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl
                 }
 
                 _isRightVolumeRangeEnabled = value;
-                NotifyPropertyChanged(() => IsRightVolumeRangeEnabled);
+                NotifyPropertyChanged(MemberName.Get(() => IsRightVolumeRangeEnabled));
             }
         }
 

@@ -4,7 +4,7 @@ using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Presentation.Localization;
 using Norlebex.MobileApps.Library.Core.Commands;
 using Norlebex.MobileApps.Localization;
-using Norlebex.MobileApps.Localization.LocalizationKeys;
+using static Norlebex.MobileApps.Localization.LocalizationKeys;
 using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.ModelServices.Common;
 using Norlebex.MobileApps.ModelServices.Services;

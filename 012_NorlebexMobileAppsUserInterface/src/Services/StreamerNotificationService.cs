@@ -90,15 +90,15 @@ namespace Norlebex.MobileApps.UserInterface.Services
 
             switch (_streamerStatusSettings.BatteryState)
             {
-                // The states without remaining time only clear the banners and show nothing.
-                case BatteryState.LowWithoutRemainingTime:
-                case BatteryState.VeryLowWithoutRemainingTime:
+                // Medium and full only clear the banners and show nothing.
+                case BatteryState.Medium:
+                case BatteryState.Full:
                     // Nothing to do
                     break;
-                case BatteryState.Empty:
+                case BatteryState.VeryLow:
                     ShowStreamerBatteryStatusBanner(ViewType.StreamerVeryLowBatteryBanner);
                     break;
-                case BatteryState.LowWithRemainingTime:
+                case BatteryState.Low:
                     ShowStreamerBatteryStatusBanner(ViewType.StreamerLowBatteryBanner);
                     break;
                 default:

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Collections;
+using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.CommunicationProvider.Connectivity;
 using Norlebex.MobileApps.WapLinkPlus.Bluetooth.Client;
@@ -53,6 +54,8 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
         {
             get { return _discoveredDevicesView; }
         }
+
+        public event EventHandler DiscoveredDevicesChanged;
 
         /// <summary>
         /// Starts device discovery.
@@ -160,6 +163,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
                 // The whole view is replaced in one bulk operation rather than item by item, so
                 // observers see a single change.
                 _discoveredDevicesView.ReplaceCollection(_discoveredDevices);
+                DiscoveredDevicesChanged.Notify(this, EventArgs.Empty);
             }
         }
 

@@ -97,16 +97,43 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
         [SuppressMessage("Norlebex.Rule", "S1943:PlatformLinqToObject")]
         private async Task MaintainConnectionAsync(CancellationToken cancellationToken)
         {
+            try
+            {
+                // Re-opens the connection after the link reports Disconnected, until Stop cancels
+                // or a validation fails.
+                while (await MaintainOneConnectionAsync(cancellationToken))
+                {
+                    WapLinkPlusMaster = null;
+                }
+            }
+            finally
+            {
+                ConnectionState = DeviceConnectionState.Disconnected;
+                WapLinkPlusMaster = null;
+            }
+        }
+
+        /// <summary>
+        /// Returns true when the link was lost and the connection is to be opened again.
+        /// </summary>
+        private async Task<bool> MaintainOneConnectionAsync(CancellationToken cancellationToken)
+        {
             // The connection is opened on the main thread through the dispatcher. The using block
             // disposes it however the task ends: after a disconnect, after a failed validation, or
             // on an exception.
-            using (var connection = await _dispatcher.InvokeAsync(async () => await _wapConnectionFactory.OpenConnection(_accessoryDeviceDescriptor.Address, cancellationToken)))
+            using (var connection = await TryOpenConnectionAsync(cancellationToken))
             {
+                if (connection == null)
+                {
+                    await Task.Delay(ConnectionParameters.DelayAfterConnectionFailure, cancellationToken);
+                    return true;
+                }
+
                 // This completes when the link drops or when the task is cancelled, whichever
                 // comes first. TrySet calls are used because both sources may fire and only the
                 // first should count.
-                var disconnected = new TaskCompletionSource<bool>();
-                connection.ConnectionLost += (o, e) => disconnected.TrySetResult(true);
+                var disconnected = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+                connection.Disconnected += (o, e) => disconnected.TrySetResult(true);
                 // Cancellation makes the await below throw rather than return, so the steps after
                 // that await run only when the link is lost.
                 cancellationToken.Register(() => disconnected.TrySetCanceled());
@@ -115,12 +142,39 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
                 // the connection is disposed.
                 if (await UpdateAndValidateBlob(connection))
                 {
+                    WapLinkPlusMaster = connection.WapLinkPlusMaster;
+                    ConnectionState = DeviceConnectionState.Connected;
                     ConnectionMade.Notify(this, new EventArgs<IDeviceDescriptor>(_accessoryDeviceDescriptor));
                     _dispatcher.Invoke(() => _deviceDescriptorStorage.PersistPreviouslyConnectedDevice(_accessoryDeviceDescriptor));
                     // Holds the connection open while the link is up. The device stays recorded as
                     // previously connected until this completes.
                     await disconnected.Task;
+                    ConnectionState = DeviceConnectionState.Reconnecting;
                     _dispatcher.Invoke(() => _deviceDescriptorStorage.RemovePreviouslyConnectedDevice(_accessoryDeviceDescriptor));
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// An attempt that fails or takes longer than the reconnection timeout gives null.
+        /// </summary>
+        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
+        private async Task<IWapConnection> TryOpenConnectionAsync(CancellationToken cancellationToken)
+        {
+            using (var attempt = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken))
+            {
+                attempt.CancelAfter(ConnectionParameters.ReconnectionTimeout);
+                try
+                {
+                    return await _dispatcher.InvokeAsync(async () => await _wapConnectionFactory.OpenConnection(_accessoryDeviceDescriptor.Address, attempt.Token));
+                }
+                catch (Exception ex) when (!cancellationToken.IsCancellationRequested)
+                {
+                    LogService.Log(this, LogSeverity.Warn, "Opening the connection failed: {0}", ex.Message);
+                    return null;
                 }
             }
         }

@@ -1,6 +1,6 @@
 using Norlebex.MobileApps.CommunicationProvider.Fitting;
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Model.Fitting;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.CommunicationProvider.Fitting;

@@ -6,7 +6,6 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting
     using Norlebex.MobileApps.CommunicationProvider.Fitting;
     using Norlebex.MobileApps.CommunicationProvider.Fitting.HiFeatures;
     using Norlebex.MobileApps.Core;
-    using Norlebex.MobileApps.Core.Audiological.Shared.Common;
     using Norlebex.MobileApps.Model.Common;
 
     /// <summary>

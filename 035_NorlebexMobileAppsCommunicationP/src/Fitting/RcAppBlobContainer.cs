@@ -1,6 +1,6 @@
 using System;
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.FittingSerialization.Data;
 using Norlebex.MobileApps.CommunicationProvider.Fitting;
 using Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.DataTransfer.Extensions;

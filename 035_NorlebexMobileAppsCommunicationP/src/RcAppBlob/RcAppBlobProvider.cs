@@ -81,22 +81,22 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.RcAppBlob
           "Returned fitting BLOB was malformed, deserialization failed");
       }
 
-      // Newer and Undefined fail without trying to deserialize. NotCompatible still tries, but a
-      // failure there is reported as needing an app upgrade instead of as a malformed blob.
+      // Upgrade-required and missing version fail without trying to deserialize. Missing info still
+      // tries, but a failure there is reported as needing an app upgrade instead of as a malformed blob.
       switch (compatibilityResult.Status)
       {
-        case ApplicationVersionCompatibilityStatus.Newer:
-        case ApplicationVersionCompatibilityStatus.Undefined:
+        case ApplicationVersionCompatibilityStatus.ApplicationUpgradeRequired:
+        case ApplicationVersionCompatibilityStatus.SerializedVersionForApplicationMissing:
           return RcAppBlobResult<RcAppBlobContainer>.CreateFailure(RcAppBlobFailure.ApplicationUpgradeRequired,
             "The application must be updated to read the fitting BLOB.");
 
         case ApplicationVersionCompatibilityStatus.Compatible:
-        case ApplicationVersionCompatibilityStatus.PartlyCompatible:
-        case ApplicationVersionCompatibilityStatus.NotCompatibleButTryToInterpret:
+        case ApplicationVersionCompatibilityStatus.CompatibleDataSchemaChange:
+        case ApplicationVersionCompatibilityStatus.PotentiallyCompatibleDataSchemaChange:
           return DeserializeRcAppBlob(guid, rcAppBlobBytes, RcAppBlobFailure.InvalidBlob,
             "Returned fitting BLOB was malformed, deserialization failed");
 
-        case ApplicationVersionCompatibilityStatus.NotCompatible:
+        case ApplicationVersionCompatibilityStatus.SerializedApplicationCompatibilityInfoMissing:
           return DeserializeRcAppBlob(guid, rcAppBlobBytes, RcAppBlobFailure.ApplicationUpgradeRequired,
             "The application must be updated to read the fitting BLOB.");
 

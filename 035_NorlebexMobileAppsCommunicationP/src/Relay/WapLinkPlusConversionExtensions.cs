@@ -1,5 +1,5 @@
 using System;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.Common;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay

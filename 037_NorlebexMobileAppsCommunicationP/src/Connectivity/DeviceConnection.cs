@@ -33,7 +33,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo.Connectivity
             {
                 // These getters log on each read, including reads made from state-change handlers.
                 this.LogDemoAction();
-                return _connectionState == DeviceConnectionState.Established;
+                return _connectionState == DeviceConnectionState.Connected;
             }
         }
 
@@ -93,7 +93,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo.Connectivity
             // The device and the state are assigned before notifying, so handlers that read
             // CurrentDevice or ConnectionState see the new values.
             _currentDevice = deviceDescriptor;
-            _connectionState = DeviceConnectionState.Established;
+            _connectionState = DeviceConnectionState.Connected;
             ConnectionStateChanged.Notify(this, new EventArgs<IDeviceDescriptor>(deviceDescriptor));
         }
 

@@ -59,7 +59,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo.Connectivity
         /// </summary>
         private void OnConnectionStateChanged(object sender, EventArgs<IDeviceDescriptor> e)
         {
-            if (_deviceConnection.ConnectionState == DeviceConnectionState.Established)
+            if (_deviceConnection.ConnectionState == DeviceConnectionState.Connected)
             {
                 // The whole collection is replaced with a single item, so earlier demo devices
                 // drop out after the first successful connect.

@@ -9,6 +9,7 @@ using Norlebex.MobileApps.CommunicationProvider.Demo.Data.Descriptions.Communica
 using Norlebex.MobileApps.CommunicationProvider.Demo.Utility;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Collections;
+using Norlebex.MobileApps.Core.Common.Events;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Demo.Connectivity
 {
@@ -21,6 +22,8 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo.Connectivity
         private readonly BulkObservableCollection<IDeviceDescriptor> _discoveredDevices = new BulkObservableCollection<IDeviceDescriptor>();
         private readonly IDemoDataProvider _dataProvider;
         private IDiscoveryProfile _currentDiscoveryProfile;
+
+        public event EventHandler DiscoveredDevicesChanged;
 
         public Discovery(IDemoDataProvider dataProvider)
         {
@@ -75,6 +78,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo.Connectivity
             IEnumerable<IDeviceDescriptor> deviceDescriptors = 
                 _currentDiscoveryProfile.DiscoveredDeviceDescriptions.Select(d => d.ToDeviceDescriptor()).ToList();
             _discoveredDevices.ReplaceCollection(deviceDescriptors);
+            DiscoveredDevicesChanged.Notify(this);
         }
     }
 }

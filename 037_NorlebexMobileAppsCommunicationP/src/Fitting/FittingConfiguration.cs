@@ -1,5 +1,5 @@
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.CommunicationProvider.Fitting;
 using Norlebex.MobileApps.Model.Fitting;
 

@@ -6,8 +6,7 @@ using Norlebex.MobileApps.CommunicationProvider.Demo.Data;
 using Norlebex.MobileApps.CommunicationProvider.Demo.Data.Descriptions.Fitting;
 using Norlebex.MobileApps.CommunicationProvider.Fitting;
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
-using Norlebex.MobileApps.Core.Common.Collections;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.Model.Communication;
 

@@ -6,7 +6,6 @@ using Norlebex.MobileApps.CommunicationProvider.Demo.Fitting.Programs;
 using Norlebex.MobileApps.CommunicationProvider.Fitting;
 using Norlebex.MobileApps.CommunicationProvider.Fitting.HiFeatures;
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
 using Norlebex.MobileApps.Model.Common;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Demo.Fitting

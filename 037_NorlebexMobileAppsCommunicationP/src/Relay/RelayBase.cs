@@ -68,7 +68,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo.Relay
         private void UpdateIsConnected()
         {
             // Any state other than Connected counts as Inactive.
-            Status = _deviceConnection.ConnectionState == DeviceConnectionState.Connected ? RelayStatus.Active : RelayStatus.Inactive;
+            Status = _deviceConnection.ConnectionState == DeviceConnectionState.Connected ? RelayStatus.Connected : RelayStatus.NotConnected;
         }
 
         #endregion

@@ -1,5 +1,5 @@
 using System.Runtime.CompilerServices;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Core.Logging;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Demo.Utility

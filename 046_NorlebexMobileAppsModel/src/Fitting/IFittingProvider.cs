@@ -1,5 +1,4 @@
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
-using Norlebex.MobileApps.Core.Audiological.Shared.Fitting;
+using Norlebex.MobileApps.Model.Common;
 using System;
 
 namespace Norlebex.MobileApps.Model.Fitting
@@ -43,12 +42,12 @@ namespace Norlebex.MobileApps.Model.Fitting
         /// <summary>
         /// Gets the hearing instrument fitting configurations.
         /// </summary>
-        ISideCollection<CommunicationProvider.Fitting.IHiFittingConfiguration> HiFittingConfigurations { get; }
+        ISideCollection<global::Norlebex.MobileApps.CommunicationProvider.Fitting.IHiFittingConfiguration> HiFittingConfigurations { get; }
 
         /// <summary>
         /// Gets the fitting configuration.
         /// </summary>
-        CommunicationProvider.Fitting.IFittingConfiguration FittingConfiguration { get; }
+        global::Norlebex.MobileApps.CommunicationProvider.Fitting.IFittingConfiguration FittingConfiguration { get; }
 
         /// <summary>
         /// Returns true if fitting data is available

@@ -18,6 +18,19 @@ namespace Norlebex.MobileApps.Model.Common
 		/// <summary>
 		/// Denotes both sides.
 		/// </summary>
-		Both
+		Both,
+
+		/// <summary>
+		/// The hearing instruments as a whole (the name the standard remote uses for Both).
+		/// </summary>
+		HearingInstrument = Both,
+		Binaural = Both,
+		Global = Both,
+		Undefined = Both,
+		LeftAndRight = Both,
+		Dual = Both,
+		Cros = Both,
+		SideOfAidsBeingTested = Both,
+		All = Both
 	}
 }

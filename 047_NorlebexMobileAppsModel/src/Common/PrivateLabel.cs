@@ -14,6 +14,7 @@ namespace Norlebex.MobileApps.Model.Common
 		Alreza = 6,
 		Selrafen = 7,
 		Mitano = 8,
-		Balance = 9
+		Balance = 9,
+		Elroto = None
 	}
 }

@@ -13,6 +13,8 @@ namespace Norlebex.MobileApps.Model.Common
 		/// <summary>
 		/// Right side.
 		/// </summary>
-		Right
+		Right,
+		LeftSide = Left,
+		RightSide = Right
 	}
 }

@@ -23,6 +23,17 @@ namespace Norlebex.MobileApps.Model.Common
 		/// <summary>
 		/// Both sides, left and right.
 		/// </summary>
-		Both
+		Both,
+
+		/// <summary>
+		/// No side (the name other callers use for NotSet).
+		/// </summary>
+		None = NotSet,
+
+		/// <summary>
+		/// Both sides (the name other callers use for Both).
+		/// </summary>
+		Binaural = Both,
+		LeftRight = Both
 	}
 }

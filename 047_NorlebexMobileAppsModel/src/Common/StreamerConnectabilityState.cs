@@ -7,6 +7,12 @@ namespace Norlebex.MobileApps.Model.Common
 		/// </summary>
 		Unknown,
 		CannotConnect,
-		CanConnect
+		CanConnect,
+		Undetermined = Unknown,
+		Connectable = CanConnect,
+		NotAvailable = CannotConnect,
+		Unlocked = CanConnect,
+		Locked = CannotConnect,
+		Undefined = Unknown
 	}
 }

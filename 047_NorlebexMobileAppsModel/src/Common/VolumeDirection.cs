@@ -12,6 +12,10 @@ namespace Norlebex.MobileApps.Model.Common
 		/// <summary>
 		/// Decrease volume.
 		/// </summary>
-		Down
+		Down,
+		Increase = Up,
+		Decrease = Down,
+		Louder = Up,
+		Quieter = Down
 	}
 }

@@ -10,6 +10,12 @@ namespace Norlebex.MobileApps.Model.Communication
 		NotFitted, // Hearing instrument is not fitted.
 		InvalidBlob,
 		ApplicationUpgradeRequired,
-		Unknown // For all remaining errors.
+		Unknown, // For all remaining errors.
+		Timeout, // The connection test did not finish in time.
+		InvalidFitting = InvalidBlob,
+		AccessoryNotSupported = Timeout + 1,
+		InvalidRcApp = InvalidBlob,
+		Other = Unknown,
+		UnsupportedApplication = AccessoryNotSupported
 	}
 }

@@ -9,6 +9,9 @@ namespace Norlebex.MobileApps.Model.Communication
 		WaitingForConnectivity,
 		Connecting,
 		Reconnecting,
-		Connected
+		Connected,
+		Disconnected = NotConnected,
+		ConnectionAttemptProcessing = Connecting,
+		Lost = Reconnecting
 	}
 }

@@ -9,6 +9,10 @@ namespace Norlebex.MobileApps.Model.Fitting
 		Monaural,
 		Binaural,
 		Cros,
-		Incompatible
+		Incompatible,
+		CROS = Cros,
+		BiCros = Cros,
+		OneHiLeftPoweroptionalRight = Cros,
+		OneHiRightPoweroptionalLeft = Cros
 	}
 }

@@ -25,6 +25,24 @@ namespace Norlebex.MobileApps.Model.Fitting
 		Manual15,
 		Manual16,
 		Mute,
-		Home
+		Home,
+		None = Null,
+		ToggleProgram1 = Auto,
+		ToggleProgram2 = Manual01,
+		ToggleProgram3 = Manual02,
+		ToggleProgram4 = Manual03,
+		ToggleProgram5 = Manual04,
+		ToggleProgram6 = Manual05,
+		ToggleProgram7 = Manual06,
+		ToggleProgram8 = Manual07,
+		ToggleProgram9 = Manual08,
+		ToggleProgram10 = Manual09,
+		ToggleProgram11 = Manual10,
+		ToggleProgram12 = Manual11,
+		ToggleProgram13 = Manual12,
+		ToggleProgram14 = Manual13,
+		ToggleProgram15 = Manual14,
+		ToggleProgram16 = Manual15,
+		ToggleProgram17 = Manual16
 	}
 }

@@ -9,6 +9,10 @@ namespace Norlebex.MobileApps.Model.Fitting
 		EasyIComPlug,
 		EasyIComFm,
 		EasyIComA2Dp,
-		EasyIComHfp
+		EasyIComHfp,
+		StreamerLeft = EasyIComPlug,
+		StreamerRight = EasyIComFm,
+		Tv = EasyIComA2Dp,
+		Phone = EasyIComHfp
 	}
 }

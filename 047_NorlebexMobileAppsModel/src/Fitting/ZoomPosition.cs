@@ -11,6 +11,14 @@ namespace Norlebex.MobileApps.Model.Fitting
 		Right,
 		Front,
 		Back,
-		Neutral
+		Neutral,
+		Default = Auto,
+		Position1 = Auto,
+		Position2 = Left,
+		Position3 = Right,
+		Position4 = Front,
+		Position5 = Back,
+		Position6 = Neutral,
+		Undefined = Unknown
 	}
 }

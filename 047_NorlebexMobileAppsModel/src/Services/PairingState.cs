@@ -8,6 +8,8 @@ namespace Norlebex.MobileApps.Model.Services
 		InProgress,
 		Successful,
 		Cancelled,
-		Failed
+		Failed,
+		Requested = InProgress,
+		Paired = Successful
 	}
 }

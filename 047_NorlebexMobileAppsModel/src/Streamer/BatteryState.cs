@@ -9,6 +9,9 @@ namespace Norlebex.MobileApps.Model.Streamer
 		VeryLow,
 		Low,
 		Medium,
-		Full
+		Full,
+		Charging = Full,
+		CriticalCharging = Medium,
+		ChargingStreamerNotWorn = Full
 	}
 }

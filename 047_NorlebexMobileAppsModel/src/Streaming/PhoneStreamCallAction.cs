@@ -13,6 +13,8 @@ namespace Norlebex.MobileApps.Model.Streaming
         Transfer,
         VoiceDial,
         Redial,
-        CallPredefinedNo
+        CallPredefinedNo,
+        AcceptCall = Accept,
+        Pause = Transfer
     }
 }

@@ -9,6 +9,11 @@ namespace Norlebex.MobileApps.Model.Streaming
         Absent,
         Available,
         Ringing,
-        Active
+        Active,
+        NotAvailable = Absent,
+        PairingWithHandsFreeProfile = Available,
+        HandsFreeProfileConnected = Ringing,
+        Paired = Active,
+        Activated = Active
     }
 }

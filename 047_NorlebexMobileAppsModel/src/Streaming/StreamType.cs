@@ -11,6 +11,12 @@ namespace Norlebex.MobileApps.Model.Streaming
         Jack,
         Euro,
         TvLink,
-        RemoteMic
+        RemoteMic,
+        BluetoothDuplex = A2dp,
+        PhoneCompanion = HandsFreeProfile,
+        AudioJack = Jack,
+        FM = Euro,
+        TV = TvLink,
+        BluetoothLEDuplex = RemoteMic
     }
 }

@@ -21,6 +21,10 @@ namespace Norlebex.MobileApps.ModelServices.Services
         /// <summary>
         /// Warning level.
         /// </summary>
-        Warning
+        Warning,
+        None = Error,
+        Minimal = Warning,
+        Normal = Info,
+        Critical = Verbose
     }
 }

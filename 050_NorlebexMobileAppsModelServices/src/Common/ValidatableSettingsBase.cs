@@ -61,6 +61,11 @@ namespace Norlebex.MobileApps.ModelServices.Common
             return ChangeAndNotify(ref left, new ReadOnlyCollection<TElement>(right), name);
         }
 
+        protected bool ChangeAndNotify<TKey, TValue>(ref ReadOnlyDictionary<TKey, TValue> left, Dictionary<TKey, TValue> right, string name)
+        {
+            return ChangeAndNotify(ref left, new ReadOnlyDictionary<TKey, TValue>(right), name);
+        }
+
         /// <summary>
         /// Compares by elements when both values are non-null; when either is null the helper's own
         /// comparison decides.

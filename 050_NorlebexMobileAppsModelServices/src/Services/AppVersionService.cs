@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using Norlebex.MobileApps.Core;
+using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.Resource.Version;
 

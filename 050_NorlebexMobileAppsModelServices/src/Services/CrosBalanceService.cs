@@ -1,4 +1,5 @@
 using Norlebex.MobileApps.Core;
+using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Library.Core.Commands;
 using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Model.Common.Modifiers;

@@ -13,6 +13,9 @@ namespace Norlebex.MobileApps.ProductCatalog.Common
         Jaltevia,
         ComPilot,
         UDirect2,
-		UDirect
+		UDirect,
+        Com,
+        NanoCom,
+        InvalidDevice = None
     }
 }

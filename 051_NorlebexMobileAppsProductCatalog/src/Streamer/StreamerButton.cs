@@ -6,6 +6,15 @@ namespace Norlebex.MobileApps.ProductCatalog.Streamer
     public enum StreamerButton
     {
         Main,
-        Connect
+        Connect,
+        NONE = Main,
+        Volume = Connect,
+        PreviousButton = Main,
+        NextButton = Connect,
+        Call = Main,
+        End = Connect,
+        Function = Connect,
+        LeftPress = Main,
+        RightPress = Connect
     }
 }

@@ -18,6 +18,10 @@ namespace Norlebex.MobileApps.UserInterface.Localization
         Close,
         Begin,
         Next,
-        Connect
+        Connect,
+        Confirm,
+        EnumOk,
+        Undetermined,
+        Proceed
     }
 }

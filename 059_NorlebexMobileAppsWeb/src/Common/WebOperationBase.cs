@@ -57,10 +57,17 @@ namespace Norlebex.MobileApps.Web.Common
             // between calls.
             using (HttpClient httpClient = _httpClientFactory.Create())
             {
-                // A non-success status code surfaces as an exception from GetStringAsync and is
-                // not turned into a web exception here.
-                var response = await httpClient.GetStringAsync(requestUri);
-                return response;
+                // A non-success status code or an unreachable server surfaces as an exception from
+                // GetStringAsync and is turned into a web exception here.
+                try
+                {
+                    var response = await httpClient.GetStringAsync(requestUri);
+                    return response;
+                }
+                catch (HttpRequestException httpRequestException)
+                {
+                    throw new WebException("The web service request failed.", httpRequestException);
+                }
             }
         }
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Norlebex.MobileApps.Web.SupportMedia;
-using Norlebex.MobileApps.Core.Audiological.Presentation.Services;
+using Norlebex.MobileApps.ModelServices.Common;
 using Norlebex.MobileApps.Core.Collections;
 
 namespace Norlebex.MobileApps.WebServices.Services

@@ -9,5 +9,10 @@ namespace Norlebex.MobileApps.Core.Presentation.Localization
         Description,
         Short,
         DescriptionTitle,
+        Title,
+        AllUpper,
+        Full,
+        SmallTitleCaseNoSpaces,
+        ShortDescription = Short,
     }
 }

@@ -21,7 +21,7 @@ namespace Norlebex.MobileApps.Core.Presentation.Localization
         /// </summary>
         bool TryTranslate(string translationKey, out string translation);
 
-        string TranslateEnum(object enumValue, EnumTranslationType translationType,
+        string TranslateEnum(object enumValue, EnumTranslationType translationType = EnumTranslationType.Normal,
             string alternativeMeaning = null);
 
         bool TryTranslateEnum(object enumValue, EnumTranslationType translationType,

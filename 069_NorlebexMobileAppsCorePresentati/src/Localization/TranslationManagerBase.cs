@@ -68,7 +68,7 @@ namespace Norlebex.MobileApps.Core.Presentation.Localization
             return translation != translationKey;
         }
 
-        public string TranslateEnum(object enumValue, EnumTranslationType translationType, string alternativeMeaning = null)
+        public string TranslateEnum(object enumValue, EnumTranslationType translationType = EnumTranslationType.Normal, string alternativeMeaning = null)
         {
             Guard.ArgumentNotNull(enumValue, "enumValue");
             Guard.ArgumentIsDefined(translationType, "translationType");
@@ -124,8 +124,19 @@ namespace Norlebex.MobileApps.Core.Presentation.Localization
         /// </summary>
         public string TranslateEnumByCulture(CultureInfo cultureInfo, object enumValue, EnumTranslationType translationType, string alternativeMeaning = null)
         {
-            var enumValueKey = _enumLocalizationKeyProvider.GetEnumValueLocalizationKey(enumValue, translationType, alternativeMeaning);
-            return TranslateAndCache(enumValueKey, cultureInfo);
+            // If the key provider throws, the enum's own name is returned. If the lookup throws,
+            // the key it produced is returned.
+            var enumValueKey = enumValue.ToString();
+            try
+            {
+                enumValueKey = _enumLocalizationKeyProvider.GetEnumValueLocalizationKey(enumValue, translationType, alternativeMeaning);
+                return TranslateAndCache(enumValueKey, cultureInfo);
+            }
+            catch
+            {
+                // ignored
+            }
+            return enumValueKey;
         }
         #endregion
 

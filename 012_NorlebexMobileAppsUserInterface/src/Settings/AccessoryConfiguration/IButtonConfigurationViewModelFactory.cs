@@ -6,9 +6,11 @@ namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
     using Model.Common.Serialization;
 
     /// <summary>
-    /// These attributes apply on every platform here, not only under the iOS and Android symbols.
+    /// ForwardDeclaredType applies on every platform here; DataContract only under the iOS and Android symbols.
     /// </summary>
+#if __IOS__ || __ANDROID__
     [DataContractAttribute]
+#endif
     [ForwardDeclaredType]
     public interface IButtonConfigurationViewModelFactory
     {

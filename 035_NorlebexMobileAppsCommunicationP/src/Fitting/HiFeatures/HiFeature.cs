@@ -22,7 +22,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.HiFeatures
         }
 
         /// <summary>
-        /// Shared placeholder that reports NotImplemented. Because it is compared by reference
+        /// Shared placeholder that reports no constraints. Because it is compared by reference
         /// elsewhere, it must stay a single instance, but the field is public and not readonly, so
         /// reassigning it would break that comparison.
         /// </summary>
@@ -36,7 +36,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.HiFeatures
 
             public HiFeatureConstraints HiFeatureConstraints
             {
-                get { return HiFeatureConstraints.NotImplemented; }
+                get { return HiFeatureConstraints.None; }
             }
         }
     }

@@ -55,10 +55,10 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.HiFeature
             // Only Louder and Quieter are forwarded; every other key action is dropped silently.
             switch (e.Data)
             {
-                case WapLinkPlusTypes.KeyAction.Louder:
+                case WapLinkPlusTypes.KeyAction.VolumeUp:
                     VolumeChanged.Notify(this, new EventArgs<VolumeDirection>(VolumeDirection.Louder));
                     break;
-                case WapLinkPlusTypes.KeyAction.Quieter:
+                case WapLinkPlusTypes.KeyAction.VolumeDown:
                     VolumeChanged.Notify(this, new EventArgs<VolumeDirection>(VolumeDirection.Quieter));
                     break;
             }

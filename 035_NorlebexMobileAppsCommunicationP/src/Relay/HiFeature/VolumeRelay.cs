@@ -4,7 +4,6 @@ using Norlebex.MobileApps.CommunicationProvider.Accessory.ProtocolProvider;
 using Norlebex.MobileApps.CommunicationProvider.Relay;
 using Norlebex.MobileApps.CommunicationProvider.Relay.HiFeature;
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
 using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.WapLinkPlus;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.Common;

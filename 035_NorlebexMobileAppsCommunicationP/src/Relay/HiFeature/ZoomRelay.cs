@@ -49,16 +49,16 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.HiFeature
 	        {
 	            case ZoomPosition.Left:
                     return WapLinkPlus.Protocols.RelayHiRemoteControl.Types.ZoomPosition.Left;
-	            case ZoomPosition.LowerLeft:
-                    return WapLinkPlus.Protocols.RelayHiRemoteControl.Types.ZoomPosition.LowerLeft;
-	            case ZoomPosition.LowerRight:
-                    return WapLinkPlus.Protocols.RelayHiRemoteControl.Types.ZoomPosition.LowerRight;
+	            case ZoomPosition.Back:
+                    return WapLinkPlus.Protocols.RelayHiRemoteControl.Types.ZoomPosition.Back;
+	            case ZoomPosition.Neutral:
+                    return WapLinkPlus.Protocols.RelayHiRemoteControl.Types.ZoomPosition.Neutral;
 	            case ZoomPosition.Right:
                     return WapLinkPlus.Protocols.RelayHiRemoteControl.Types.ZoomPosition.Right;
-	            case ZoomPosition.UpperLeft:
-                    return WapLinkPlus.Protocols.RelayHiRemoteControl.Types.ZoomPosition.UpperLeft;
-	            case ZoomPosition.UpperRight:
-                    return WapLinkPlus.Protocols.RelayHiRemoteControl.Types.ZoomPosition.UpperRight;
+	            case ZoomPosition.Front:
+                    return WapLinkPlus.Protocols.RelayHiRemoteControl.Types.ZoomPosition.Front;
+	            case ZoomPosition.Auto:
+                    return WapLinkPlus.Protocols.RelayHiRemoteControl.Types.ZoomPosition.Auto;
 	            default:
 	                throw new ArgumentException();
 	        }

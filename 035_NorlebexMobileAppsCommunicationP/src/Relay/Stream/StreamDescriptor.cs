@@ -3,6 +3,7 @@ using Norlebex.MobileApps.CommunicationProvider.Relay.Stream;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Model.Streaming;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl.Types;
+using StreamType = Norlebex.MobileApps.CommunicationProvider.Relay.Stream.StreamType;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Stream
 {
@@ -25,13 +26,13 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Stream
 
 		private StreamDescriptor()
 		{
-		    // The empty descriptor uses Byte.MaxValue as its identifier, with an unknown type, a
-		    // disconnected state, no capabilities and hands-free not supported.
+		    // The empty descriptor uses Byte.MaxValue as its identifier, with an unknown type,
+		    // an absent state, no capabilities and hands-free not applicable.
 		    _identifier = Byte.MaxValue;
 			_streamType = StreamType.Unknown;
-			_streamState = StreamState.Disconnected;
+			_streamState = StreamState.Absent;
 			_streamCapabilities = StreamCapabilities.None;
-			_handsFreeProfileState = HandsFreeProfileState.NotSupported;
+			_handsFreeProfileState = HandsFreeProfileState.NotApplicable;
 		}
 
 		public StreamDescriptor(IAisDescriptor descriptor)

@@ -267,7 +267,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Stream
             }
             catch (RelayException)
             {
-                this.Log(LogSeverity.Error,
+                LogService.Log(this, LogSeverity.Error,
                 "Querying for new Capabilities failed, ignoring AisCapabilityChanged event."); 
             }
         }
@@ -316,7 +316,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Stream
             {
                 // Reported as not enabled so a failed query during protocol update cannot break
                 // the update itself.
-                this.Log(LogSeverity.Error, "Protocol exception: {0}", e);
+                LogService.Log(this, LogSeverity.Error, "Protocol exception: {0}", e);
                 return false;
             }
         }

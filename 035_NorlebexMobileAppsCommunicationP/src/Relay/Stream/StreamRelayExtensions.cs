@@ -4,43 +4,44 @@ using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.CommunicationProvider.Relay.Stream;
 using Norlebex.MobileApps.Model.Streaming;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayAisControl.Types;
+using StreamType = Norlebex.MobileApps.CommunicationProvider.Relay.Stream.StreamType;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Stream
 {
   /// <summary>
   /// Maps relay-protocol stream values onto the app's streaming model. Unknown inputs fall back to
-  /// NotSet, except call actions, which throw.
+  /// Unknown, except call actions, which throw.
   /// </summary>
   public static class StreamRelayExtensions
   {
     /// <summary>
     /// Throws on any unmapped action rather than returning a default, because the target enum here
-    /// has no NotSet fallback in use.
+    /// has no Unknown fallback in use.
     /// </summary>
     public static PhoneCallAction ToPhoneCallAction(this PhoneStreamCallAction action)
     {
       switch (action)
       {
-        case PhoneStreamCallAction.AnswerCall:
-          return PhoneCallAction.AnswerCall;
+        case PhoneStreamCallAction.Accept:
+          return PhoneCallAction.Accept;
 
-        case PhoneStreamCallAction.MuteCall:
-          return PhoneCallAction.MuteCall;
+        case PhoneStreamCallAction.Hold:
+          return PhoneCallAction.Hold;
 
-        case PhoneStreamCallAction.RedialLast:
-          return PhoneCallAction.RedialLast;
+        case PhoneStreamCallAction.Redial:
+          return PhoneCallAction.Redial;
 
         case PhoneStreamCallAction.Reject:
           return PhoneCallAction.Reject;
 
-        case PhoneStreamCallAction.ToggleActiveDevice:
-          return PhoneCallAction.ToggleActiveDevice;
+        case PhoneStreamCallAction.Transfer:
+          return PhoneCallAction.Transfer;
 
-        case PhoneStreamCallAction.ToggleRinger:
-          return PhoneCallAction.ToggleRinger;
+        case PhoneStreamCallAction.HangUp:
+          return PhoneCallAction.HangUp;
 
-        case PhoneStreamCallAction.UserInitiative:
-          return PhoneCallAction.UserInitiative;
+        case PhoneStreamCallAction.CallPredefinedNo:
+          return PhoneCallAction.CallPredefinedNo;
 
         case PhoneStreamCallAction.VoiceDial:
           return PhoneCallAction.VoiceDial;
@@ -52,51 +53,51 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Stream
 
     /// <summary>
     /// Any AisType not listed, including values added later to the protocol, maps to
-    /// StreamType.NotSet instead of failing.
+    /// StreamType.Unknown instead of failing.
     /// </summary>
     public static StreamType ToStreamType(this AisType type)
     {
       switch (type)
       {
-        case AisType.Audio1:
-          return StreamType.Audio1;
+        case AisType.A2dp:
+          return StreamType.A2dp;
 
-        case AisType.Audio2:
-          return StreamType.Audio2;
+        case AisType.Jack:
+          return StreamType.Jack;
 
-        case AisType.Data:
-          return StreamType.Data;
+        case AisType.Euro:
+          return StreamType.Euro;
 
-        case AisType.Voice:
-          return StreamType.Voice;
+        case AisType.HandsFreeProfile:
+          return StreamType.HandsFreeProfile;
 
         default:
-          return StreamType.NotSet;
+          return StreamType.Unknown;
       }
     }
 
     /// <summary>
-    /// Unlisted AisState values become StreamState.NotSet, so callers must treat NotSet as
-    /// "unknown", not as stopped.
+    /// Unlisted AisState values become StreamState.Unknown, so callers must treat Unknown as
+    /// "unknown", not as available.
     /// </summary>
     public static StreamState ToStreamState(this AisState state)
     {
       switch (state)
       {
-        case AisState.Stopped:
-          return StreamState.Stopped;
+        case AisState.Available:
+          return StreamState.Available;
 
-        case AisState.Playing:
-          return StreamState.Playing;
+        case AisState.Active:
+          return StreamState.Active;
 
-        case AisState.Paused:
-          return StreamState.Paused;
+        case AisState.Ringing:
+          return StreamState.Ringing;
 
-        case AisState.Connecting:
-          return StreamState.Connecting;
+        case AisState.Absent:
+          return StreamState.Absent;
 
         default:
-          return StreamState.NotSet;
+          return StreamState.Unknown;
       }
     }
 
@@ -104,71 +105,68 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Stream
     {
       switch (capabilities)
       {
-        case AisCapabilities.Mono:
-          return StreamCapabilities.Mono;
+        case AisCapabilities.None:
+          return StreamCapabilities.None;
 
-        case AisCapabilities.Stereo:
-          return StreamCapabilities.Stereo;
+        case AisCapabilities.IsVolumeAdjustable:
+          return StreamCapabilities.IsVolumeAdjustable;
 
         default:
-          return StreamCapabilities.NotSet;
+          return StreamCapabilities.Unknown;
       }
     }
 
     /// <summary>
-    /// The protocol's CallActive states are renamed to AnswerCall states in the model. Any other
-    /// value maps to NotSet.
+    /// Protocol and model states share their names. Any other value maps to Unknown.
     /// </summary>
     public static HandsFreeProfileState ToHandsFreeProfileState(this AisHandsFreeProfileState profileState)
     {
       switch (profileState)
       {
-        case AisHandsFreeProfileState.Connected:
-          return HandsFreeProfileState.Connected;
+        case AisHandsFreeProfileState.PhoneAudioActive:
+          return HandsFreeProfileState.PhoneAudioActive;
 
-        case AisHandsFreeProfileState.Connecting:
-          return HandsFreeProfileState.Connecting;
+        case AisHandsFreeProfileState.NotApplicable:
+          return HandsFreeProfileState.NotApplicable;
 
         case AisHandsFreeProfileState.Disconnected:
           return HandsFreeProfileState.Disconnected;
 
-        case AisHandsFreeProfileState.Disconnecting:
-          return HandsFreeProfileState.Disconnecting;
+        case AisHandsFreeProfileState.Terminated3WC:
+          return HandsFreeProfileState.Terminated3WC;
 
-        case AisHandsFreeProfileState.Ringing:
-          return HandsFreeProfileState.Ringing;
+        case AisHandsFreeProfileState.RingingIn:
+          return HandsFreeProfileState.RingingIn;
 
-        case AisHandsFreeProfileState.InitiativeStarted:
-          return HandsFreeProfileState.InitiativeStarted;
+        case AisHandsFreeProfileState.RingingOut:
+          return HandsFreeProfileState.RingingOut;
 
-        case AisHandsFreeProfileState.InitiativeStarting:
-          return HandsFreeProfileState.InitiativeStarting;
+        case AisHandsFreeProfileState.DiallingActive:
+          return HandsFreeProfileState.DiallingActive;
 
-        // CallActiveStarting is reported as AnswerCallStarting, so model code sees the answer
-        // step, not the protocol's wording.
-        case AisHandsFreeProfileState.CallActiveStarting:
-          return HandsFreeProfileState.AnswerCallStarting;
+        case AisHandsFreeProfileState.Ringing3WC:
+          return HandsFreeProfileState.Ringing3WC;
 
-        case AisHandsFreeProfileState.CallActiveStarted:
-          return HandsFreeProfileState.AnswerCallStarted;
+        case AisHandsFreeProfileState.HsAudioActive:
+          return HandsFreeProfileState.HsAudioActive;
 
-        case AisHandsFreeProfileState.RedialStarted:
-          return HandsFreeProfileState.RedialStarted;
+        case AisHandsFreeProfileState.Active3WC:
+          return HandsFreeProfileState.Active3WC;
 
-        case AisHandsFreeProfileState.RedialStarting:
-          return HandsFreeProfileState.RedialStarting;
+        case AisHandsFreeProfileState.DiallingCancelled:
+          return HandsFreeProfileState.DiallingCancelled;
 
-        case AisHandsFreeProfileState.RejectStarted:
-          return HandsFreeProfileState.RejectStarted;
+        case AisHandsFreeProfileState.Ignore:
+          return HandsFreeProfileState.Ignore;
 
-        case AisHandsFreeProfileState.RejectStarting:
-          return HandsFreeProfileState.RejectStarting;
+        case AisHandsFreeProfileState.CallHold:
+          return HandsFreeProfileState.CallHold;
 
-        case AisHandsFreeProfileState.StreamStopped:
-          return HandsFreeProfileState.StreamStopped;
+        case AisHandsFreeProfileState.DiallingNotPossible:
+          return HandsFreeProfileState.DiallingNotPossible;
 
         default:
-          return HandsFreeProfileState.NotSet;
+          return HandsFreeProfileState.Unknown;
       }
     }
 

@@ -21,14 +21,14 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
                 case WapLinkPlusTypes.BatteryState.Unknown:
                     batteryState = ModelTypes.BatteryState.Unknown;
                     break;
-                case WapLinkPlusTypes.BatteryState.OutOfRange:
-                    batteryState = ModelTypes.BatteryState.OutOfRange;
+                case WapLinkPlusTypes.BatteryState.VeryLow:
+                    batteryState = ModelTypes.BatteryState.VeryLow;
                     break;
-                case WapLinkPlusTypes.BatteryState.Charging:
+                case WapLinkPlusTypes.BatteryState.Full:
                     batteryState = ModelTypes.BatteryState.Charging;
                     break;
-                case WapLinkPlusTypes.BatteryState.Normal:
-                    batteryState = ModelTypes.BatteryState.Normal;
+                case WapLinkPlusTypes.BatteryState.Medium:
+                    batteryState = ModelTypes.BatteryState.Medium;
                     break;
                 case WapLinkPlusTypes.BatteryState.Low:
                     batteryState = ModelTypes.BatteryState.Low;

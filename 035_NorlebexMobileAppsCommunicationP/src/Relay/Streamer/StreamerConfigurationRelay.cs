@@ -8,7 +8,7 @@ using Norlebex.MobileApps.Model.Streamer.Configuration;
 using Norlebex.MobileApps.ProductCatalog.Streamer;
 using Norlebex.MobileApps.WapLinkPlus;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Common;
-using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types;
+using KeyAction = Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Types.KeyAction;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
 {
@@ -466,16 +466,14 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         }
 
         /// <summary>
-        /// Runs for every key action the protocol raises; only the lock-status change and the
-        /// volatile-configuration-saved actions raise KeyLockStatusChanged, all other actions are
-        /// ignored.
+        /// Runs for every key action the protocol raises; only the keys-locked and keys-unlocked
+        /// actions raise KeyLockStatusChanged, all other actions are ignored.
         /// </summary>
         private void OnKeyActionOccurred(object sender, Core.Common.Events.EventArgs<KeyAction> e)
         {
-            // A saved volatile configuration is reported through the same event as a lock change,
-            // so subscribers re-read the lock state after either action and receive no payload
+            // Subscribers re-read the lock state after either action and receive no payload
             // telling them which one occurred.
-            if (e.Data == KeyAction.StreamerLockStatusChanged || e.Data == KeyAction.StreamerVolatileConfigurationSaved)
+            if (e.Data == KeyAction.KeysLocked || e.Data == KeyAction.KeysUnlocked)
             {
                 // Notify is an extension on the event handler; the shown code calls it even when
                 // no handler is attached, so a missing subscriber must not stop the relay from

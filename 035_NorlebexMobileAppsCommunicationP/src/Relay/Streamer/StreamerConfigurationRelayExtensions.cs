@@ -26,14 +26,14 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
 
             switch (alertMode)
             {
-                case Types.AlertMode.Bip:
-                    return AlertMode.Bip;
+                case Types.AlertMode.Beep:
+                    return AlertMode.Beep;
 
                 case Types.AlertMode.Voice:
                     return AlertMode.Voice;
 
-                case Types.AlertMode.Bip_Voice:
-                    return AlertMode.BipVoice;
+                case Types.AlertMode.Unknown:
+                    return AlertMode.Unknown;
 
                 // Reached when the protocol declares a mode with no app equivalent; new protocol
                 // modes need a case here.
@@ -50,17 +50,17 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         /// <returns>Converted protocol enum type. </returns>
         public static Types.AlertMode FromModel(this AlertMode alertMode)
         {
-            // Validates against the app enum, so BipVoice passes this check and is rejected only
+            // Validates against the app enum, so Unknown passes this check and is rejected only
             // by the switch below.
             alertMode.ArgumentIsDefined("AlertMode");
 
-            // Only Bip and Voice map back to the protocol; BipVoice reaches the default branch and
-            // throws, so a value read from the device as Bip_Voice cannot be written back
+            // Only Beep and Voice map back to the protocol; Unknown reaches the default branch and
+            // throws, so a value read from the device as Unknown cannot be written back
             // unchanged.
             switch (alertMode)
             {
-                case AlertMode.Bip:
-                    return Types.AlertMode.Bip;
+                case AlertMode.Beep:
+                    return Types.AlertMode.Beep;
 
                 case AlertMode.Voice:
                     return Types.AlertMode.Voice;
@@ -78,26 +78,26 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         /// <returns>Converted business enum type.</returns>
         public static VoiceAlertLevel ToModel(this Types.VoiceAlertLevel level)
         {
-            // Every declared protocol level, Off included, has a case below, so after this check
+            // Every declared protocol level, None included, has a case below, so after this check
             // the default branch is reached only if the protocol enum gains a value.
             level.ArgumentIsDefined("level");
 
             switch (level)
             {
-                case Types.VoiceAlertLevel.Off:
-                    return VoiceAlertLevel.Off;
+                case Types.VoiceAlertLevel.None:
+                    return VoiceAlertLevel.None;
 
-                case Types.VoiceAlertLevel.Low:
-                    return VoiceAlertLevel.Low;
+                case Types.VoiceAlertLevel.WarningsOnly:
+                    return VoiceAlertLevel.WarningsOnly;
 
-                case Types.VoiceAlertLevel.Medium:
-                    return VoiceAlertLevel.Medium;
+                case Types.VoiceAlertLevel.Standard:
+                    return VoiceAlertLevel.Standard;
 
-                case Types.VoiceAlertLevel.High:
-                    return VoiceAlertLevel.High;
+                case Types.VoiceAlertLevel.Detailed:
+                    return VoiceAlertLevel.Detailed;
 
-                case Types.VoiceAlertLevel.AsHearingInstrument:
-                    return VoiceAlertLevel.AsHearingInstrument;
+                case Types.VoiceAlertLevel.Unknown:
+                    return VoiceAlertLevel.Unknown;
 
                 default:
                     throw new ArgumentException("Unhandled VoiceAlertLevel conversion.", "level");
@@ -112,26 +112,23 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         /// <returns>Converted protocol enum type.</returns>
         public static Types.VoiceAlertLevel FromModel(this VoiceAlertLevel level)
         {
-            // Off passes this check because it is a declared value; the rejection comes from the
+            // None passes this check because it is a declared value; the rejection comes from the
             // switch.
             level.ArgumentIsDefined("level");
 
-            // Off is handled when reading from the device but has no case here, so passing
-            // VoiceAlertLevel.Off throws ArgumentException. Callers must not round-trip a level
-            // that was read as Off.
+            // None is handled when reading from the device but has no case here, so passing
+            // VoiceAlertLevel.None throws ArgumentException. Callers must not round-trip a level
+            // that was read as None.
             switch (level)
             {
-                case VoiceAlertLevel.Low:
-                    return Types.VoiceAlertLevel.Low;
+                case VoiceAlertLevel.WarningsOnly:
+                    return Types.VoiceAlertLevel.WarningsOnly;
 
-                case VoiceAlertLevel.Medium:
-                    return Types.VoiceAlertLevel.Medium;
+                case VoiceAlertLevel.Standard:
+                    return Types.VoiceAlertLevel.Standard;
 
-                case VoiceAlertLevel.High:
-                    return Types.VoiceAlertLevel.High;
-
-                case VoiceAlertLevel.AsHearingInstrument:
-                    return Types.VoiceAlertLevel.AsHearingInstrument;
+                case VoiceAlertLevel.Detailed:
+                    return Types.VoiceAlertLevel.Detailed;
 
                 default:
                     throw new ArgumentException("Unhandled VoiceAlertLevel conversion.", "level");
@@ -151,14 +148,14 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
             // of the one from the validation helper.
             switch (language)
             {
-                case Types.VoiceAlertLanguage.NotSet:
-                    return VoiceAlertLanguage.NotSet;
+                case Types.VoiceAlertLanguage.Unknown:
+                    return VoiceAlertLanguage.Unknown;
 
-                case Types.VoiceAlertLanguage.English_US:
-                    return VoiceAlertLanguage.EnglishUs;
+                case Types.VoiceAlertLanguage.AmericanEnglish:
+                    return VoiceAlertLanguage.AmericanEnglish;
 
-                case Types.VoiceAlertLanguage.English_UK:
-                    return VoiceAlertLanguage.EnglishUk;
+                case Types.VoiceAlertLanguage.Italian:
+                    return VoiceAlertLanguage.Italian;
 
                 case Types.VoiceAlertLanguage.French:
                     return VoiceAlertLanguage.French;
@@ -166,20 +163,20 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
                 case Types.VoiceAlertLanguage.Dutch:
                     return VoiceAlertLanguage.Dutch;
 
-                case Types.VoiceAlertLanguage.Brazil:
-                    return VoiceAlertLanguage.Brazil;
+                case Types.VoiceAlertLanguage.BrazilianPortuguese:
+                    return VoiceAlertLanguage.BrazilianPortuguese;
 
-                case Types.VoiceAlertLanguage.English_WK:
-                    return VoiceAlertLanguage.EnglishWk;
+                case Types.VoiceAlertLanguage.MandarinChinese:
+                    return VoiceAlertLanguage.MandarinChinese;
 
-                case Types.VoiceAlertLanguage.Spanish:
-                    return VoiceAlertLanguage.Spanish;
+                case Types.VoiceAlertLanguage.SpanishEuropean:
+                    return VoiceAlertLanguage.SpanishEuropean;
 
-                case Types.VoiceAlertLanguage.Finnish:
-                    return VoiceAlertLanguage.Finnish;
+                case Types.VoiceAlertLanguage.Polish:
+                    return VoiceAlertLanguage.Polish;
 
-                case Types.VoiceAlertLanguage.English_CA:
-                    return VoiceAlertLanguage.EnglishCa;
+                case Types.VoiceAlertLanguage.Japanese:
+                    return VoiceAlertLanguage.Japanese;
 
                 case Types.VoiceAlertLanguage.German:
                     return VoiceAlertLanguage.German;
@@ -197,15 +194,15 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         /// <returns>Converted protocol enum type.</returns>
         public static Types.VoiceAlertLanguage FromModel(this VoiceAlertLanguage language)
         {
-            // NotSet is accepted by ToModel but has no case here and falls to the default branch,
+            // Unknown is accepted by ToModel but has no case here and falls to the default branch,
             // so a language that was never set cannot be sent back to the device.
             switch (language)
             {
-                case VoiceAlertLanguage.EnglishUs:
-                    return Types.VoiceAlertLanguage.English_US;
+                case VoiceAlertLanguage.AmericanEnglish:
+                    return Types.VoiceAlertLanguage.AmericanEnglish;
 
-                case VoiceAlertLanguage.EnglishUk:
-                    return Types.VoiceAlertLanguage.English_UK;
+                case VoiceAlertLanguage.Italian:
+                    return Types.VoiceAlertLanguage.Italian;
 
                 case VoiceAlertLanguage.French:
                     return Types.VoiceAlertLanguage.French;
@@ -213,20 +210,20 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
                 case VoiceAlertLanguage.Dutch:
                     return Types.VoiceAlertLanguage.Dutch;
 
-                case VoiceAlertLanguage.Brazil:
-                    return Types.VoiceAlertLanguage.Brazil;
+                case VoiceAlertLanguage.BrazilianPortuguese:
+                    return Types.VoiceAlertLanguage.BrazilianPortuguese;
 
-                case VoiceAlertLanguage.EnglishWk:
-                    return Types.VoiceAlertLanguage.English_WK;
+                case VoiceAlertLanguage.MandarinChinese:
+                    return Types.VoiceAlertLanguage.MandarinChinese;
 
-                case VoiceAlertLanguage.Spanish:
-                    return Types.VoiceAlertLanguage.Spanish;
+                case VoiceAlertLanguage.SpanishEuropean:
+                    return Types.VoiceAlertLanguage.SpanishEuropean;
 
-                case VoiceAlertLanguage.Finnish:
-                    return Types.VoiceAlertLanguage.Finnish;
+                case VoiceAlertLanguage.Polish:
+                    return Types.VoiceAlertLanguage.Polish;
 
-                case VoiceAlertLanguage.EnglishCa:
-                    return Types.VoiceAlertLanguage.English_CA;
+                case VoiceAlertLanguage.Japanese:
+                    return Types.VoiceAlertLanguage.Japanese;
 
                 case VoiceAlertLanguage.German:
                     return Types.VoiceAlertLanguage.German;
@@ -237,7 +234,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         }
 
         /// <summary>
-        /// Maps the app's button choice to the relay value. Only LeftPress and RightPress are
+        /// Maps the app's button choice to the relay value. Only Main and Connect are
         /// accepted; any other value throws ArgumentException naming "button".
         /// </summary>
         public static Types.StreamerButton FromModel(this StreamerButton button)
@@ -245,10 +242,10 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
             switch (button)
             {
                 case StreamerButton.LeftPress:
-                    return Types.StreamerButton.LeftPress;
+                    return Types.StreamerButton.Main;
 
                 case StreamerButton.RightPress:
-                    return Types.StreamerButton.RightPress;
+                    return Types.StreamerButton.Connect;
 
                 default:
                     throw new ArgumentException("Unhandled StreamerButton conversion.", "button");
@@ -264,10 +261,10 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         {
             switch (button)
             {
-                case Types.StreamerButton.LeftPress:
+                case Types.StreamerButton.Main:
                     return StreamerButton.LeftPress;
 
-                case Types.StreamerButton.RightPress:
+                case Types.StreamerButton.Connect:
                     return StreamerButton.RightPress;
 
                 default:
@@ -281,21 +278,21 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         /// </summary>
         public static Types.DialingFunction FromModel(this DialingFunction function)
         {
-            // NotSet is produced by ToModel but has no case here, so it throws. Only the four
+            // Unknown is produced by ToModel but has no case here, so it throws. Only the four
             // functions the device can be told to use are writable.
             switch (function)
             {
-                case DialingFunction.MuteOn:
-                    return Types.DialingFunction.MuteOn;
+                case DialingFunction.VoiceDial:
+                    return Types.DialingFunction.VoiceDial;
 
-                case DialingFunction.Disabled:
-                    return Types.DialingFunction.Disabled;
+                case DialingFunction.None:
+                    return Types.DialingFunction.None;
 
-                case DialingFunction.AnswerCall:
-                    return Types.DialingFunction.AnswerCall;
+                case DialingFunction.Redial:
+                    return Types.DialingFunction.Redial;
 
-                case DialingFunction.EndCall:
-                    return Types.DialingFunction.EndCall;
+                case DialingFunction.SpeedDial:
+                    return Types.DialingFunction.SpeedDial;
 
                 default:
                     throw new ArgumentException("Unhandled DialingFunction conversion.", "function");
@@ -303,27 +300,27 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         }
 
         /// <summary>
-        /// Accepts every protocol value listed below, NotSet included, so a device that was never
+        /// Accepts every protocol value listed below, Unknown included, so a device that was never
         /// configured still reads without error.
         /// </summary>
         public static DialingFunction ToModel(this Types.DialingFunction function)
         {
             switch (function)
             {
-                case Types.DialingFunction.NotSet:
-                    return DialingFunction.NotSet;
+                case Types.DialingFunction.Unknown:
+                    return DialingFunction.Unknown;
 
-                case Types.DialingFunction.MuteOn:
-                    return DialingFunction.MuteOn;
+                case Types.DialingFunction.VoiceDial:
+                    return DialingFunction.VoiceDial;
 
-                case Types.DialingFunction.Disabled:
-                    return DialingFunction.Disabled;
+                case Types.DialingFunction.None:
+                    return DialingFunction.None;
 
-                case Types.DialingFunction.AnswerCall:
-                    return DialingFunction.AnswerCall;
+                case Types.DialingFunction.Redial:
+                    return DialingFunction.Redial;
 
-                case Types.DialingFunction.EndCall:
-                    return DialingFunction.EndCall;
+                case Types.DialingFunction.SpeedDial:
+                    return DialingFunction.SpeedDial;
 
                 default:
                     throw new ArgumentException("Unhandled DialingFunction conversion.", "function");
@@ -332,18 +329,18 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
 
         public static Types.DuringCallFunction FromModel(this DuringCallFunction function)
         {
-            // As with dialing, NotSet is read-only: it throws here. AnswerCall exists only for
-            // dialing, so during a call the writable choices are MuteOn, Disabled and EndCall.
+            // As with dialing, Unknown is read-only: it throws here, so during a call the writable
+            // choices are Transfer, None and Hold.
             switch (function)
             {
-                case DuringCallFunction.MuteOn:
-                    return Types.DuringCallFunction.MuteOn;
+                case DuringCallFunction.TransferCall:
+                    return Types.DuringCallFunction.Transfer;
 
-                case DuringCallFunction.Disabled:
-                    return Types.DuringCallFunction.Disabled;
+                case DuringCallFunction.None:
+                    return Types.DuringCallFunction.None;
 
-                case DuringCallFunction.EndCall:
-                    return Types.DuringCallFunction.EndCall;
+                case DuringCallFunction.HoldCall:
+                    return Types.DuringCallFunction.Hold;
 
                 default:
                     throw new ArgumentException("Unhandled DuringCallFunction conversion.", "function");
@@ -351,24 +348,24 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         }
 
         /// <summary>
-        /// Reads the during-call button function; NotSet is accepted here even though FromModel
+        /// Reads the during-call button function; Unknown is accepted here even though FromModel
         /// rejects it.
         /// </summary>
         public static DuringCallFunction ToModel(this Types.DuringCallFunction function)
         {
             switch (function)
             {
-                case Types.DuringCallFunction.NotSet:
-                    return DuringCallFunction.NotSet;
+                case Types.DuringCallFunction.Unknown:
+                    return DuringCallFunction.Unknown;
 
-                case Types.DuringCallFunction.MuteOn:
-                    return DuringCallFunction.MuteOn;
+                case Types.DuringCallFunction.Transfer:
+                    return DuringCallFunction.TransferCall;
 
-                case Types.DuringCallFunction.Disabled:
-                    return DuringCallFunction.Disabled;
+                case Types.DuringCallFunction.None:
+                    return DuringCallFunction.None;
 
-                case Types.DuringCallFunction.EndCall:
-                    return DuringCallFunction.EndCall;
+                case Types.DuringCallFunction.Hold:
+                    return DuringCallFunction.HoldCall;
 
                 default:
                     throw new ArgumentException("Unhandled DuringCallFunction conversion.", "function");

@@ -1,15 +1,13 @@
 using System;
 using System.Threading.Tasks;
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Core.Common.Events;
-using Norlebex.MobileApps.Core.ErrorHandling;
 using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.CommunicationProvider.Accessory.ProtocolProvider;
 using Norlebex.MobileApps.CommunicationProvider.Relay;
 using Norlebex.MobileApps.CommunicationProvider.Relay.Streamer;
 using Norlebex.MobileApps.WapLinkPlus;
-using Norlebex.MobileApps.WapLinkPlus.Protocols.Generic1;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.Common;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiRemoteControl.RelayHiRemoteControl1;
 using Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.Common;

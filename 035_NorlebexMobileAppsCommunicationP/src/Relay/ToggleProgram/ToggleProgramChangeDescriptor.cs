@@ -1,4 +1,4 @@
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.CommunicationProvider.Relay.ToggleProgram;
 using Norlebex.MobileApps.Model.Fitting;
 

@@ -1,7 +1,7 @@
 using Norlebex.MobileApps.CommunicationProvider.Relay;
 using Norlebex.MobileApps.CommunicationProvider.Relay.ToggleProgram;
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.WapLinkPlus;
@@ -69,9 +69,9 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.ToggleProgra
 			try
 			{
 				var halActionSide = actionSide.ToHiActionSide();
-				// The home program is always sent as Program1, whatever program the user last
+				// The home program is always sent as Home, whatever program the user last
 				// selected.
-				await Protocol.SetProgramAsync(WapLinkPlus.Protocols.RelayHiRemoteControl.Types.EndUserProgramId.Program1, halActionSide);
+				await Protocol.SetProgramAsync(WapLinkPlus.Protocols.RelayHiRemoteControl.Types.EndUserProgramId.Home, halActionSide);
 			}
 			catch (WapLinkPlusException ex)
 			{

@@ -11,50 +11,50 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.ToggleProgra
     public static class ToggleProgramRelayExtensions
     {
         /// <summary>
-        /// Device-to-app direction: V, Vc and P1 to P17 map one to one.
+        /// Device-to-app direction: Home, Mute, Auto and Manual01 to Manual16 map one to one.
         /// </summary>
         public static ProgramToggleId ToProgramToggleId(this EndUserProgramId endUserProgramId)
         {
             switch (endUserProgramId)
             {
-                case EndUserProgramId.ProgramV:
-                    return ProgramToggleId.V;
-                case EndUserProgramId.ProgramVc:
-                    return ProgramToggleId.Vc;
-                case EndUserProgramId.ProgramP1:
-                    return ProgramToggleId.P1;
-                case EndUserProgramId.ProgramP2:
-                    return ProgramToggleId.P2;
-                case EndUserProgramId.ProgramP3:
-                    return ProgramToggleId.P3;
-                case EndUserProgramId.ProgramP4:
-                    return ProgramToggleId.P4;
-                case EndUserProgramId.ProgramP5:
-                    return ProgramToggleId.P5;
-                case EndUserProgramId.ProgramP6:
-                    return ProgramToggleId.P6;
-                case EndUserProgramId.ProgramP7:
-                    return ProgramToggleId.P7;
-                case EndUserProgramId.ProgramP8:
-                    return ProgramToggleId.P8;
-                case EndUserProgramId.ProgramP9:
-                    return ProgramToggleId.P9;
-                case EndUserProgramId.ProgramP10:
-                    return ProgramToggleId.P10;
-                case EndUserProgramId.ProgramP11:
-                    return ProgramToggleId.P11;
-                case EndUserProgramId.ProgramP12:
-                    return ProgramToggleId.P12;
-                case EndUserProgramId.ProgramP13:
-                    return ProgramToggleId.P13;
-                case EndUserProgramId.ProgramP14:
-                    return ProgramToggleId.P14;
-                case EndUserProgramId.ProgramP15:
-                    return ProgramToggleId.P15;
-                case EndUserProgramId.ProgramP16:
-                    return ProgramToggleId.P16;
-                case EndUserProgramId.ProgramP17:
-                    return ProgramToggleId.P17;
+                case EndUserProgramId.Home:
+                    return ProgramToggleId.Home;
+                case EndUserProgramId.Mute:
+                    return ProgramToggleId.Mute;
+                case EndUserProgramId.Auto:
+                    return ProgramToggleId.Auto;
+                case EndUserProgramId.Manual01:
+                    return ProgramToggleId.Manual01;
+                case EndUserProgramId.Manual02:
+                    return ProgramToggleId.Manual02;
+                case EndUserProgramId.Manual03:
+                    return ProgramToggleId.Manual03;
+                case EndUserProgramId.Manual04:
+                    return ProgramToggleId.Manual04;
+                case EndUserProgramId.Manual05:
+                    return ProgramToggleId.Manual05;
+                case EndUserProgramId.Manual06:
+                    return ProgramToggleId.Manual06;
+                case EndUserProgramId.Manual07:
+                    return ProgramToggleId.Manual07;
+                case EndUserProgramId.Manual08:
+                    return ProgramToggleId.Manual08;
+                case EndUserProgramId.Manual09:
+                    return ProgramToggleId.Manual09;
+                case EndUserProgramId.Manual10:
+                    return ProgramToggleId.Manual10;
+                case EndUserProgramId.Manual11:
+                    return ProgramToggleId.Manual11;
+                case EndUserProgramId.Manual12:
+                    return ProgramToggleId.Manual12;
+                case EndUserProgramId.Manual13:
+                    return ProgramToggleId.Manual13;
+                case EndUserProgramId.Manual14:
+                    return ProgramToggleId.Manual14;
+                case EndUserProgramId.Manual15:
+                    return ProgramToggleId.Manual15;
+                case EndUserProgramId.Manual16:
+                    return ProgramToggleId.Manual16;
                 // Any other device value, including values added to the protocol later, becomes
                 // None instead of failing, so a reading never throws here.
                 default:
@@ -63,51 +63,51 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.ToggleProgra
         }
 
         /// <summary>
-        /// App-to-device direction: this is the inverse of ToProgramToggleId for V, Vc and P1 to
-        /// P17.
+        /// App-to-device direction: this is the inverse of ToProgramToggleId for Home, Mute, Auto and
+        /// Manual01 to Manual16.
         /// </summary>
         public static EndUserProgramId ToEndUserProgramId(this ProgramToggleId programToggleId)
         {
             switch (programToggleId)
             {
-                case ProgramToggleId.V:
-                    return EndUserProgramId.ProgramV;
-                case ProgramToggleId.Vc:
-                    return EndUserProgramId.ProgramVc;
-                case ProgramToggleId.P1:
-                    return EndUserProgramId.ProgramP1;
-                case ProgramToggleId.P2:
-                    return EndUserProgramId.ProgramP2;
-                case ProgramToggleId.P3:
-                    return EndUserProgramId.ProgramP3;
-                case ProgramToggleId.P4:
-                    return EndUserProgramId.ProgramP4;
-                case ProgramToggleId.P5:
-                    return EndUserProgramId.ProgramP5;
-                case ProgramToggleId.P6:
-                    return EndUserProgramId.ProgramP6;
-                case ProgramToggleId.P7:
-                    return EndUserProgramId.ProgramP7;
-                case ProgramToggleId.P8:
-                    return EndUserProgramId.ProgramP8;
-                case ProgramToggleId.P9:
-                    return EndUserProgramId.ProgramP9;
-                case ProgramToggleId.P10:
-                    return EndUserProgramId.ProgramP10;
-                case ProgramToggleId.P11:
-                    return EndUserProgramId.ProgramP11;
-                case ProgramToggleId.P12:
-                    return EndUserProgramId.ProgramP12;
-                case ProgramToggleId.P13:
-                    return EndUserProgramId.ProgramP13;
-                case ProgramToggleId.P14:
-                    return EndUserProgramId.ProgramP14;
-                case ProgramToggleId.P15:
-                    return EndUserProgramId.ProgramP15;
-                case ProgramToggleId.P16:
-                    return EndUserProgramId.ProgramP16;
-                case ProgramToggleId.P17:
-                    return EndUserProgramId.ProgramP17;
+                case ProgramToggleId.Home:
+                    return EndUserProgramId.Home;
+                case ProgramToggleId.Mute:
+                    return EndUserProgramId.Mute;
+                case ProgramToggleId.Auto:
+                    return EndUserProgramId.Auto;
+                case ProgramToggleId.Manual01:
+                    return EndUserProgramId.Manual01;
+                case ProgramToggleId.Manual02:
+                    return EndUserProgramId.Manual02;
+                case ProgramToggleId.Manual03:
+                    return EndUserProgramId.Manual03;
+                case ProgramToggleId.Manual04:
+                    return EndUserProgramId.Manual04;
+                case ProgramToggleId.Manual05:
+                    return EndUserProgramId.Manual05;
+                case ProgramToggleId.Manual06:
+                    return EndUserProgramId.Manual06;
+                case ProgramToggleId.Manual07:
+                    return EndUserProgramId.Manual07;
+                case ProgramToggleId.Manual08:
+                    return EndUserProgramId.Manual08;
+                case ProgramToggleId.Manual09:
+                    return EndUserProgramId.Manual09;
+                case ProgramToggleId.Manual10:
+                    return EndUserProgramId.Manual10;
+                case ProgramToggleId.Manual11:
+                    return EndUserProgramId.Manual11;
+                case ProgramToggleId.Manual12:
+                    return EndUserProgramId.Manual12;
+                case ProgramToggleId.Manual13:
+                    return EndUserProgramId.Manual13;
+                case ProgramToggleId.Manual14:
+                    return EndUserProgramId.Manual14;
+                case ProgramToggleId.Manual15:
+                    return EndUserProgramId.Manual15;
+                case ProgramToggleId.Manual16:
+                    return EndUserProgramId.Manual16;
                 // None and any unmapped value throw, so a None produced by ToProgramToggleId
                 // cannot be converted back. A new program needs a case in both methods.
                 default:

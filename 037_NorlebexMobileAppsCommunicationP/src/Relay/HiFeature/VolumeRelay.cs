@@ -1,7 +1,6 @@
 using Norlebex.MobileApps.CommunicationProvider.Connectivity;
 using Norlebex.MobileApps.CommunicationProvider.Demo.Utility;
 using Norlebex.MobileApps.CommunicationProvider.Relay.HiFeature;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
 using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.Model.Common;
 using System.Threading.Tasks;

@@ -2,6 +2,7 @@ using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.CommunicationProvider.Demo.Data.Descriptions.Stream;
 using Norlebex.MobileApps.CommunicationProvider.Relay.Stream;
 using Norlebex.MobileApps.Model.Streaming;
+using StreamType = Norlebex.MobileApps.CommunicationProvider.Relay.Stream.StreamType;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Demo.Relay.Stream
 {

@@ -2,7 +2,6 @@ using Norlebex.MobileApps.CommunicationProvider.Connectivity;
 using Norlebex.MobileApps.CommunicationProvider.Demo.Connectivity;
 using Norlebex.MobileApps.CommunicationProvider.Demo.Data;
 using Norlebex.MobileApps.CommunicationProvider.Demo.Data.Descriptions.Stream;
-using Norlebex.MobileApps.CommunicationProvider.Demo.Streamer;
 using Norlebex.MobileApps.CommunicationProvider.Demo.Utility;
 using Norlebex.MobileApps.CommunicationProvider.Relay.Stream;
 using Norlebex.MobileApps.Core;

@@ -1,5 +1,5 @@
 using System;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.CommunicationProvider.Connectivity;
 using Norlebex.MobileApps.CommunicationProvider.Relay.ToggleProgram;

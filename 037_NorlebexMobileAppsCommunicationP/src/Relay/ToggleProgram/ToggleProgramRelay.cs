@@ -1,7 +1,7 @@
 using Norlebex.MobileApps.CommunicationProvider.Connectivity;
 using Norlebex.MobileApps.CommunicationProvider.Demo.Utility;
 using Norlebex.MobileApps.CommunicationProvider.Relay.ToggleProgram;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.Model.Fitting;
 using System.Threading.Tasks;

@@ -7,6 +7,8 @@ namespace Norlebex.MobileApps.CommunicationProvider.Relay.Stream
         /// </summary>
         Unknown,
         None,
-        IsVolumeAdjustable
+        IsVolumeAdjustable,
+        NoStreamingCapabilities = None,
+        SupportsVolumeControl = IsVolumeAdjustable
     }
 }

@@ -9,6 +9,13 @@ namespace Norlebex.MobileApps.CommunicationProvider.Relay.Stream
         A2dp,
         HandsFreeProfile,
         Jack,
-        Euro
+        Euro,
+        Tinnitus = Jack,
+        Gaming = Euro,
+        BidirectionalCommunication = HandsFreeProfile,
+        StreamerLeft = Jack,
+        StreamerRight = Euro,
+        Phone = HandsFreeProfile,
+        Tv = A2dp
     }
 }

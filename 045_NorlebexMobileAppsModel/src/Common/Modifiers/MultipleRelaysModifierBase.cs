@@ -1,5 +1,5 @@
 using System;
-using Norlebex.MobileApps.Core.Common;
+using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.CommunicationProvider;
 using Norlebex.MobileApps.Core.Common.Events;
 

@@ -131,7 +131,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers
         }
         catch (RelayException e)
         {
-          this.LogDebug("Error while sending SetVolume request: {0}", e);
+          LogService.Log(this, LogSeverity.Debug, "Error while sending SetVolume request: {0}", e);
         }
       }
     }

@@ -92,7 +92,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers
             var toggleProgram = EnsureValidToggleProgram(toggleProgramDescriptor);
 
             // Mute is sent through its own relay call rather than by program toggle id.
-            if (toggleProgramDescriptor.ProgramType == ProgramType.MUTE)
+            if (toggleProgramDescriptor.ProgramType == ProgramType.Mute)
             {
                 return await TrySetMuteToggleProgramAsync(actionSide).ConfigureAwait(false);
             }

@@ -56,7 +56,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers
                 }
                 catch (RelayException e)
                 {
-                    this.Log(LogSeverity.Error,
+                    LogService.Log(this, LogSeverity.Error,
                              "Failed to toggle to next program for action side '{0}': {1}",
                              _actionSideDescriptor.ExecutionActionSide,
                              e);

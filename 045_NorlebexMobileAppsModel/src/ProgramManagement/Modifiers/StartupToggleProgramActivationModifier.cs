@@ -62,7 +62,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers
             {
                 // A RelayException is logged and turned into false. Other exceptions are not
                 // caught and reach the caller.
-                this.Log(LogSeverity.Error,
+                LogService.Log(this, LogSeverity.Error,
                          "Failed to set startup program for action side '{0}': {1}",
                          _actionSideDescriptor.ExecutionActionSide,
                          e);

@@ -7,7 +7,6 @@ using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.Model.Common.Modifiers;
 using Norlebex.MobileApps.Model.CommunicationProvider.Relays.Stream;
 using Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Descriptors;
-using Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Sides;
 using Norlebex.MobileApps.Model.Streaming;
 
 namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers

@@ -70,7 +70,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers
             catch (RelayException e)
             {
                 // Only relay failures are logged and mapped to false. Other exceptions propagate.
-                this.Log(LogSeverity.Error,
+                LogService.Log(this, LogSeverity.Error,
                          "Failed to activate streaming program to '{0}': {1}",
                          streamingProgram,
                          e);
@@ -97,7 +97,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers
             }
             catch (RelayException e)
             {
-                this.Log(LogSeverity.Error,
+                LogService.Log(this, LogSeverity.Error,
                          "Failed to deactivate streaming program: {0}",
                          e);
                 return false;

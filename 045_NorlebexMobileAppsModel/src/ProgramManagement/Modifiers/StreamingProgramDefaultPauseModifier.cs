@@ -4,7 +4,6 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers
 
     using Descriptors;
 
-    using Platform.CommunicationProvider.Descriptors;
 
     using Norlebex.MobileApps.CommunicationProvider.Relay.Stream;
     using Norlebex.MobileApps.Model.CommunicationProvider.Relays.Stream;

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Sides;
 
 namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers
 {

@@ -88,7 +88,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.States
 
             // Phone streams get their own state type; every other stream type shares
             // StreamingProgramState.
-            if (streamingProgram.StreamType == StreamType.PhoneStream)
+            if (streamingProgram.StreamType == StreamType.HandsFreeProfile)
             {
                 return new StreamingPhoneProgramState(_programStateEngine, streamingProgram);
             }

@@ -1,7 +1,6 @@
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Model.ProgramManagement.Streaming;
 using Norlebex.MobileApps.Model.ProgramManagement.Toggle;
-using Norlebex.MobileApps.Model.RequiredInterface;
 
 
 namespace Norlebex.MobileApps.Model.ProgramManagement.States

@@ -8,6 +8,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
     using Norlebex.MobileApps.Core.Common.Events;
     using Norlebex.MobileApps.Model.ProgramManagement.Streaming.Extensions;
     using Norlebex.MobileApps.Model.Streaming;
+    using StreamType = Norlebex.MobileApps.Model.Streaming.StreamType;
 
     /// <summary>
     /// Observable state of a streaming program; every setter raises PropertyChanged through

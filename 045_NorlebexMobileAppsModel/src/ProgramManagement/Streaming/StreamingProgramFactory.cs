@@ -109,7 +109,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
             var fittingPreventDisposableProgramModifierCollectionManager = GetCachedProgramModifierManager(streamDescriptor, fittingActionSides, fittingSharedConfiguration);
             var programModifierCollectionManager = CreateProgramModifierCollectionManager(streamDescriptor, fittingActionSides, nonFittingConfiguration);
             var compositeProgramModifierCollectionManager =
-                _programModifierCollectionManagerFactory.CreateComposite(fittingPreventDisposableProgramModifierCollectionManager, programModifierCollectionManager);
+                _programModifierCollectionManagerFactory.CreateComposite(new[] { fittingPreventDisposableProgramModifierCollectionManager, programModifierCollectionManager });
 
             return new StreamingProgram(streamDescriptor, compositeProgramModifierCollectionManager, name, fittingActionSides);
         }
@@ -174,7 +174,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
             return _streamingProgramModifierFactory.CreateProgramModifiers(configuration, side, features, streamDescriptor);
         }
 
-        private IEnumerable<CommunicationProvider.Fitting.HiFeatures.IHiFeature> GetHiFeaturesForStreamDescriptor(Side side, IStreamDescriptor streamDescriptor)
+        private IEnumerable<global::Norlebex.MobileApps.CommunicationProvider.Fitting.HiFeatures.IHiFeature> GetHiFeaturesForStreamDescriptor(Side side, IStreamDescriptor streamDescriptor)
         {
             StreamingProgramAccessType accessType = ToStreamingProgramAccessType(streamDescriptor.Type);
             // The query is deferred, so Any, Count and Single each re-run the filter over the
@@ -184,7 +184,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
             if (!fittedStreamingProgram.Any())
             {
                 LogService.Log(this, LogSeverity.Error, "No matching streaming program could be found for: {0}", streamDescriptor);
-                return Enumerable.Empty<CommunicationProvider.Fitting.HiFeatures.IHiFeature>();
+                return Enumerable.Empty<global::Norlebex.MobileApps.CommunicationProvider.Fitting.HiFeatures.IHiFeature>();
             }
             // Both zero and several matches give an empty feature list rather than an exception,
             // so the program is still built, just without stream features or global features for
@@ -192,7 +192,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
             if (fittedStreamingProgram.Count() > 1)
             {
                 LogService.Log(this, LogSeverity.Error, "More than one matching streaming program found for: {0}", streamDescriptor);
-                return Enumerable.Empty<CommunicationProvider.Fitting.HiFeatures.IHiFeature>();
+                return Enumerable.Empty<global::Norlebex.MobileApps.CommunicationProvider.Fitting.HiFeatures.IHiFeature>();
             }
             // Global features of the side are appended only when exactly one streaming program
             // matches the access type.

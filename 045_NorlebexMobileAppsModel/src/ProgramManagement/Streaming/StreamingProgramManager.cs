@@ -142,7 +142,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
         {
             using (await _asyncLock.LockAsync())
             {
-                var result = await _streamingProgramManagerSynchronizeOperation.SynchronizeAsync(new StreamSourceAddedParameter(e.Data));
+                var result = await _streamingProgramManagerSynchronizeOperation.SynchronizeSingleAsync(e.Data);
                 ProcessResult(result);
             }
         }
@@ -413,12 +413,12 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
             var handsFreeState = stateDescriptor.HandsFreeProfileState;
             // Only the transition from local streaming to hands-free requested counts as a pause.
             // Other transitions, or an unchanged state, raise nothing here.
-            if (existingHandsFreeState == HandsFreeProfileState.StreamingLocal && handsFreeState == HandsFreeProfileState.HandsFreeRequested)
+            if (existingHandsFreeState == HandsFreeProfileState.HsAudioActive && handsFreeState == HandsFreeProfileState.PhoneAudioActive)
             {
                 StreamingProgramPaused.Notify(this, new EventArgs<IStreamingProgram>(streamingProgram));
             }
 
-            if (existingHandsFreeState == HandsFreeProfileState.HandsFreeRequested && handsFreeState == HandsFreeProfileState.StreamingLocal)
+            if (existingHandsFreeState == HandsFreeProfileState.PhoneAudioActive && handsFreeState == HandsFreeProfileState.HsAudioActive)
             {
                 StreamingProgramResumed.Notify(this, new EventArgs<IStreamingProgram>(streamingProgram));
             }
@@ -428,7 +428,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
         {
             foreach (var streamingProgram in addedStreamingPrograms)
             {
-                if (streamingProgram.HandsFreeProfileState == HandsFreeProfileState.HandsFreeRequested)
+                if (streamingProgram.HandsFreeProfileState == HandsFreeProfileState.PhoneAudioActive)
                 {
                     StreamingProgramPaused.Notify(this, new EventArgs<IStreamingProgram>(streamingProgram));
                 }                    
@@ -463,7 +463,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
                     return;
                 }
                 
-                var result = await _streamingProgramManagerSynchronizeOperation.SynchronizeAsync();
+                var result = await _streamingProgramManagerSynchronizeOperation.SynchronizeAllAsync();
                 ProcessResult(result);
                 
                 // Set only after the result has been applied. If SynchronizeAsync throws, the flag

@@ -26,9 +26,9 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Toggle
         /// </summary>
         protected ToggleProgramDescriptor()
         {
-            _programType = ProgramType.Undefined;
+            _programType = ProgramType.Unknown;
             _programInstanceIdentifier = 0U;
-            _iconId = ProgramIconId.Undefined;
+            _iconId = ProgramIconId.Unknown;
             _isStartupProgram = false;
             _name = string.Empty;
         }

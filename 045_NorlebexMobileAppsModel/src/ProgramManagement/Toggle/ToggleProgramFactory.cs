@@ -146,7 +146,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Toggle
 
         private IToggleProgram CreateUnknownToggleProgram(IProgramModifierCollectionManager programModifierCollectionManager)
         {
-            return new ToggleProgram(ProgramToggleId.UnknownToggleProgram, programModifierCollectionManager);
+            return new ToggleProgram(ProgramToggleId.Unknown, programModifierCollectionManager);
         }
     }
 }

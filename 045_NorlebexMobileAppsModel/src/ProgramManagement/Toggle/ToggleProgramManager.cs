@@ -210,19 +210,19 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Toggle
             IToggleProgram toggleProgram;
             switch (programToggleId)
             {
-                case ProgramToggleId.StreamingProgram:
+                case ProgramToggleId.Mute:
                 {
-                    toggleProgram = _availableTogglePrograms.FirstOrDefault(p => p.ProgramType == ProgramType.Streaming);
+                    toggleProgram = _availableTogglePrograms.FirstOrDefault(p => p.ProgramType == ProgramType.Mute);
                     break;
                 }
-                case ProgramToggleId.StreamingOrStartupProgram:
+                case ProgramToggleId.Home:
                 {
                     // The startup program is taken here, not a streaming one; with no startup
                     // program fitted the result is the null program.
                     toggleProgram = _availableTogglePrograms.FirstOrDefault(p => p.IsStartupProgram);
                     break;
                 }
-                case ProgramToggleId.InvalidProgram:
+                case ProgramToggleId.Unknown:
                 {
                     toggleProgram = UnknownToggleProgram;
                     break;

@@ -386,7 +386,7 @@ namespace Norlebex.MobileApps.Model.StreamerManagement.Modifiers
         /// Enables or disables caller id.
         /// </summary>
         /// <param name="enable">If set to <c>true</c> caller id is enabled; otherwise, <c>false</c>.</param>
-        public async Task EnableCallerIdAsync(bool enable)
+        public async Task SetCallerIdEnabledAsync(bool enable)
         {
             if (!IsAvailable)
             {
@@ -543,7 +543,7 @@ namespace Norlebex.MobileApps.Model.StreamerManagement.Modifiers
 
             // Only buttons listed by the product info are queried. Entries for other buttons
             // already in the dictionaries are kept, not removed.
-            foreach (var button in _productInfo.StreamerButtons)
+            foreach (var button in _productInfo.SupportedButtons)
             {
                 _dialingFunctions[button] = await Relay.GetButtonDialFunctionAsync(button);
                 _duringCallFunctions[button] = await Relay.GetButtonDuringCallFunctionAsync(button);

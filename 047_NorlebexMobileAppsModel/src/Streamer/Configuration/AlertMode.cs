@@ -7,6 +7,8 @@ namespace Norlebex.MobileApps.Model.Streamer.Configuration
     {
         Unknown,
         Beep,
-        Voice
+        Voice,
+        None = Unknown,
+        VoiceAlert = Voice
     }
 }

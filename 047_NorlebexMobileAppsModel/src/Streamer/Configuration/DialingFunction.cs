@@ -9,6 +9,10 @@ namespace Norlebex.MobileApps.Model.Streamer.Configuration
         None,
         VoiceDial,
         Redial,
-        SpeedDial
+        SpeedDial,
+        NoFunction = None,
+        RedialLastNumber = Redial,
+        UserSpeedNumber = SpeedDial,
+        DefaultOnly = None
     }
 }

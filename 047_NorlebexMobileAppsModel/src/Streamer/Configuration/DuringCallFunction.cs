@@ -8,6 +8,9 @@ namespace Norlebex.MobileApps.Model.Streamer.Configuration
         Unknown,
         None,
         TransferCall,
-        HoldCall
+        HoldCall,
+        Hold = HoldCall,
+        Transfer = TransferCall,
+        AnswerOrEndCall = None
     }
 }

@@ -15,6 +15,7 @@ namespace Norlebex.MobileApps.Model.Streamer.Configuration
         MandarinChinese,
         Polish,
         Dutch,
-        Japanese
+        Japanese,
+        None = Unknown
     }
 }

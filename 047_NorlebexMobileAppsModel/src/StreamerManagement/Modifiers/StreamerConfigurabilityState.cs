@@ -7,6 +7,8 @@ namespace Norlebex.MobileApps.Model.StreamerManagement.Modifiers
     {
         NotConnected,
         NotConfigurable,
-        Configurable
+        Configurable,
+        Unsupported = NotConnected,
+        Unknown = NotConnected
     }
 }

@@ -14,6 +14,10 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
         YesNoCancel,
         RightLeft,
         RightLeftCancel,
-        Custom
+        Custom,
+        None,
+        OkAndCancel = OkCancel,
+        CustomButton1 = Custom,
+        CustomButton2 = Custom
     }
 }

@@ -16,6 +16,10 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
         Right,
         Button1,
         Button2,
-        Button3
+        Button3,
+        Custom1 = Button1,
+        Custom2 = Button2,
+        Custom3 = Button3,
+        CustomButton2 = Button2
     }
 }

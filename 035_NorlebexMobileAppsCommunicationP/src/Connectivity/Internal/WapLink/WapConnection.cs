@@ -2,7 +2,7 @@ using System;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.WapLinkPlus;
-using Norlebex.MobileApps.WapLinkPlus.Bluetooth;
+using Norlebex.MobileApps.WapLinkPlus.Bluetooth.Client;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity.Internal.WapLink
 {

@@ -23,9 +23,18 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity.Inter
 			var deviceStream = await _streamFactory.CreateDeviceStreamAsync(accessoryAddress, token);
 
 			var wapLinkPlusMaster = WapLinkPlusMasterFactory.Create(deviceStream);
-			// If ConnectAsync throws or is cancelled, the device stream opened above is not
-			// disposed in this method.
-			await wapLinkPlusMaster.ConnectAsync(token);
+			// If ConnectAsync throws or is cancelled, the master and the device stream opened above
+			// are disposed, so a retry does not leave them open.
+			try
+			{
+				await wapLinkPlusMaster.ConnectAsync(token);
+			}
+			catch
+			{
+				wapLinkPlusMaster.Dispose();
+				deviceStream.Dispose();
+				throw;
+			}
 
 			return new WapConnection(deviceStream, wapLinkPlusMaster);
 		}

@@ -18,39 +18,39 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.DataTransf
             // including one added to the serialization enum later, becomes None.
             switch (programId)
             {
-                case ProgramId.ToggleProgram1:
+                case ProgramId.Auto:
                     return ProgramToggleId.ToggleProgram1;
-                case ProgramId.ToggleProgram2:
+                case ProgramId.Manual01:
                     return ProgramToggleId.ToggleProgram2;
-                case ProgramId.ToggleProgram3:
+                case ProgramId.Manual02:
                     return ProgramToggleId.ToggleProgram3;
-                case ProgramId.ToggleProgram4:
+                case ProgramId.Manual03:
                     return ProgramToggleId.ToggleProgram4;
-                case ProgramId.ToggleProgram5:
+                case ProgramId.Manual04:
                     return ProgramToggleId.ToggleProgram5;
-                case ProgramId.ToggleProgram6:
+                case ProgramId.Manual05:
                     return ProgramToggleId.ToggleProgram6;
-                case ProgramId.ToggleProgram7:
+                case ProgramId.Manual06:
                     return ProgramToggleId.ToggleProgram7;
-                case ProgramId.ToggleProgram8:
+                case ProgramId.Manual07:
                     return ProgramToggleId.ToggleProgram8;
-                case ProgramId.ToggleProgram9:
+                case ProgramId.Manual08:
                     return ProgramToggleId.ToggleProgram9;
-                case ProgramId.ToggleProgram10:
+                case ProgramId.Manual09:
                     return ProgramToggleId.ToggleProgram10;
-                case ProgramId.ToggleProgram11:
+                case ProgramId.Manual10:
                     return ProgramToggleId.ToggleProgram11;
-                case ProgramId.ToggleProgram12:
+                case ProgramId.Manual11:
                     return ProgramToggleId.ToggleProgram12;
-                case ProgramId.ToggleProgram13:
+                case ProgramId.Manual12:
                     return ProgramToggleId.ToggleProgram13;
-                case ProgramId.ToggleProgram14:
+                case ProgramId.Manual13:
                     return ProgramToggleId.ToggleProgram14;
-                case ProgramId.ToggleProgram15:
+                case ProgramId.Manual14:
                     return ProgramToggleId.ToggleProgram15;
-                case ProgramId.ToggleProgram16:
+                case ProgramId.Manual15:
                     return ProgramToggleId.ToggleProgram16;
-                case ProgramId.ToggleProgram17:
+                case ProgramId.Manual16:
                     return ProgramToggleId.ToggleProgram17;
                 // None is returned for unmatched ids rather than throwing, so a caller must check
                 // for None if it needs a real toggle position.

@@ -1,5 +1,5 @@
 using Norlebex.MobileApps.CommunicationProvider.Fitting;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.DataTransfer.Extensions
 {

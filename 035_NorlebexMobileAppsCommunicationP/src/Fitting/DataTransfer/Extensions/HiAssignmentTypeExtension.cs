@@ -13,9 +13,9 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.DataTransf
             switch(hiAssignmentType)
             {
                 case FittingSerialization.Data.Enums.HiAssignmentType.Binaural: return HiAssignmentType.Binaural;
-                case FittingSerialization.Data.Enums.HiAssignmentType.Bimodal: return HiAssignmentType.Bimodal;
-                case FittingSerialization.Data.Enums.HiAssignmentType.RelayLeft: return HiAssignmentType.RelayLeft;
-                case FittingSerialization.Data.Enums.HiAssignmentType.RelayRight: return HiAssignmentType.RelayRight;
+                case FittingSerialization.Data.Enums.HiAssignmentType.Incompatible: return HiAssignmentType.Incompatible;
+                case FittingSerialization.Data.Enums.HiAssignmentType.Cros: return HiAssignmentType.Cros;
+                case FittingSerialization.Data.Enums.HiAssignmentType.Unknown: return HiAssignmentType.Unknown;
                 // Any value not listed, including values added to the stored enum later, becomes
                 // Monaural instead of throwing.
                 default: return HiAssignmentType.Monaural;

@@ -16,15 +16,15 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.DataTransf
         /// <returns>DTO</returns>
         public static HiFeatureConstraints GetDataTransferObject(this Norlebex.MobileApps.FittingSerialization.Data.Enums.HiFeatureConstraints hiFeatureConstraints)
         {
-            // Only NotAccessible is carried over; any other flag set in the serialized value is
+            // Only BinaurallySynced is carried over; any other flag set in the serialized value is
             // dropped.
             var result = HiFeatureConstraints.None;
 
-            // HasFlag tests whether every bit of NotAccessible is set, so extra bits in the input
+            // HasFlag tests whether every bit of BinaurallySynced is set, so extra bits in the input
             // do not affect the result.
-            if (hiFeatureConstraints.HasFlag(Norlebex.MobileApps.FittingSerialization.Data.Enums.HiFeatureConstraints.NotAccessible))
+            if (hiFeatureConstraints.HasFlag(Norlebex.MobileApps.FittingSerialization.Data.Enums.HiFeatureConstraints.BinaurallySynced))
             {
-                result |= HiFeatureConstraints.NotAccessible;
+                result |= HiFeatureConstraints.BinaurallySynced;
             }
 
             return result;

@@ -7,6 +7,10 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.DataTransf
     using Norlebex.MobileApps.CommunicationProvider.Fitting.HiFeatures;
     using Norlebex.MobileApps.FittingSerialization.Data.Enums;
     using Norlebex.MobileApps.FittingSerialization.Data.Interfaces.HiFeatures;
+    using IMuteFeature = Norlebex.MobileApps.FittingSerialization.Data.Interfaces.HiFeatures.IMuteFeature;
+    using IOutputFeature = Norlebex.MobileApps.FittingSerialization.Data.Interfaces.HiFeatures.IOutputFeature;
+    using ISmartFocusFeature = Norlebex.MobileApps.FittingSerialization.Data.Interfaces.HiFeatures.ISmartFocusFeature;
+    using IZoomControlFeature = Norlebex.MobileApps.FittingSerialization.Data.Interfaces.HiFeatures.IZoomControlFeature;
 
     /// <summary>
     /// HiFeature extensions

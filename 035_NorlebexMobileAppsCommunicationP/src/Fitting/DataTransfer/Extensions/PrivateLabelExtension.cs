@@ -19,26 +19,26 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.DataTransf
             // constructor still accepts as long as None is a defined member.
             switch (privateLabel)
             {
-                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.Neutral:
-                    return PrivateLabel.Neutral;
-                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.DradeDor:
-                    return PrivateLabel.DradeDor;
-                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.Norlebex_AudiologyLine:
-                    return PrivateLabel.NorlebexAudiologyLine;
+                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.GARRADEX:
+                    return PrivateLabel.GARRADEX;
+                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.Ralviza:
+                    return PrivateLabel.Ralviza;
+                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.TorriRen:
+                    return PrivateLabel.TorriRen;
                 // This source member maps to a differently named target member; the two enums do
                 // not share names for this label.
-                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.GN_Resound:
-                    return PrivateLabel.GalroLia;
-                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.MelneTia:
-                    return PrivateLabel.MelneTia;
-                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.DratelioCielo:
-                    return PrivateLabel.DratelioCielo;
-                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.DratelioMed:
-                    return PrivateLabel.DratelioMed;
-                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.DratelioMini:
-                    return PrivateLabel.DratelioMini;
-                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.Lansato:
-                    return PrivateLabel.Lansato;
+                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.Argosy:
+                    return PrivateLabel.Selrafen;
+                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.DorveniaGenericPL:
+                    return PrivateLabel.DorveniaGenericPL;
+                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.Alreza:
+                    return PrivateLabel.Alreza;
+                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.Mitano:
+                    return PrivateLabel.Mitano;
+                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.Unknown:
+                    return PrivateLabel.Unknown;
+                case Norlebex.MobileApps.FittingSerialization.Data.Enums.PrivateLabel.Balance:
+                    return PrivateLabel.Balance;
                 default:
                     return PrivateLabel.None;
             }

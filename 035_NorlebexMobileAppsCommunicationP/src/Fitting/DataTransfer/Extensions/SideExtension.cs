@@ -8,14 +8,14 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.DataTransf
     /// </summary>
     public static class SideExtension
     {
-        public static Core.Audiological.Shared.Common.Side GetDataTransferObject(this Side side)
+        public static Model.Common.Side GetDataTransferObject(this Side side)
         {
             switch(side)
             {
                 case Side.Right:
-                    return Core.Audiological.Shared.Common.Side.RightSide;
+                    return Model.Common.Side.Right;
                 case Side.Left:
-                    return Core.Audiological.Shared.Common.Side.LeftSide;
+                    return Model.Common.Side.Left;
                 // Unlike the program and zoom mappings, an unknown side throws ArgumentException
                 // instead of falling back.
                 default:

@@ -10,14 +10,14 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.DataTransf
             // numbers.
             switch (streamingProgramAccessType)
             {
-                case FittingSerialization.Data.Enums.StreamingProgramAccessType.NoStreaming:
-                    return StreamingProgramAccessType.NoStreaming;
-                case FittingSerialization.Data.Enums.StreamingProgramAccessType.NoDirectAccess:
-                    return StreamingProgramAccessType.NoDirectAccess;
-                case FittingSerialization.Data.Enums.StreamingProgramAccessType.DirectAccess:
-                    return StreamingProgramAccessType.DirectAccess;
-                case FittingSerialization.Data.Enums.StreamingProgramAccessType.MicOffSwitch:
-                    return StreamingProgramAccessType.MicOffSwitch;
+                case FittingSerialization.Data.Enums.StreamingProgramAccessType.EasyIComPlug:
+                    return StreamingProgramAccessType.EasyIComPlug;
+                case FittingSerialization.Data.Enums.StreamingProgramAccessType.EasyIComFm:
+                    return StreamingProgramAccessType.EasyIComFm;
+                case FittingSerialization.Data.Enums.StreamingProgramAccessType.EasyIComA2Dp:
+                    return StreamingProgramAccessType.EasyIComA2Dp;
+                case FittingSerialization.Data.Enums.StreamingProgramAccessType.EasyIComHfp:
+                    return StreamingProgramAccessType.EasyIComHfp;
                 // An unrecognised value falls back to the default of the app enum, the member
                 // equal to zero, rather than throwing. If zero is not a defined member, the
                 // constructor guard in FittedStreamingProgram rejects the result.

@@ -4,7 +4,7 @@ using Norlebex.MobileApps.Model.Fitting;
 namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.DataTransfer.Extensions
 {
     /// <summary>
-    /// Maps serialized zoom positions 1 to 6 onto the model's ZoomPosition.
+    /// Maps serialized zoom positions 1 to 6 (Auto to Neutral) onto the model's ZoomPosition.
     /// </summary>
     public static class ZoomPositionExtension
     {
@@ -12,17 +12,17 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting.DataTransf
         {
             switch(zoomPosition)
             {
-                case Data.Enums.ZoomPosition.Position1:
+                case Data.Enums.ZoomPosition.Auto:
                     return ZoomPosition.Position1;
-                case Data.Enums.ZoomPosition.Position2:
+                case Data.Enums.ZoomPosition.Left:
                     return ZoomPosition.Position2;
-                case Data.Enums.ZoomPosition.Position3:
+                case Data.Enums.ZoomPosition.Right:
                     return ZoomPosition.Position3;
-                case Data.Enums.ZoomPosition.Position4:
+                case Data.Enums.ZoomPosition.Front:
                     return ZoomPosition.Position4;
-                case Data.Enums.ZoomPosition.Position5:
+                case Data.Enums.ZoomPosition.Back:
                     return ZoomPosition.Position5;
-                case Data.Enums.ZoomPosition.Position6:
+                case Data.Enums.ZoomPosition.Neutral:
                     return ZoomPosition.Position6;
                 // Any other value, including out-of-range ones, becomes Undefined instead of an
                 // exception.

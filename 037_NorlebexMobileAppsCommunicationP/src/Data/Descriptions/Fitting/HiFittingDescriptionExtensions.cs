@@ -1,7 +1,7 @@
 using Norlebex.MobileApps.CommunicationProvider.Demo.Fitting;
 using Norlebex.MobileApps.CommunicationProvider.Fitting;
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -19,7 +19,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo.Data.Descriptions.Fitti
 
       HiAssignmentType HiAssignmentType { get; }
 
-      Core.Audiological.Shared.Common.Side? MasterSide { get; }
+      Model.Common.Side? MasterSide { get; }
 
       IEnumerable<IHiFittingDescription> HiFittingDescriptions { get; }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
 using Norlebex.MobileApps.CommunicationProvider.Fitting.HiFeatures;
 using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.CommunicationProvider.Demo.Utility;

@@ -1,5 +1,6 @@
 using Norlebex.MobileApps.CommunicationProvider.Relay.Stream;
 using Norlebex.MobileApps.Model.Streaming;
+using StreamType = Norlebex.MobileApps.CommunicationProvider.Relay.Stream.StreamType;
 using System;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Demo.Data.Descriptions.Stream

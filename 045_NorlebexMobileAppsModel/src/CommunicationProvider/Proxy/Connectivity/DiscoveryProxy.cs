@@ -1,6 +1,7 @@
 using System;
 using Norlebex.MobileApps.CommunicationProvider.Connectivity;
 using Norlebex.MobileApps.Core.Collections;
+using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Model.CommunicationProvider.Proxy.Infrastructure.Proxy;
 using Norlebex.MobileApps.CommunicationProvider.Provider;
 using System.Threading.Tasks;

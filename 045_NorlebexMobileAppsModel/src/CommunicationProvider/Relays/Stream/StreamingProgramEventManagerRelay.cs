@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Norlebex.MobileApps.CommunicationProvider;
-using Norlebex.MobileApps.CommunicationProvider.Relay.ProgramStatus;
 using Norlebex.MobileApps.CommunicationProvider.Relay.Stream;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;

@@ -5,7 +5,6 @@ using Norlebex.MobileApps.CommunicationProvider.Relay.ToggleProgram;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Logging;
-using Norlebex.MobileApps.Core.Threading.Extensions;
 using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Model.Fitting;
 

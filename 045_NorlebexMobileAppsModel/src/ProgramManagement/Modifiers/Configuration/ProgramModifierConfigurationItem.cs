@@ -43,7 +43,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Configuration
         /// Overload for items with no dependents, which stores an empty sequence rather than null.
         /// </summary>
         public ProgramModifierConfigurationItem(ProgramModifierResetMode resetMode,
-            ProgramModifierOverrideBehaviour overrideBehaviour)
+            ProgramModifierOverrideBehaviour overrideBehaviour = ProgramModifierOverrideBehaviour.None)
         {
             _programModifier = typeof(TProgramModifier);
             _resetMode = Guard.ArgumentIsDefined(resetMode, "resetMode");

@@ -16,18 +16,18 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming.Extensions
         /// The stream name only matters for A2dp streams, where it picks the specific kind. For
         /// other types it is ignored.
         /// </summary>
-        public static StreamType ToModelStreamType(this CommunicationProvider.Relay.Stream.StreamType streamType, string streamName)
+        public static StreamType ToModelStreamType(this global::Norlebex.MobileApps.CommunicationProvider.Relay.Stream.StreamType streamType, string streamName)
         {
             switch (streamType)
             {
-                case CommunicationProvider.Relay.Stream.StreamType.A2dp:
+                case global::Norlebex.MobileApps.CommunicationProvider.Relay.Stream.StreamType.A2dp:
                     return GetA2dpStreamType(streamName);
-                case CommunicationProvider.Relay.Stream.StreamType.Tinnitus:
-                    return StreamType.Tinnitus;
-                case CommunicationProvider.Relay.Stream.StreamType.Gaming:
-                    return StreamType.Gaming;
-                case CommunicationProvider.Relay.Stream.StreamType.BidirectionalCommunication:
-                    return StreamType.BidirectionalCommunication;
+                case global::Norlebex.MobileApps.CommunicationProvider.Relay.Stream.StreamType.Tinnitus:
+                    return StreamType.Jack;
+                case global::Norlebex.MobileApps.CommunicationProvider.Relay.Stream.StreamType.Gaming:
+                    return StreamType.Euro;
+                case global::Norlebex.MobileApps.CommunicationProvider.Relay.Stream.StreamType.BidirectionalCommunication:
+                    return StreamType.HandsFreeProfile;
                 default:
                     // Any relay stream type without a mapping throws, so adding a new relay type
                     // needs a case added here.
@@ -48,7 +48,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming.Extensions
                 return StreamType.RemoteMic;
             }
 
-            return StreamType.Generic;
+            return StreamType.A2dp;
         }
     }
 }

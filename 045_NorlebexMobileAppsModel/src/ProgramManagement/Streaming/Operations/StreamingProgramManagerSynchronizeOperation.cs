@@ -3,9 +3,9 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming.Operations
     using Core;
     using Core.Common.Events;
     using Core.Logging;
-    using CommunicationProvider;
-    using CommunicationProvider.Relay;
-    using CommunicationProvider.Relay.Stream;
+    using global::Norlebex.MobileApps.CommunicationProvider;
+    using global::Norlebex.MobileApps.CommunicationProvider.Relay;
+    using global::Norlebex.MobileApps.CommunicationProvider.Relay.Stream;
     using Model.Streaming;
     using System;
     using System.Collections.Generic;
@@ -259,7 +259,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming.Operations
             switch (streamDescriptor.State)
             {
                 case StreamState.NotAvailable:
-                case StreamState.Available:
+                case StreamState.Unknown:
                     return false;
                 case StreamState.PairingWithHandsFreeProfile:
                 case StreamState.HandsFreeProfileConnected:

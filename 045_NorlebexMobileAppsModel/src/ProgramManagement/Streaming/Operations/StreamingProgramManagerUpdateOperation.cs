@@ -2,7 +2,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming.Operations
 {
     using Core;
     using Core.Logging;
-    using CommunicationProvider.Relay.Stream;
+    using global::Norlebex.MobileApps.CommunicationProvider.Relay.Stream;
     using Model.Streaming;
 
     /// <summary>
@@ -45,7 +45,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming.Operations
             switch (streamStateDescriptor.State)
             {
                 case StreamState.NotAvailable:
-                case StreamState.Available:
+                case StreamState.Unknown:
                 {
                     // The result comes from the remove operation, so whatever it reports is passed
                     // on unchanged.

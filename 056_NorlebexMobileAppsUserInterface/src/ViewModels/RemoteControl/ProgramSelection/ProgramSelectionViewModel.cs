@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using Norlebex.MobileApps.Core;
+using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Presentation.Localization;
 using Norlebex.MobileApps.ModelServices.Services;
 using Norlebex.MobileApps.UserInterface.Common;

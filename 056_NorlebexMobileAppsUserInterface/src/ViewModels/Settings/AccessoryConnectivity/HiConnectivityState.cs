@@ -9,6 +9,9 @@ namespace Norlebex.MobileApps.UserInterface.ViewModels.Settings.AccessoryConnect
         Absent,
         Unknown,
         NotConnected,
-        Connected
+        Connected,
+        Disorder,
+        StandBy,
+        StreamingInProgress
     }
 }

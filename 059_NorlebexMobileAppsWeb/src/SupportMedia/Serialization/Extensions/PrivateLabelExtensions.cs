@@ -19,23 +19,23 @@ namespace Norlebex.MobileApps.Web.SupportMedia.Serialization.Extensions
         {
             switch (privateLabel)
             {
-                case PrivateLabel.MeldaTix:
+                case PrivateLabel.None:
                     return "0";
-                case PrivateLabel.DorveniaAustria:
+                case PrivateLabel.GARRADEX:
                     return "1";
-                case PrivateLabel.TaltalinGermany:
+                case PrivateLabel.Ralviza:
                     return "2";
-                case PrivateLabel.TaltalinAustria:
+                case PrivateLabel.TorriRen:
                     return "6";
-                case PrivateLabel.DorveniaFrance:
+                case PrivateLabel.DorveniaGenericPL:
                     return "7";
-                case PrivateLabel.DorveniaSpain:
+                case PrivateLabel.Alreza:
                     return "8";
-                case PrivateLabel.EvvidorEngland:
+                case PrivateLabel.Selrafen:
                     return "9";
-                case PrivateLabel.DorveniaGermany:
+                case PrivateLabel.Mitano:
                     return "10";
-                case PrivateLabel.EvvidorSweden:
+                case PrivateLabel.Unknown:
                     return "11";
                 default:
                     // The parameter name passed is the value's text rather than "privateLabel".
@@ -51,23 +51,23 @@ namespace Norlebex.MobileApps.Web.SupportMedia.Serialization.Extensions
             switch (privateLabel)
             {
                 case 0:
-                    return PrivateLabel.MeldaTix;
+                    return PrivateLabel.None;
                 case 1:
-                    return PrivateLabel.DorveniaAustria;
+                    return PrivateLabel.GARRADEX;
                 case 2:
-                    return PrivateLabel.TaltalinGermany;
+                    return PrivateLabel.Ralviza;
                 case 6:
-                    return PrivateLabel.TaltalinAustria;
+                    return PrivateLabel.TorriRen;
                 case 7:
-                    return PrivateLabel.DorveniaFrance;
+                    return PrivateLabel.DorveniaGenericPL;
                 case 8:
-                    return PrivateLabel.DorveniaSpain;
+                    return PrivateLabel.Alreza;
                 case 9:
-                    return PrivateLabel.EvvidorEngland;
+                    return PrivateLabel.Selrafen;
                 case 10:
-                    return PrivateLabel.DorveniaGermany;
+                    return PrivateLabel.Mitano;
                 case 11:
-                    return PrivateLabel.EvvidorSweden;
+                    return PrivateLabel.Unknown;
                 default:
                     throw new ArgumentOutOfRangeException("privateLabel", string.Format(CultureInfo.InvariantCulture, "Unknown value for privateLabel: {0}",
                                                                                         privateLabel));

@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using Norlebex.MobileApps.CommunicationProvider.Demo.Data.Descriptions.Fitting;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Model.Fitting;
+using IFittingDescription = Norlebex.MobileApps.CommunicationProvider.Demo.Data.Descriptions.Fitting.IFittingDescription;
+using IHiFittingDescription = Norlebex.MobileApps.CommunicationProvider.Demo.Data.Descriptions.Fitting.IHiFittingDescription;
 
 namespace Norlebex.MobileApps.CommunicationProvider.Demo.Data.Serialization.DataTransfer.Fitting
 {

@@ -1,5 +1,4 @@
 using Norlebex.MobileApps.CommunicationProvider.Demo.Data.Descriptions.Fitting;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
 using Norlebex.MobileApps.CommunicationProvider.Fitting.HiFeatures;
 using Norlebex.MobileApps.CommunicationProvider.Demo.Data.Serialization.DataTransfer.Fitting.HiFeatures;
 using Norlebex.MobileApps.Model.Common;

@@ -7,11 +7,11 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo.Data.Serialization.Data
     /// <summary>
     ///     Stream profile configuration.
     /// </summary>
-    [DataContract(Name = "DemoAccessoryConfigurationProfile")]
+    [DataContract(Name = SerializedXmlElementNames.StreamDescriptionProfile.RootElementName)]
     public sealed class StreamProfile : IStreamProfile, ISerializableDemoData
     {
         /// <summary>
-        /// The contract name "DemoAccessoryConfigurationProfile" is what profile XML must use for
+        /// The contract name "DemoStreamProfile" is what profile XML must use for
         /// this type; renaming the class is fine, but changing this Name breaks existing data.
         /// </summary>
         StreamProfile()

@@ -3,6 +3,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo.Data.Serialization.Data
     using System.Runtime.Serialization;
     using MobileApps.CommunicationProvider.Relay.Stream;
     using MobileApps.Model.Streaming;
+    using StreamType = MobileApps.CommunicationProvider.Relay.Stream.StreamType;
 
     /// <summary>
     ///     Description of a single stream.

@@ -3,9 +3,7 @@ using System.Threading.Tasks;
 using Norlebex.MobileApps.CommunicationProvider;
 using Norlebex.MobileApps.CommunicationProvider.Provider;
 using Norlebex.MobileApps.CommunicationProvider.Relay.HiFeature;
-using Norlebex.MobileApps.Core.Asserts;
 using Norlebex.MobileApps.Core.Common.Events;
-using Norlebex.MobileApps.Core.Properties;
 using Norlebex.MobileApps.Model.CommunicationProvider.Proxy.Infrastructure.Proxy;
 
 namespace Norlebex.MobileApps.Model.CommunicationProvider.Proxy.Relay.HiFeature

@@ -3,9 +3,7 @@ using System.Threading.Tasks;
 using Norlebex.MobileApps.CommunicationProvider;
 using Norlebex.MobileApps.CommunicationProvider.Provider;
 using Norlebex.MobileApps.CommunicationProvider.Relay.Streamer;
-using Norlebex.MobileApps.Core.Asserts;
 using Norlebex.MobileApps.Core.Common.Events;
-using Norlebex.MobileApps.Core.Properties;
 using Norlebex.MobileApps.Model.CommunicationProvider.Proxy.Infrastructure.Proxy;
 using Norlebex.MobileApps.Model.Streamer;
 

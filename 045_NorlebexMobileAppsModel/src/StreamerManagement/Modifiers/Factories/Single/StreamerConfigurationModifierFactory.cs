@@ -66,20 +66,20 @@ namespace Norlebex.MobileApps.Model.StreamerManagement.Modifiers.Factories.Singl
 
             // Both per-button maps are keyed by the product's supported buttons; an empty list
             // gives empty maps.
-            foreach (var streamerButton in productInfo.SupportedStreamerButtons) {
+            foreach (var streamerButton in productInfo.SupportedButtons) {
                 dialingFunctions[streamerButton] = await GetDialingFunction(productInfo, streamerButton);
                 duringCallingFunctions[streamerButton] = await GetDuringCallingFunction(productInfo, streamerButton);
             }
 
-            modifier.Initialize(
-                dialingFunctions,
-                duringCallingFunctions,
+            modifier.UpdateModifierState(
                 alertTone,
                 alertMode,
                 voiceAlertLevel,
                 voiceAlertLanguage,
                 isCallerIdEnabled,
-                isPhoneNumberEnabled);
+                isPhoneNumberEnabled,
+                dialingFunctions,
+                duringCallingFunctions);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.CommunicationProvider.Fitting.HiFeatures;
-using Norlebex.MobileApps.Model.Fitting.ValueRanges;
 using Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Descriptors;
 using Norlebex.MobileApps.Model.ProgramManagement.Modifiers.ValueRanges;
 using Norlebex.MobileApps.CommunicationProvider.Relay.HiFeature;

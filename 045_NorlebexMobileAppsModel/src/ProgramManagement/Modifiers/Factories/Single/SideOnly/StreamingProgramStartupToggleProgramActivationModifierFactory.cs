@@ -1,6 +1,5 @@
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Descriptors;
-using Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Sides;
 
 namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Factories.Single.SideOnly
 {

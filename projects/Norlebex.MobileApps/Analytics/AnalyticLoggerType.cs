@@ -1,0 +1,7 @@
+namespace Norlebex.MobileApps.Analytics
+{
+    public enum AnalyticLoggerType
+    {
+        Default
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Norlebex.MobileApps.Analytics
+{
+    public interface IAnalyticsLoggerProvider
+    {
+        IEnumerable<AnalyticLoggerType> SupportedLoggerTypes { get; }
+
+        IAnalyticsLogger GetAnalyticsLogger(AnalyticLoggerType type);
+    }
+}

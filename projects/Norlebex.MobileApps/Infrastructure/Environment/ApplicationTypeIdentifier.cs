@@ -1,0 +1,9 @@
+namespace Norlebex.MobileApps.Infrastructure.Environment
+{
+    public enum ApplicationTypeIdentifier
+    {
+        MobileApp,
+        RemoteApp,
+        RetailApp
+    }
+}

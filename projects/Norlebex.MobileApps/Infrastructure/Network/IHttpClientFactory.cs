@@ -1,0 +1,9 @@
+using System.Net.Http;
+
+namespace Norlebex.MobileApps.Infrastructure.Network
+{
+    public interface IHttpClientFactory
+    {
+        HttpClient Create();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Norlebex.MobileApps.Infrastructure.Network
+{
+    public interface INetworkConnectivityInfo
+    {
+        bool IsConnected { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Configuration.StreamingProgram
+{
+    public interface IStreamingPhoneProgramModifierConfiguration : IProgramModifierConfiguration
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers.Configuration.ToggleProgram
+{
+    public interface IUnknownToggleProgramModifierConfiguration : IProgramModifierConfiguration
+    {
+    }
+}

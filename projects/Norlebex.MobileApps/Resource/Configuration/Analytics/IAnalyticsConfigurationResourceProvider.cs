@@ -1,0 +1,7 @@
+namespace Norlebex.MobileApps.Resource.Configuration.Analytics
+{
+    public interface IAnalyticsConfigurationResourceProvider
+    {
+        string SerializedAnalyticsConfiguration { get; }
+    }
+}

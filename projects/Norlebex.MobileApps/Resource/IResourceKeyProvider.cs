@@ -1,0 +1,9 @@
+using System.Reflection;
+
+namespace Norlebex.MobileApps.Resource
+{
+    public interface IResourceKeyProvider
+    {
+        Assembly EmbeddedResourceAssembly { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Norlebex.MobileApps.Resource.Web
+{
+    public interface IWebResourceProvider
+    {
+        string SerializedWebServiceConfiguration { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Norlebex.MobileApps.Web.Common
+{
+    public interface IWebOperationBuilder
+    {
+        void ClearValues();
+    }
+}

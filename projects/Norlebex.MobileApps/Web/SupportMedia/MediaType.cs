@@ -1,0 +1,11 @@
+namespace Norlebex.MobileApps.Web.SupportMedia
+{
+    public enum MediaType
+    {
+        None,
+        Video,
+        Image,
+        Iframe,
+        Link
+    }
+}

@@ -1,0 +1,8 @@
+namespace Norlebex.MobileApps.WebServices.Common
+{
+    public enum QueryFailure
+    {
+        NetworkUnreachable,
+        ServerNotAnswering
+    }
+}
