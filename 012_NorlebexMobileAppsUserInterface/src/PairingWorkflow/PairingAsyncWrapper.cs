@@ -43,7 +43,8 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
             using (token.Register(OnCancelled))
             {
                 _pairingService.Settings.PropertyChanged += pairingSettingsChangedHandler;
-               
+                _pairingService.PairCommand.Execute(_deviceInfo);
+
                 completedSuccessfully = await _completionSource.Task;
 
                 _pairingService.Settings.PropertyChanged -= pairingSettingsChangedHandler;

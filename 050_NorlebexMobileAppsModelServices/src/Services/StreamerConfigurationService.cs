@@ -187,7 +187,7 @@ namespace Norlebex.MobileApps.ModelServices.Services
             StreamerButton button, 
             DuringCallFunction function)
         {
-            return _modifierManager.Modifier.IsAvailable && (function != DuringCallFunction.None);
+            return _modifierManager.Modifier.IsAvailable && (function != DuringCallFunction.Unknown);
         }
 
         private async void DialingFunctionCommandExecute(
@@ -206,7 +206,7 @@ namespace Norlebex.MobileApps.ModelServices.Services
             StreamerButton button, 
             DialingFunction function)
         {
-            return _modifierManager.Modifier.IsAvailable && (function != DialingFunction.None);
+            return _modifierManager.Modifier.IsAvailable && (function != DialingFunction.Unknown);
         }
 
         /// <summary>
