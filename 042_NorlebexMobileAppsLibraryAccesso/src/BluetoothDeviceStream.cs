@@ -6,6 +6,7 @@ using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Logging;
 using Norlebex.MobileApps.Core.Threading;
+using Norlebex.MobileApps.WapLinkPlus.Bluetooth.Client;
 
 using IndexOutOfBoundsException = Java.Lang.IndexOutOfBoundsException;
 

@@ -2,6 +2,8 @@ using Norlebex.MobileApps.Library.IoC;
 using Norlebex.MobileApps.Library.AccessoryBluetooth.Client;
 using Norlebex.MobileApps.ProductCatalog.StreamerManagement;
 using Norlebex.MobileApps.Library.AccessoryBluetooth.Client.Profiles;
+using Norlebex.MobileApps.WapLinkPlus.Bluetooth;
+using Norlebex.MobileApps.WapLinkPlus.Bluetooth.Client;
 
 namespace Norlebex.MobileApps.Library.AccessoryBluetooth
 {

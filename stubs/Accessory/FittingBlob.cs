@@ -56,7 +56,8 @@ namespace Accessory
             };
             var streamingPrograms = new[] { StreamingProgramAccessType.EasyPhone, StreamingProgramAccessType.EasyIComA2Dp, StreamingProgramAccessType.EasyIComPlug }
                 .Select(type => RcAppBlobFactory.CreateStreamingProgram(type, new IHiFeature[] { Volume(), RcAppBlobFactory.CreateMuteFeature(HiFeatureConstraints.None, true) }));
-            var globalFeatures = new IHiFeature[] { RcAppBlobFactory.CreateCrosBalanceFeature(HiFeatureConstraints.None, CrosBalanceMin, CrosBalanceMax, CrosBalanceInitial) };
+            // The fitting states the balance in steps around 0; the device's balance index is that step plus 6.
+            var globalFeatures = new IHiFeature[] { RcAppBlobFactory.CreateCrosBalanceFeature(HiFeatureConstraints.None, CrosBalanceMin - CrosBalanceInitial, CrosBalanceMax - CrosBalanceInitial, 0) };
             return RcAppBlobFactory.CreateHiFittingConfiguration(side, programs, streamingPrograms.ToList(), globalFeatures, "Stand-in HI", new Version(1, 0), PrivateLabel.None);
         }
 

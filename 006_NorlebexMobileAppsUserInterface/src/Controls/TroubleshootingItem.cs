@@ -5,7 +5,7 @@ using Android.Widget;
 using Norlebex.MobileApps.Composition;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Localization;
-using Norlebex.MobileApps.UserInterface.Help.Troubleshooting;
+using Norlebex.MobileApps.UserInterface.Settings.Help.Troubleshooting;
 using Norlebex.MobileApps.UserInterface.Extensions;
 
 namespace Norlebex.MobileApps.UserInterface.Controls

@@ -63,7 +63,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
 
 			base.OnStart ();
 
-			SetActivityTitleTranslation (Localization.LocalizationKeys.ComPilot2Instructions.Title);
+			SetActivityTitleTranslation (MobileApps.Localization.LocalizationKeys.ComPilot2Instructions.Title);
 		}
 
 		protected override void OnStop ()
@@ -94,7 +94,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
             // The menu item's title comes from the translation manager instead of the menu
             // resource.
             var menuItem = menu.FindItem(Resource.Id.actionFound);
-            var translatedText = _viewModel.TranslationManager.Translate(Localization.LocalizationKeys.ComPilot2Instructions.Menu.Connect);
+            var translatedText = _viewModel.TranslationManager.Translate(MobileApps.Localization.LocalizationKeys.ComPilot2Instructions.Menu.Connect);
             menuItem.SetTitle(translatedText);
         }
 	}

@@ -101,11 +101,11 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
 
         private void TranslateLabels()
         {
-            SetActivityTitleTranslation(Localization.LocalizationKeys.EnableBluetooth.Title);
-            Resource.Id.messageEnableBluetooth.TranslateViewText<TextView>(this, _viewModel.TranslationManager, Localization.LocalizationKeys.EnableBluetooth.Message);
-            Resource.Id.descriptionTextEnableBluetooth.TranslateViewText<TextView>(this, _viewModel.TranslationManager, Localization.LocalizationKeys.EnableBluetooth.Description.Android);
-            Resource.Id.enableBluetoothButton.TranslateViewText<TextView>(this, _viewModel.TranslationManager, Localization.LocalizationKeys.EnableBluetooth.EnableButton);
-            Resource.Id.continueButton.TranslateViewText<TextView>(this, _viewModel.TranslationManager, Localization.LocalizationKeys.EnableBluetooth.ContinueButton);
+            SetActivityTitleTranslation(MobileApps.Localization.LocalizationKeys.EnableBluetooth.Title);
+            Resource.Id.messageEnableBluetooth.TranslateViewText<TextView>(this, _viewModel.TranslationManager, MobileApps.Localization.LocalizationKeys.EnableBluetooth.Message);
+            Resource.Id.descriptionTextEnableBluetooth.TranslateViewText<TextView>(this, _viewModel.TranslationManager, MobileApps.Localization.LocalizationKeys.EnableBluetooth.Description.Android);
+            Resource.Id.enableBluetoothButton.TranslateViewText<TextView>(this, _viewModel.TranslationManager, MobileApps.Localization.LocalizationKeys.EnableBluetooth.EnableButton);
+            Resource.Id.continueButton.TranslateViewText<TextView>(this, _viewModel.TranslationManager, MobileApps.Localization.LocalizationKeys.EnableBluetooth.ContinueButton);
         }
     }
 }

@@ -51,7 +51,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
 
             base.OnStart();
 
-            SetActivityTitleTranslation(Localization.LocalizationKeys.NanoComInstructions.Title);
+            SetActivityTitleTranslation(MobileApps.Localization.LocalizationKeys.NanoComInstructions.Title);
         }
 
         protected override void OnStop()
@@ -88,7 +88,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
         private void TranslateMenuItems(IMenu menu)
         {
             var menuItem = menu.FindItem(Resource.Id.nanoComActionFound);
-            var translatedText = _viewModel.TranslationManager.Translate(Localization.LocalizationKeys.NanoComInstructions.Menu.Connect);
+            var translatedText = _viewModel.TranslationManager.Translate(MobileApps.Localization.LocalizationKeys.NanoComInstructions.Menu.Connect);
             menuItem.SetTitle(translatedText);
         }
     }

@@ -80,7 +80,7 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl
 
 		private void InitializeView()
 		{
-			SetActivityTitleTranslation(Localization.LocalizationKeys.RemoteControlStandard.Title);
+			SetActivityTitleTranslation(MobileApps.Localization.LocalizationKeys.RemoteControlStandard.Title);
 			UpdateRemoteControlFragments();
 			UpdateStreamingBarVisibility();
 

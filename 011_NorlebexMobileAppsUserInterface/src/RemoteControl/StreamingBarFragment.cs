@@ -7,7 +7,7 @@ using Android.Widget;
 using Norlebex.MobileApps.Composition;
 using Norlebex.MobileApps.Localization;
 using Norlebex.MobileApps.UserInterface.Extensions;
-using Resource = Norlebex.MobileApps.UserInterface.Resources.Resource;
+using Resource = Norlebex.MobileApps.UserInterface.Resource;
 
 namespace Norlebex.MobileApps.UserInterface.RemoteControl
 {

@@ -67,6 +67,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
                     _connectionService.ConnectionFailed += connectionFailedDelegate;
                     _connectionService.Settings.PropertyChanged += connectionSettingsChangedDelegate;
                     _streamerStatusService.SettingsUpdated += streamerSettingsUpdatedDelegate;
+                    _connectionService.OpenAndMaintainConnectionCommand.Execute(deviceInfo);
 
                     // Whichever of connected, failed or cancelled comes first decides the result.
                     // Later signals are ignored by TrySetResult.

@@ -17,8 +17,8 @@ namespace Norlebex.MobileApps.Analytics.GoogleAnalytics
 
     public IGoogleAnalyticsTracker Create(
       string trackerIdentifier,
-      IGoogleAnalyticsTrackerConfiguration configuration,
-      IAnalyticsLogger analyticsLogger,
+      Core.Analytics.IGoogleAnalyticsTrackerConfiguration configuration,
+      Core.Analytics.IAnalyticsLogger analyticsLogger,
       bool logHits)
     {
       // Each call builds a new tracker; the factory keeps no reference to it and adds no caching.

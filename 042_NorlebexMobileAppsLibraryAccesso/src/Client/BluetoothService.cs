@@ -10,8 +10,10 @@ using Java.Util;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Logging;
-using Norlebex.MobileApps.Library.Core.Content;
-using SystemException = Java.Lang.SystemException;
+using Norlebex.MobileApps.Core.Content;
+using Norlebex.MobileApps.WapLinkPlus.Bluetooth.Client;
+using Norlebex.MobileApps.WapLinkPlus.Bluetooth;
+using SystemException = Java.IO.IOException;
 
 namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client
 {
@@ -89,7 +91,7 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client
         public async Task<bool> PairAsync(string deviceId, CancellationToken cancellationToken)
         {
             using ( await SuspendDiscoveryScope() )
-            using (var bondingChangedReceiver = new BroadcastIntentSource(BluetoothDevice.ActionBondStateChanged, LogBondingChangedInfo))
+            using (var bondingChangedReceiver = new BroadcastIntentSource(_context, BluetoothDevice.ActionBondStateChanged))
             {
                 var device = _adapter.GetRemoteDevice(deviceId);
 
@@ -113,11 +115,11 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client
                 {
                     // The receive task is created before CreateBond so a broadcast sent right
                     // after bonding starts is not missed.
-                    var bondingCompleteIntentTask = bondingChangedReceiver.ReceiveNextAsync();
+                    var bondingCompleteIntentTask = bondingChangedReceiver.WaitForIntentAsync(CancellationToken.None);
                     device.CreateBond();
                     // Completes on the first bond state change, which may be an intermediate
                     // state, so the result is read from the device afterwards.
-                    await bondingCompleteIntentTask; // wait for completion
+                    LogBondingChangedInfo(await bondingCompleteIntentTask); // wait for completion
                     bondingChangedReceiver.Dispose();
 
                     isSuccessful = device.BondState == Bond.Bonded;
@@ -142,7 +144,7 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client
             using ( await SuspendDiscoveryScope() )
             {
                 var device = _adapter.GetRemoteDevice(deviceId);
-                var bluetoothSocket = device.CreateRfcommSocketToServiceRecord(UUID.FromString(BluetoothConstants.SppServiceUuid));
+                var bluetoothSocket = device.CreateRfcommSocketToServiceRecord(ConnectionParametersInternal.SppUuid);
 
                 // Cancelling closes the socket, which makes a pending ConnectAsync fail and so
                 // also takes the profile fallback path.

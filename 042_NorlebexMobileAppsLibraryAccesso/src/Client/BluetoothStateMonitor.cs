@@ -8,7 +8,8 @@ using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Threading;
 using Norlebex.MobileApps.Library.Core;
 using Android.OS;
-using Norlebex.MobileApps.Library.Core.Content;
+using Norlebex.MobileApps.Core.Content;
+using Norlebex.MobileApps.WapLinkPlus.Bluetooth.Client;
 
 namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client {
 
@@ -49,7 +50,7 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client {
       {
         while (!arg.IsCancellationRequested)
         {
-          await source.Attach(arg).WaitForIntentAsync();
+          await source.WaitForIntentAsync(arg);
           // The state is read fresh from the adapter rather than from the intent, so intermediate
           // states such as turning on are reported as the adapter currently sees them.
           StateUpdated.Notify(this, new EventArgs<ConnectivityState>(ConnectivityState));

@@ -8,7 +8,8 @@ using Android.Content;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Threading;
 using Norlebex.MobileApps.Library.Core;
-using Norlebex.MobileApps.Library.Core.Content;
+using Norlebex.MobileApps.Core.Content;
+using Norlebex.MobileApps.WapLinkPlus.Bluetooth.Client;
 using Android.OS;
 
 namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client
@@ -71,7 +72,7 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client
           {
             // Cancellation ends the wait through the attached token, so the loop condition is only
             // rechecked after an intent arrives or the wait ends.
-            var intent = await found.Attach(ct).WaitForIntentAsync();
+            var intent = await found.WaitForIntentAsync(ct);
             if (intent.Extras != null)
             {
               var name = intent.Extras.GetString(BluetoothDevice.ExtraName);
@@ -80,10 +81,9 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client
               if (_allowedDeviceNames.Any(s => string.Equals(s, name, StringComparison.OrdinalIgnoreCase)))
               {
                 var device = (BluetoothDevice)intent.Extras.GetParcelable(BluetoothDevice.ExtraDevice);
-                var deviceGuid = DeviceNameEncodingHelper.ExtractGuidFromDeviceName(name);
                 // The same device can be reported more than once if the adapter broadcasts it
                 // again; subscribers see every match.
-                DeviceDiscovered?.Invoke(this, new DiscoveryEventArgs(device, deviceGuid, false, name));
+                DeviceDiscovered?.Invoke(this, new DiscoveryEventArgs(new DeviceEndPoint(device.Address, name)));
               }
             }
           }

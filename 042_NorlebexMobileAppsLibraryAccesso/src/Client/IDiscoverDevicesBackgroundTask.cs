@@ -1,5 +1,6 @@
  using System;
  using System.Threading.Tasks;
+ using Norlebex.MobileApps.WapLinkPlus.Bluetooth.Client;
 
  namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client
 {

@@ -6,7 +6,7 @@ using Norlebex.MobileApps.Core.Common.Events;
 
 namespace Norlebex.MobileApps.Core.App
 {
-    public sealed class ApplicationVisibilityProvider : INotifyPropertyChanged
+    public sealed class ApplicationVisibilityProvider : INotifyPropertyChanged, Infrastructure.Environment.IApplicationVisibilityMonitor
     {
         // singleton instance
         private static readonly ApplicationVisibilityProvider _instance = new ApplicationVisibilityProvider();

@@ -1,4 +1,3 @@
-using Dubai.UserInterface.Android;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Presentation.Localization;
 using Norlebex.MobileApps.Localization;

@@ -5,6 +5,7 @@ using Norlebex.MobileApps.Composition;
 using Norlebex.MobileApps.Core.Presentation.Localization;
 using Norlebex.MobileApps.Localization;
 using Norlebex.MobileApps.Model.Common;
+using Norlebex.MobileApps.Model.RemoteControl.Configuration;
 using Norlebex.MobileApps.UserInterface.Controls;
 using Norlebex.MobileApps.UserInterface.Extensions;
 using System;

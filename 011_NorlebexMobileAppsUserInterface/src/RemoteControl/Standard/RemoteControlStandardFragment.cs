@@ -264,7 +264,7 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl.Standard
         private void TranslateMenuItems(IMenu menu)
         {
             var settings = menu.FindItem(Resource.Id.MainMenu_BtnSettings);
-            settings.SetTitle(_viewModel.TranslationManager.Translate(Localization.LocalizationKeys.Settings.Title));
+            settings.SetTitle(_viewModel.TranslationManager.Translate(MobileApps.Localization.LocalizationKeys.Settings.Title));
         }
 
         #endregion

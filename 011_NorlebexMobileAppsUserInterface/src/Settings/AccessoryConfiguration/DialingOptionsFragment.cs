@@ -10,7 +10,6 @@ using Android.Util;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using Dubai.UserInterface.Android;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Presentation.Localization;
@@ -19,7 +18,6 @@ using Norlebex.MobileApps.Model.Streamer.Configuration;
 using Norlebex.MobileApps.ProductCatalog.Streamer;
 using Norlebex.MobileApps.UserInterface.Common;
 using Norlebex.MobileApps.UserInterface.Extensions;
-using Norlebex.MobileApps.UserInterface.Common.ViewModel;
 using Norlebex.MobileApps.UserInterface.Controls;
 
 namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
@@ -265,17 +263,17 @@ namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
         {
             ((ActivityBase)Activity).SetActivityTitleTranslation(LocalizationKeys.AccessoryConfiguration.DialingOptions);
 
-            Resource.Id.DialingCallLabel.TranslateViewText(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.MainButtonName);
-            Resource.Id.DialingCallSpeedDialText.TranslateViewText(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.LongPressInstruction);
-            Resource.Id.DialingCallRadioGroupLabel.TranslateViewText(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.ButtonFunction.Select);
+            Resource.Id.DialingCallLabel.TranslateViewText<TextView>(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.MainButtonName);
+            Resource.Id.DialingCallSpeedDialText.TranslateViewText<TextView>(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.LongPressInstruction);
+            Resource.Id.DialingCallRadioGroupLabel.TranslateViewText<TextView>(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.ButtonFunction.Select);
 
             // Only this layout has the second button's label views; other layouts leave them
             // untranslated.
             if (_fragmentResource == Resource.Layout.DialingFunctionView)
             {
-                Resource.Id.DialingFunctionLabel.TranslateViewText(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.FunctionButtonName);
-                Resource.Id.DialingFunctionSpeedDialText.TranslateViewText(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.LongPressInstruction);
-                Resource.Id.DialingFunctionRadioGroupLabel.TranslateViewText(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.ButtonFunction.Select);
+                Resource.Id.DialingFunctionLabel.TranslateViewText<TextView>(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.FunctionButtonName);
+                Resource.Id.DialingFunctionSpeedDialText.TranslateViewText<TextView>(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.LongPressInstruction);
+                Resource.Id.DialingFunctionRadioGroupLabel.TranslateViewText<TextView>(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.ButtonFunction.Select);
             }
         }
 

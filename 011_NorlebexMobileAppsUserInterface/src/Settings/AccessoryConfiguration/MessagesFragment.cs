@@ -5,14 +5,12 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Dubai.UserInterface.Android;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Localization;
 using Norlebex.MobileApps.Model.Streamer.Configuration;
 using Norlebex.MobileApps.UserInterface.Common;
 using Norlebex.MobileApps.UserInterface.Extensions;
-using Norlebex.MobileApps.UserInterface.Common.ViewModel;
 using Norlebex.MobileApps.UserInterface.Controls;
 
 namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
@@ -192,11 +190,11 @@ namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
 
             TranslateAlertRadioGroups();
 
-            Resource.Id.AlertTypeLabel.TranslateViewText(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.AlertType);
+            Resource.Id.AlertTypeLabel.TranslateViewText<TextView>(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.AlertType);
 
-            Resource.Id.VoiceAlertLevelLabel.TranslateViewText(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.VoiceAlertLevel.Title);
+            Resource.Id.VoiceAlertLevelLabel.TranslateViewText<TextView>(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.VoiceAlertLevel.Title);
 
-            Resource.Id.VoiceAlertLanguageLabel.TranslateViewText(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.VoiceAlertLanguage.Title);
+            Resource.Id.VoiceAlertLanguageLabel.TranslateViewText<TextView>(this, _viewModel.TranslationManager, LocalizationKeys.AccessoryConfiguration.VoiceAlertLanguage.Title);
         }
 
         private void TranslateAlertRadioGroups()

@@ -15,7 +15,7 @@ namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConnectivity
         /// fragment.
         /// </summary>
         public AccessoryConnectivityActivity()
-        : base(new AccessoryConnectivityFragment(), showCloseButton: true)
+        : base(new AccessoryConnectivityFragment(), hasDemoOverlay: true)
         {
         }
     }

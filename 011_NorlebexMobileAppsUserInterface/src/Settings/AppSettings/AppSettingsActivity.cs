@@ -15,7 +15,7 @@ namespace Norlebex.MobileApps.UserInterface.Settings.AppSettings
         /// button.
         /// </summary>
         public AppSettingsActivity()
-        : base(new AppSettingsFragment(), showCloseButton: true)
+        : base(new AppSettingsFragment(), hasDemoOverlay: true)
         {
         }
     }

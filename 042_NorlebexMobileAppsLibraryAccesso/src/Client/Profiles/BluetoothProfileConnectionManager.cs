@@ -8,7 +8,7 @@ using Android.Content;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Logging;
-using Norlebex.MobileApps.Library.Core.Content;
+using Norlebex.MobileApps.Core.Content;
 using System.Threading;
 
 namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client.Profiles
@@ -55,7 +55,7 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client.Profiles
           try {
             // Records whether the timeout fired, for the log message only.
             cancellationTokenSource.Token.Register(() => isProfileConnectWithTimeout = true);
-            var responseIntent = await intentSource.WaitForIntentAsync(device, cancellationTokenSource.Token);
+            var responseIntent = await intentSource.WaitForIntentAsync(cancellationTokenSource.Token);
             // The broadcast may report any state change, such as a failure, so success is decided
             // by the profile's current connected devices, not by the intent.
             if (!profile.GetConnectedDevices().Any(x => x.Equals(device)))

@@ -469,7 +469,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
                 // Set only after the result has been applied. If SynchronizeAsync throws, the flag
                 // stays false and the next read of AvailablePrograms or HasProgramData tries
                 // again.
-                _isSynchronized = true;
+                _isSynchronized = _hasProgramData;
             }
         }
 

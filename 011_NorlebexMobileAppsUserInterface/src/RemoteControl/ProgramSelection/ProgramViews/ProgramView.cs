@@ -11,7 +11,7 @@ using Norlebex.MobileApps.UserInterface.Controls.ProgramSelection.ProgramViews;
 using Norlebex.MobileApps.UserInterface.Extensions;
 using Norlebex.MobileApps.UserInterface.ViewModels.RemoteControl.ProgramSelection.ProgramIcons;
 using Norlebex.MobileApps.UserInterface.ViewModels.RemoteControl.ProgramSelection.ProgramViews;
-using Resource = Norlebex.MobileApps.UserInterface.Resources.Resource;
+using Resource = Norlebex.MobileApps.UserInterface.Resource;
 
 namespace Norlebex.MobileApps.UserInterface.RemoteControl.ProgramSelection.ProgramViews
 {

@@ -27,7 +27,7 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl.ProgramSelection.Progr
         protected override Drawable GetProgramIcon(bool isActive, bool isEnabled)
         {
             // The icon is keyed by stream type rather than by an icon id.
-            return ProgramIconSelector.GetIcon(ProgramDescriptor.StreamType).GetImageForState(isEnabled, isActive);
+            return ProgramIconSelector.GetIcon(ProgramDescriptor.StreamType).GetImageForState<Drawable>(isEnabled, isActive);
         }
 
         #endregion

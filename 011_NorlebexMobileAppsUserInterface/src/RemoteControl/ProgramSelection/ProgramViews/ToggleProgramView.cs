@@ -30,7 +30,7 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl.ProgramSelection.Progr
         /// </summary>
         protected override Drawable GetProgramIcon(bool isActive, bool isEnabled)
         {
-            return ProgramIconSelector.GetIcon(ProgramDescriptor.IconId).GetImageForState(isEnabled, isActive);
+            return ProgramIconSelector.GetIcon(ProgramDescriptor.IconId).GetImageForState<Drawable>(isEnabled, isActive);
         }
 
         #endregion

@@ -39,7 +39,7 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl.ProgramSelection.Progr
 
         protected override Drawable GetProgramIcon(bool isActive, bool isEnabled)
         {
-            return ProgramIconSelector.GetIcon(GetZoomPosition()).GetImageForState(isEnabled, isActive);
+            return ProgramIconSelector.GetIcon(GetZoomPosition()).GetImageForState<Drawable>(isEnabled, isActive);
         }
 
         #endregion

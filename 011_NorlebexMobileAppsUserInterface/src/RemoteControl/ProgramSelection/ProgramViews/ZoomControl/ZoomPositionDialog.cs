@@ -345,7 +345,7 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl.ProgramSelection.Progr
             _notificationMessage.Text = string.Format(
                 CultureInfo.InvariantCulture,
                 _viewModel.TranslationManager.Translate(LocalizationKeys.ZoomPositionDialog.Message.Selection),
-                _viewModel.TranslationManager.TranslateEnum(ProgramType.ZoomControl, alternativeMeaning: alternativeMeaning),
+                _viewModel.TranslationManager.TranslateEnum(ProgramType.ManualDirection, alternativeMeaning: alternativeMeaning),
                 _viewModel.TranslationManager.TranslateEnum(_viewModel.ZoomControlSettings.CurrentZoomPosition));
         }
 

@@ -1,0 +1,29 @@
+using System.Linq;
+using Android.App;
+using Android.Content.PM;
+using Norlebex.MobileApps.Composition;
+using Norlebex.MobileApps.ProductCatalog.Streamer;
+using Norlebex.MobileApps.UserInterface.Common;
+
+namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
+{
+    /// <summary>
+    /// Hosts the dialing options for the buttons the connected streamer has; a streamer with a function button gets
+    /// the two-button layout.
+    /// </summary>
+    [Activity(Theme = "@style/SettingsTheme", ScreenOrientation = ScreenOrientation.Portrait)]
+    public sealed class DialingOptionsActivity : SingleFragmentActivityBase
+    {
+        public DialingOptionsActivity()
+            : this(CompositionRoot.Container.Resolve<AccessoryConfigurationViewModel>())
+        {
+        }
+
+        private DialingOptionsActivity(AccessoryConfigurationViewModel viewModel)
+            : base(new DialingOptionsFragment(
+                viewModel.SupportedButtons.Contains(StreamerButton.End) ? Resource.Layout.DialingFunctionView : Resource.Layout.DialingCallView,
+                viewModel.SupportedButtons, viewModel.ButtonConfigurationViewModelFactory), true)
+        {
+        }
+    }
+}

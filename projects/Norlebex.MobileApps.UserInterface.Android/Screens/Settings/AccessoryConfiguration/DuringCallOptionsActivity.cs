@@ -1,0 +1,29 @@
+using System.Linq;
+using Android.App;
+using Android.Content.PM;
+using Norlebex.MobileApps.Composition;
+using Norlebex.MobileApps.ProductCatalog.Streamer;
+using Norlebex.MobileApps.UserInterface.Common;
+
+namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
+{
+    /// <summary>
+    /// Hosts the during-call options for the buttons the connected streamer has; a streamer with a function button
+    /// gets the two-button layout.
+    /// </summary>
+    [Activity(Theme = "@style/SettingsTheme", ScreenOrientation = ScreenOrientation.Portrait)]
+    public sealed class DuringCallOptionsActivity : SingleFragmentActivityBase
+    {
+        public DuringCallOptionsActivity()
+            : this(CompositionRoot.Container.Resolve<AccessoryConfigurationViewModel>())
+        {
+        }
+
+        private DuringCallOptionsActivity(AccessoryConfigurationViewModel viewModel)
+            : base(new DuringCallOptionsFragment(
+                viewModel.SupportedButtons.Contains(StreamerButton.Function) ? Resource.Layout.accessoryconfigurationservices_duringcalloptions : Resource.Layout.DuringCallMainOptionsView,
+                viewModel.SupportedButtons, viewModel.ButtonConfigurationViewModelFactory), true)
+        {
+        }
+    }
+}
