@@ -233,6 +233,14 @@ namespace Android.Content
             }
         }
 
+        internal static void Clear()
+        {
+            lock (Registrations)
+            {
+                Registrations.Clear();
+            }
+        }
+
         internal static bool Unregister(bool local, BroadcastReceiver receiver)
         {
             lock (Registrations)

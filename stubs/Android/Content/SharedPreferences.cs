@@ -44,6 +44,14 @@ namespace Android.Content
     {
         private static readonly Dictionary<string, SharedPreferences> Preferences = new Dictionary<string, SharedPreferences>();
 
+        internal static void ForgetPreferences()
+        {
+            lock (Preferences)
+            {
+                Preferences.Clear();
+            }
+        }
+
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
         {
             lock (Preferences)

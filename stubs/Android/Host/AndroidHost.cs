@@ -148,7 +148,8 @@ namespace Android.App
             }
         }
 
-        /// <summary>Destroys every activity and dialog and forgets the recorded intents, hits and exceptions.</summary>
+        /// <summary>Ends the app as its process would end: destroys every activity and dialog, drops the broadcast
+        /// receivers and the preferences not kept in a folder, and forgets the recorded intents, hits and exceptions.</summary>
         public static void Stop()
         {
             Invoke(() =>
@@ -176,6 +177,8 @@ namespace Android.App
             }
 
             Android.Gms.Analytics.GoogleAnalytics.ClearHits();
+            Broadcasts.Clear();
+            Context.ForgetPreferences();
         }
 
         /// <summary>Runs the action on the UI thread and waits for it; its exception is rethrown here.</summary>

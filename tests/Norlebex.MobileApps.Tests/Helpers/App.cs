@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Accessory;
+using Android.App;
+using Android.Bluetooth;
+using Android.Widget;
+using Norlebex.MobileApps.Composition;
+using Xunit;
+
+namespace Norlebex.MobileApps.Tests.Helpers
+{
+    /// <summary>The app started from Main and its launcher on the Android host stand-in, as a new process would run it.</summary>
+    public sealed class App : IDisposable
+    {
+        private sealed class InRange : IBluetoothEnvironment
+        {
+            private readonly StandInStreamer _streamer;
+            public InRange(StandInStreamer streamer) { _streamer = streamer; }
+            public IEnumerable<(string Address, string Name)> DevicesInRange => new[] { (_streamer.Address, _streamer.Name) };
+            public Stream Connect(string address, Guid serviceUuid) => address == _streamer.Address ? _streamer.Connect() : null;
+        }
+
+        private static int _devices;
+
+        /// <summary>With a streamer in range, each app sees its own (a stopped app's tasks find no device of an earlier one).</summary>
+        public App(bool streamer = false, bool cros = false, string data = null)
+        {
+            var number = System.Threading.Interlocked.Increment(ref _devices);
+            Streamer = streamer ? new StandInStreamer(address: "00:0A:45:5C:22:" + number.ToString("X2"), crosSystem: cros) : null;
+            AppCollection.ForgetContainer();
+            AndroidHost.ResourceDirectory = Path.Combine(AppContext.BaseDirectory, "Resources");
+            AndroidHost.ResourceType = typeof(Norlebex.MobileApps.UserInterface.Resource);
+            AndroidHost.SharedPreferencesDirectory = data;
+            AndroidHost.BluetoothEnvironment = streamer == null ? null : new InRange(Streamer);
+            AndroidHost.BluetoothDiscoveryDuration = TimeSpan.FromSeconds(1);
+            AndroidHost.Start(typeof(Norlebex.MobileApps.UserInterface.Main));
+        }
+
+        public StandInStreamer Streamer { get; }
+
+        public static T Resolve<T>() where T : class => CompositionRoot.Container.Resolve<T>();
+
+        public static string Screen => AndroidHost.TopActivity?.GetType().Name;
+
+        public static string Text(string id) => AndroidHost.Invoke(() => ((TextView)AndroidHost.FindView(AndroidHost.FindId(id))).Text);
+
+        public static void Click(string id) => Assert.True(AndroidHost.Click(AndroidHost.FindId(id)), "click " + id + " on " + AndroidHost.DescribeScreen());
+
+        public static void ClickText(string text) => Assert.True(AndroidHost.ClickText(text), "click '" + text + "' on " + AndroidHost.DescribeScreen());
+
+        public static void Menu(string id) => Assert.True(AndroidHost.SelectMenuItem(AndroidHost.FindId(id)), "menu " + id + " on " + AndroidHost.DescribeScreen());
+
+        public static void WaitFor(Func<bool> condition, string what) => Assert.True(AndroidHost.WaitUntil(condition, TimeSpan.FromSeconds(20)), what + ": " + AndroidHost.DescribeScreen());
+
+        public static void WaitForScreen(string activity) => WaitFor(() => Screen == activity, "waiting for " + activity);
+
+        public void Dispose()
+        {
+            var uncaught = AndroidHost.UncaughtExceptions;
+            AndroidHost.Stop();
+            Streamer?.DropConnection();
+            Assert.Empty(uncaught);
+        }
+    }
+}
