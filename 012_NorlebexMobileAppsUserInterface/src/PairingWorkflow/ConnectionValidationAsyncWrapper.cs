@@ -28,8 +28,8 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
         private readonly TimeSpan _validationTimeOut;
         private readonly IMainThreadDispatcher _dispatcher;
 
-        private readonly TaskCompletionSource<ConnectionFailure> _connectionCompletionSource = new TaskCompletionSource<ConnectionFailure>();
-        private readonly TaskCompletionSource<bool> _streamerUpdatedCompletionSource = new TaskCompletionSource<bool>();
+        private readonly TaskCompletionSource<ConnectionFailure> _connectionCompletionSource = new TaskCompletionSource<ConnectionFailure>(TaskCreationOptions.RunContinuationsAsynchronously);
+        private readonly TaskCompletionSource<bool> _streamerUpdatedCompletionSource = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
 
         private IDeviceInfo _previouslyConnectedDevice;
 
@@ -60,7 +60,9 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
             {
                 // Timer and caller cancellation callbacks can run on another thread; the
                 // dispatcher moves OnCancelled onto the main thread. The registrations are
-                // disposed when the method returns, so a later cancel has no effect.
+                // disposed when the method returns, so a later cancel has no effect; the results
+                // continue this method asynchronously, so that disposal never waits on a callback
+                // that is itself waiting for the main thread.
                 using (token.Register(() => _dispatcher.Invoke(OnCancelled)))
                 using (validationCancellation.Token.Register(() => _dispatcher.Invoke(OnCancelled)))
                 {
