@@ -406,15 +406,18 @@ namespace Android.App
 
         private static View FindShown(int id) => id == View.NoId ? null : Windows().SelectMany(ShownViews).FirstOrDefault(v => v.Id == id);
 
+        // As a touch does: the view, or else the nearest enclosing view that takes clicks (a button always does).
         private static bool Tap(View view)
         {
-            if (view == null || !view.Enabled)
+            for (; view != null && view.Enabled; view = view.Parent as View)
             {
-                return false;
+                if (view.PerformClick() || view is Button)
+                {
+                    return true;
+                }
             }
 
-            view.PerformClick();
-            return true;
+            return false;
         }
 
         private static bool Drive(Func<bool> action)

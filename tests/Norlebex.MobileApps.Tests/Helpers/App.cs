@@ -33,7 +33,7 @@ namespace Norlebex.MobileApps.Tests.Helpers
             AndroidHost.ResourceDirectory = Path.Combine(AppContext.BaseDirectory, "Resources");
             AndroidHost.ResourceType = typeof(Norlebex.MobileApps.UserInterface.Resource);
             AndroidHost.SharedPreferencesDirectory = data;
-            AndroidHost.BluetoothEnvironment = streamer == null ? null : new InRange(Streamer);
+            AndroidHost.BluetoothEnvironment = streamer ? new InRange(Streamer) : null;
             AndroidHost.BluetoothDiscoveryDuration = TimeSpan.FromSeconds(1);
             AndroidHost.Start(typeof(Norlebex.MobileApps.UserInterface.Main));
         }
@@ -44,7 +44,7 @@ namespace Norlebex.MobileApps.Tests.Helpers
 
         public static string Screen => AndroidHost.TopActivity?.GetType().Name;
 
-        public static string Text(string id) => AndroidHost.Invoke(() => ((TextView)AndroidHost.FindView(AndroidHost.FindId(id))).Text);
+        public static string Text(string id) => AndroidHost.Invoke(() => (AndroidHost.FindView(AndroidHost.FindId(id)) as TextView)?.Text);
 
         public static void Click(string id) => Assert.True(AndroidHost.Click(AndroidHost.FindId(id)), "click " + id + " on " + AndroidHost.DescribeScreen());
 
