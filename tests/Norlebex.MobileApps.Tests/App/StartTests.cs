@@ -10,16 +10,16 @@ namespace Norlebex.MobileApps.Tests.App
     public class StartTests
     {
         [Fact]
-        public void AFirstStartLandsOnTheIntroduction()
+        public void AFirstStartLandsOnTheIntroduction() => Isolated.Run(() =>
         {
             using (new Helpers.App())
             {
                 Assert.Equal("IntroductionActivity", Helpers.App.Screen);
             }
-        }
+        });
 
         [Fact]
-        public void TheStartCommandShowsTheIntroductionAndReactsToClicks()
+        public void TheStartCommandShowsTheIntroductionAndReactsToClicks() => Isolated.Run(() =>
         {
             var output = new StringWriter();
             var (input, saved, savedError) = (new StringReader("click introduction_demo_button\nquit\n"), Console.Out, Console.Error);
@@ -42,6 +42,6 @@ namespace Norlebex.MobileApps.Tests.App
             Assert.StartsWith("Activity IntroductionActivity", screen);
             Assert.Contains("> click introduction_demo_button", screen);
             Assert.Contains("#acceptTermsOfUseCheckBox", screen.Substring(screen.IndexOf("> click", StringComparison.Ordinal)));
-        }
+        });
     }
 }

@@ -22,13 +22,9 @@ namespace Norlebex.MobileApps.Tests.Helpers
             public Stream Connect(string address, Guid serviceUuid) => address == _streamer.Address ? _streamer.Connect() : null;
         }
 
-        private static int _devices;
-
-        /// <summary>With a streamer in range, each app sees its own (a stopped app's tasks find no device of an earlier one).</summary>
         public App(bool streamer = false, bool cros = false, string data = null)
         {
-            var number = System.Threading.Interlocked.Increment(ref _devices);
-            Streamer = streamer ? new StandInStreamer(address: "00:0A:45:5C:22:" + number.ToString("X2"), crosSystem: cros) : null;
+            Streamer = streamer ? new StandInStreamer(crosSystem: cros) : null;
             AppCollection.ForgetContainer();
             AndroidHost.ResourceDirectory = Path.Combine(AppContext.BaseDirectory, "Resources");
             AndroidHost.ResourceType = typeof(Norlebex.MobileApps.UserInterface.Resource);
@@ -60,7 +56,6 @@ namespace Norlebex.MobileApps.Tests.Helpers
         {
             var uncaught = AndroidHost.UncaughtExceptions;
             AndroidHost.Stop();
-            Streamer?.DropConnection();
             Assert.Empty(uncaught);
         }
     }

@@ -1,0 +1,169 @@
+using System;
+using System.Linq;
+using Norlebex.MobileApps.Composition;
+using Norlebex.MobileApps.Library.IoC;
+using Norlebex.MobileApps.Model.Common;
+using Norlebex.MobileApps.Model.Services;
+using Norlebex.MobileApps.ModelServices.Configuration;
+using Norlebex.MobileApps.ModelServices.Services;
+using Norlebex.MobileApps.Tests.Helpers;
+using Xunit;
+
+namespace Norlebex.MobileApps.Tests.Services
+{
+    /// <summary>The model services the remote's screens use, over the demo provider.</summary>
+    [Collection(AppCollection.Name)]
+    public class ModelServicesTests
+    {
+        private sealed class ShortDiscoveryTimeout : IPairingConfiguration
+        {
+            public TimeSpan AccessoryDiscoveryTimeout => TimeSpan.FromSeconds(2);
+        }
+
+        [Fact]
+        public void ToggleProgramsSwitchToTheChosenOneAndToTheNextWrappingAround()
+        {
+            using (new Helpers.App())
+            {
+                DemoRemote.Open();
+                var programs = Helpers.App.Resolve<IToggleProgramSelectionService>();
+                Func<string> active = () => programs.Settings.ActiveProgram?.Name;
+                Helpers.App.WaitFor(() => active() == "Automatic", "startup program");
+
+                var music = programs.Settings.AvailablePrograms.Single(p => p.Name == "Music");
+                DemoRemote.Run(() => programs.SetActiveProgramCommand.Execute(music));
+                Helpers.App.WaitFor(() => active() == "Music", "chosen program");
+                DemoRemote.Run(() => programs.MoveToNextToggleProgramCommand.Execute(null));
+                Helpers.App.WaitFor(() => active() == "CROS", "next program");
+                DemoRemote.Run(() => programs.MoveToNextToggleProgramCommand.Execute(null));
+                Helpers.App.WaitFor(() => active() == "Automatic", "the first program after the last");
+            }
+        }
+
+        [Fact]
+        public void TheVolumeOfOneSideMovesByStepsAndStopsAtItsLimits()
+        {
+            using (new Helpers.App())
+            {
+                DemoRemote.Open();
+                var volume = Helpers.App.Resolve<IAbsoluteVolumeService>();
+                var (left, right) = (volume.GetSettings(Side.Left), volume.GetSettings(Side.Right));
+                Assert.Equal((-8, 0, 8), (left.MinimumStep, left.CurrentStep, left.MaximumStep));
+
+                DemoRemote.Run(() => volume.IncreaseVolumeCommand.Execute(ActionSide.Left));
+                Helpers.App.WaitFor(() => left.CurrentStep == 1, "one step up");
+                for (var i = 0; i < 20; i++)
+                {
+                    DemoRemote.Run(() => volume.IncreaseVolumeCommand.Execute(ActionSide.Left));
+                }
+
+                Helpers.App.WaitFor(() => left.CurrentStep == 8, "up to the maximum");
+                Assert.False(volume.IncreaseVolumeCommand.CanExecute(ActionSide.Left));
+
+                for (var i = 0; i < 20; i++)
+                {
+                    DemoRemote.Run(() => volume.DecreaseVolumeCommand.Execute(ActionSide.Left));
+                }
+
+                Helpers.App.WaitFor(() => left.CurrentStep == -8, "down to the minimum");
+                Assert.False(volume.DecreaseVolumeCommand.CanExecute(ActionSide.Left));
+                Assert.Equal(0, right.CurrentStep);
+            }
+        }
+
+        [Fact]
+        public void TheMicrophoneMuteTogglesOnBothSides()
+        {
+            using (new Helpers.App())
+            {
+                DemoRemote.Open();
+                var mute = Helpers.App.Resolve<IMuteService>();
+                Func<bool?> muted = () =>
+                    mute.GetSettings(Side.Left).IsMicrophoneMuted == mute.GetSettings(Side.Right).IsMicrophoneMuted ? mute.GetSettings(Side.Left).IsMicrophoneMuted : (bool?)null;
+                Assert.False(muted());
+
+                DemoRemote.Run(() => mute.ToggleIsMicMutedCommand.Execute(null));
+                Helpers.App.WaitFor(() => muted() == true, "muted");
+                DemoRemote.Run(() => mute.ToggleIsMicMutedCommand.Execute(null));
+                Helpers.App.WaitFor(() => muted() == false, "unmuted");
+            }
+        }
+
+        [Fact]
+        public void AStreamingProgramActivatesPausesAndResumes()
+        {
+            using (new Helpers.App())
+            {
+                DemoRemote.Open();
+                var streaming = Helpers.App.Resolve<IStreamingProgramSelectionService>();
+                var settings = streaming.Settings;
+                Helpers.App.WaitFor(() => settings.AvailablePrograms.Any(), "streaming programs");
+                Assert.False(settings.HasActiveOrPausedProgram);
+
+                var program = settings.AvailablePrograms.First();
+                DemoRemote.Run(() => streaming.SetActiveProgramCommand.Execute(program));
+                Helpers.App.WaitFor(() => settings.HasActiveProgram && settings.ActiveProgram == program, "streaming active");
+                DemoRemote.Run(() => streaming.PauseStreamingProgramCommand.Execute(null));
+                Helpers.App.WaitFor(() => settings.HasPausedProgram && !settings.HasActiveProgram, "streaming paused");
+                DemoRemote.Run(() => streaming.ResumeStreamingProgramCommand.Execute(null));
+                Helpers.App.WaitFor(() => settings.HasActiveProgram && !settings.HasPausedProgram, "streaming resumed");
+            }
+        }
+
+        [Fact]
+        public void TheFittingSummaryReportsNoSideWithoutFittingAndBothSidesOfTheDemoFitting()
+        {
+            using (new Helpers.App())
+            {
+                var summary = Helpers.App.Resolve<IFittingSummaryService>().Settings;
+                Assert.False(summary.IsValid);
+                Assert.Equal(Sides.NotSet, summary.HearingInstrumentSides);
+
+                DemoRemote.Open();
+                Helpers.App.WaitFor(() => summary.IsValid, "fitting summary");
+                Assert.Equal(Sides.Both, summary.HearingInstrumentSides);
+                Assert.False(summary.IsCrosSystem);
+                Assert.False(summary.AreHearingInstrumentsIncompatible);
+            }
+        }
+
+        [Fact]
+        public void PairingDiscoversAndPairsTheDemoStreamer()
+        {
+            using (new Helpers.App())
+            {
+                DemoRemote.Run(() => Helpers.App.Resolve<IDemoService>().EnableDemoCommand.Execute(null));
+                var pairing = Helpers.App.Resolve<IPairingService>();
+
+                DemoRemote.Run(() => pairing.StartDiscoveryCommand.Execute(null));
+                Helpers.App.WaitFor(() => pairing.Settings.DiscoveredDevices.Any(), "demo streamer discovered");
+                var streamer = Assert.Single(pairing.Settings.DiscoveredDevices);
+                Assert.Equal("Elroto ComPilot II", streamer.Name);
+
+                DemoRemote.Run(() => pairing.PairCommand.Execute(streamer));
+                Helpers.App.WaitFor(
+                    () => pairing.Settings.ActivePairingRequests.TryGetValue(streamer, out var state) && state == PairingState.Successful,
+                    "demo streamer paired");
+            }
+        }
+
+        [Fact]
+        public void ADiscoveryThatFindsNothingInTimeStopsAndRaisesTheTimeout()
+        {
+            using (new Helpers.App())
+            {
+                ((IContainerRegistration)CompositionRoot.Container).RegisterSingletonInstance<IPairingConfiguration>(new ShortDiscoveryTimeout());
+                var pairing = Helpers.App.Resolve<IPairingService>();
+                var timeouts = 0;
+                pairing.DiscoveryTimeoutExceeded += (sender, e) => timeouts++;
+
+                DemoRemote.Run(() => pairing.StartDiscoveryCommand.Execute(null));
+                Assert.True(pairing.Settings.IsDiscovering);
+                Helpers.App.WaitFor(() => timeouts == 1, "discovery timeout");
+                Assert.False(pairing.Settings.IsDiscovering);
+                Assert.Empty(pairing.Settings.DiscoveredDevices);
+                Assert.True(pairing.StartDiscoveryCommand.CanExecute(null));
+            }
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Android.App;
+using Norlebex.MobileApps.CommunicationProvider.Relay.Streamer;
+using Norlebex.MobileApps.Core.Presentation.Localization;
+using Norlebex.MobileApps.Infrastructure.Storage;
+using Norlebex.MobileApps.Localization;
+using Norlebex.MobileApps.Model.Streamer.Configuration;
+using Norlebex.MobileApps.ModelServices.Services;
+using Norlebex.MobileApps.Tests.Helpers;
+using Norlebex.MobileApps.UserInterface.RemoteControl;
+using Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration;
+using Norlebex.MobileApps.UserInterface.Settings.AppSettings.Language;
+using Xunit;
+
+namespace Norlebex.MobileApps.Tests.Services
+{
+    /// <summary>The view models of the remote and the settings screens, over the demo provider.</summary>
+    [Collection(AppCollection.Name)]
+    public class ViewModelTests
+    {
+        [Fact]
+        public void TheStandardRemoteTitleFollowsTheActiveStreamingProgram()
+        {
+            using (new Helpers.App())
+            {
+                DemoRemote.Open();
+                var remote = Helpers.App.Resolve<RemoteControlStandardViewModel>();
+                DemoRemote.Run(remote.Start);
+                Assert.Equal("Remote Control", remote.Title);
+
+                var streaming = Helpers.App.Resolve<IStreamingProgramSelectionService>();
+                var music = streaming.Settings.AvailablePrograms.Single(p => p.Name == "Music");
+                DemoRemote.Run(() => streaming.SetActiveProgramCommand.Execute(music));
+                Helpers.App.WaitFor(() => remote.Title == "Music", "title of the streaming program");
+                DemoRemote.Run(() => streaming.DeactivateStreamingProgramCommand.Execute(null));
+                Helpers.App.WaitFor(() => remote.Title == "Remote Control", "title back to the application name");
+            }
+        }
+
+        [Fact]
+        public void TheChosenLanguageIsAppliedAndKeptForTheNextStart()
+        {
+            var data = Path.Combine(Path.GetTempPath(), "rc-language-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                CultureInfo english;
+                using (new Helpers.App(data: data))
+                {
+                    var language = Helpers.App.Resolve<LanguageSettingsViewModel>();
+                    english = language.LanguageSettings.AvailableLanguages.Single(l => l.Name == "en");
+
+                    DemoRemote.Run(() => language.SetApplicationLanguageCommand.Execute(english));
+                    Assert.Equal(english, language.TranslationManager.Language);
+                    Assert.Equal(language.LanguageSettings.AvailableLanguages.ToList().IndexOf(english), language.GetSelectedLanguageIndex());
+                    Assert.Equal("Remote Control", language.TranslationManager.Translate(LocalizationKeys.ApplicationName));
+                }
+
+                using (new Helpers.App(data: data))
+                {
+                    Assert.Equal(english.Name, Helpers.App.Resolve<IStorageService>().RetrieveString("ApplicationLocale.NameKey"));
+                    Assert.Equal(english, Helpers.App.Resolve<ITranslationManager>().Language);
+                }
+            }
+            finally
+            {
+                if (Directory.Exists(data))
+                {
+                    Directory.Delete(data, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheAccessoryConfigurationSetsTheAlertModeOnTheStreamer()
+        {
+            using (new Helpers.App())
+            {
+                DemoRemote.Open();
+                var configuration = Helpers.App.Resolve<AccessoryConfigurationViewModel>();
+                DemoRemote.Run(configuration.Start);
+                Helpers.App.WaitFor(() => configuration.Settings.IsValid, "streamer configuration");
+                Assert.True(configuration.IsVoiceAlertModeSelected());
+
+                DemoRemote.Run(() => configuration.SetAlertModeCommand.Execute(AlertMode.Beep));
+                Helpers.App.WaitFor(() => configuration.Settings.AlertMode == AlertMode.Beep, "beep alert mode");
+                Assert.False(configuration.IsVoiceAlertModeSelected());
+                Assert.Equal(AlertMode.Beep, AndroidHost.Invoke(() => Helpers.App.Resolve<IStreamerConfigurationRelay>().GetAlertModeAsync()).Result);
+            }
+        }
+    }
+}
