@@ -58,7 +58,69 @@ namespace Norlebex.MobileApps.Tests.App
         });
 
         [Fact]
-        public void ConnectivityShowsTheStreamersBattery() => Isolated.Run(() =>
+        public void TheStreamingBarPausesTheStreamAndChangesItsVolume() => Isolated.Run(() =>
+        {
+            using (var app = new Helpers.App(streamer: true))
+            {
+                Pair();
+                Helpers.App.Menu("RemoteControlMenuItemDynamicProgramSelection");
+                Helpers.App.WaitFor(() => AndroidHost.DescribeScreen().Contains("\"Music player\""), "the streamer's streaming programs");
+                Helpers.App.ClickText("Music player");
+                Helpers.App.WaitFor(() => app.Streamer.ActiveAudioSource != null, "the stream on the streamer");
+                AndroidHost.Back();
+                Helpers.App.WaitForScreen("RemoteControlMasterActivity");
+
+                var volume = app.Streamer.StreamVolume;
+                Helpers.App.Click("VolumeUpButton");
+                Helpers.App.WaitFor(() => app.Streamer.StreamVolume == volume + 1, "the stream louder");
+                Helpers.App.Click("PauseImageButton");
+                Helpers.App.WaitFor(() => app.Streamer.ActiveAudioSource == null, "the stream paused");
+                Helpers.App.Click("PauseImageButton");
+                Helpers.App.WaitFor(() => app.Streamer.ActiveAudioSource != null, "the stream resumed");
+            }
+        });
+
+        [Fact]
+        public void TheCrosRemoteShiftsTheBalanceAndMutesASide() => Isolated.Run(() =>
+        {
+            using (var app = new Helpers.App(streamer: true, cros: true))
+            {
+                Pair();
+                Helpers.App.Menu("RemoteControlMenuItemDynamicProgramSelection");
+                Helpers.App.WaitForScreen("ProgramSelectionActivity");
+                Helpers.App.ClickText("CROS omni");
+                AndroidHost.Back();
+                Helpers.App.WaitFor(() => Title == "CROS omni", "the CROS program");
+                Helpers.App.Click("remoteControlAdvanced_isCrosSelectionControl_balanceButton_crosSystemSelectionButton");
+
+                var balance = app.Streamer.CrosBalance;
+                Helpers.App.Click("remoteControlCros_shiftBalanceRightButton_button");
+                Helpers.App.WaitFor(() => app.Streamer.CrosBalance == balance + 1, "the balance shifted right");
+                Helpers.App.Click("remoteControlCros_muteLeftSide_imageButton");
+                Helpers.App.WaitFor(() => app.Streamer.CrosBalance == 0 || app.Streamer.CrosBalance == 12, "one side muted through the balance");
+            }
+        });
+
+        [Fact]
+        public void TheEasyInterfaceRaisesTheVolumeAndMutes() => Isolated.Run(() =>
+        {
+            using (var app = new Helpers.App(streamer: true))
+            {
+                Pair();
+                Helpers.App.Menu("RemoteControlMenuItemSettings");
+                Helpers.App.Click("Settings_EasyInterfaceSwitch");
+                AndroidHost.Back();
+                Helpers.App.WaitFor(() => AndroidHost.FindView(AndroidHost.FindId("VolumeUpButton")) != null, "the easy interface");
+
+                Helpers.App.Click("VolumeUpButton");
+                Helpers.App.WaitFor(() => app.Streamer.GetVolume(Side.Left) == 1 && app.Streamer.GetVolume(Side.Right) == 1, "both sides louder");
+                Helpers.App.Click("MuteButton");
+                Helpers.App.WaitFor(() => app.Streamer.IsMuted(Side.Left) && app.Streamer.IsMuted(Side.Right), "both sides muted");
+            }
+        });
+
+        [Fact]
+        public void ConnectivityShowsTheStreamersBatteryAndALowBatteryIsNotified() => Isolated.Run(() =>
         {
             using (var app = new Helpers.App(streamer: true))
             {
@@ -70,6 +132,8 @@ namespace Norlebex.MobileApps.Tests.App
                 Helpers.App.WaitFor(() => Helpers.App.Text("BatteryStatusTextView") == "Battery: 80%", "the streamer's battery");
                 app.Streamer.Battery = 5;
                 Helpers.App.WaitFor(() => Helpers.App.Text("BatteryStatusTextView") == "Battery: 50%", "the changed battery");
+                app.Streamer.Battery = 1;
+                Helpers.App.WaitFor(() => AndroidHost.DescribeScreen().Contains("is very low. Please charge it."), "the low-battery notification");
             }
         });
 
