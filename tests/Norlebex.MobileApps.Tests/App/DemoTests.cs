@@ -105,6 +105,8 @@ namespace Norlebex.MobileApps.Tests.App
 
                 Click("checkLeftButton");
                 WaitFor(() => AndroidHost.ShownDialogs.Any(d => d.IsShowing), "asked whether the beep was heard");
+                Assert.True(AndroidHost.Click(Android.Resource.Id.Button1));
+                WaitFor(() => AndroidHost.DescribeScreen().Contains("<left_hi_standby_large>"), "the left hearing aid shown connected");
             }
         });
 

@@ -11,7 +11,8 @@ namespace Norlebex.MobileApps.UserInterface.ViewModels.Settings.AccessoryConnect
         NotConnected,
         Connected,
         Disorder,
-        StandBy,
-        StreamingInProgress
+        StreamingInProgress,
+        // A connected instrument that isn't streaming stands by; the screen names it so.
+        StandBy = Connected
     }
 }
