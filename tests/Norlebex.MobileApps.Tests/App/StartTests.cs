@@ -10,11 +10,13 @@ namespace Norlebex.MobileApps.Tests.App
     public class StartTests
     {
         [Fact]
-        public void AFirstStartLandsOnTheIntroduction() => Isolated.Run(() =>
+        public void AFirstStartLandsOnTheIntroductionAndItsStagesSwipe() => Isolated.Run(() =>
         {
             using (new Helpers.App())
             {
                 Assert.Equal("IntroductionActivity", Helpers.App.Screen);
+                Assert.True(AndroidHost.Swipe(AndroidHost.FindId("introduction_view_pager"), 2));
+                Assert.Equal("Ready to go", Helpers.App.Text("IntroductionStageThreeLabelTitle"));
             }
         });
 

@@ -33,6 +33,22 @@ namespace Norlebex.MobileApps.Tests.App
         });
 
         [Fact]
+        public void PairingAsksToSwitchBluetoothOnFirst() => Isolated.Run(() =>
+        {
+            using (new Helpers.App(streamer: true))
+            {
+                Android.Bluetooth.BluetoothAdapter.DefaultAdapter.Disable();
+                Helpers.App.Click("introduction_start_button");
+                Helpers.App.Click("ok_button");
+                Helpers.App.WaitForScreen("EnableBluetoothActivity");
+                Helpers.App.Click("enableBluetoothButton");
+                Helpers.App.WaitFor(() => Android.Bluetooth.BluetoothAdapter.DefaultAdapter.IsEnabled, "Bluetooth on");
+                Helpers.App.Click("continueButton");
+                Helpers.App.WaitForScreen("PairingIntroductionActivity");
+            }
+        });
+
+        [Fact]
         public void TheRemoteChangesTheStreamersProgramVolumePerSideAndMute() => Isolated.Run(() =>
         {
             using (var app = new Helpers.App(streamer: true))
