@@ -244,7 +244,8 @@ namespace RemoteControl.Host
             return value is int && minimum is int && maximum is int ? " value " + value + " (" + minimum + ".." + maximum + ")" : string.Empty;
         }
 
-        private sealed class StreamerEnvironment : IBluetoothEnvironment
+        /// <summary>The stand-in streamer in Bluetooth range.</summary>
+        public sealed class StreamerEnvironment : IBluetoothEnvironment
         {
             private readonly StandInStreamer _streamer;
 

@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Accessory;
 using Android.App;
-using Android.Bluetooth;
 using Android.Widget;
 using Norlebex.MobileApps.Composition;
 using Xunit;
@@ -14,14 +11,6 @@ namespace Norlebex.MobileApps.Tests.Helpers
     /// <summary>The app started from Main and its launcher on the Android host stand-in, as a new process would run it.</summary>
     public sealed class App : IDisposable
     {
-        private sealed class InRange : IBluetoothEnvironment
-        {
-            private readonly StandInStreamer _streamer;
-            public InRange(StandInStreamer streamer) { _streamer = streamer; }
-            public IEnumerable<(string Address, string Name)> DevicesInRange => new[] { (_streamer.Address, _streamer.Name) };
-            public Stream Connect(string address, Guid serviceUuid) => address == _streamer.Address ? _streamer.Connect() : null;
-        }
-
         public App(bool streamer = false, bool cros = false, string data = null)
         {
             Streamer = streamer ? new StandInStreamer(crosSystem: cros) : null;
@@ -29,7 +18,7 @@ namespace Norlebex.MobileApps.Tests.Helpers
             AndroidHost.ResourceDirectory = Path.Combine(AppContext.BaseDirectory, "Resources");
             AndroidHost.ResourceType = typeof(Norlebex.MobileApps.UserInterface.Resource);
             AndroidHost.SharedPreferencesDirectory = data;
-            AndroidHost.BluetoothEnvironment = streamer ? new InRange(Streamer) : null;
+            AndroidHost.BluetoothEnvironment = streamer ? new RemoteControl.Host.Program.StreamerEnvironment(Streamer) : null;
             AndroidHost.BluetoothDiscoveryDuration = TimeSpan.FromSeconds(1);
             AndroidHost.Start(typeof(Norlebex.MobileApps.UserInterface.Main));
         }
