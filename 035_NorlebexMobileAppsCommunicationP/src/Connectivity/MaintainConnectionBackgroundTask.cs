@@ -118,10 +118,13 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
         /// </summary>
         private async Task<bool> MaintainOneConnectionAsync(CancellationToken cancellationToken)
         {
-            // The connection is opened on the main thread through the dispatcher. The using block
-            // disposes it however the task ends: after a disconnect, after a failed validation, or
-            // on an exception.
-            using (var connection = await TryOpenConnectionAsync(cancellationToken))
+            // The connection is opened on the main thread through the dispatcher, and this method
+            // goes on there. The finally block disposes it however the task ends: after a
+            // disconnect, after a failed validation, or on an exception. It is disposed on a pool
+            // thread, because closing waits for the link's reader, whose disconnect notification
+            // waits for the main thread.
+            var connection = await TryOpenConnectionAsync(cancellationToken);
+            try
             {
                 if (connection == null)
                 {
@@ -152,6 +155,13 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
                     ConnectionState = DeviceConnectionState.Reconnecting;
                     _dispatcher.Invoke(() => _deviceDescriptorStorage.RemovePreviouslyConnectedDevice(_accessoryDeviceDescriptor));
                     return true;
+                }
+            }
+            finally
+            {
+                if (connection != null)
+                {
+                    await Task.Run(connection.Dispose);
                 }
             }
 
