@@ -14,7 +14,7 @@ namespace RemoteControl.Host
     /// Starts the app on the Android host stand-in, prints the screen and takes commands from standard input:
     /// click &lt;id|menu id|text&gt;, text &lt;id&gt; &lt;value&gt;, item &lt;list id&gt; &lt;row&gt;, swipe &lt;pager id&gt; &lt;page&gt;, wait [seconds], back, quit.
     /// Options: --streamer (a stand-in streamer in Bluetooth range; --cros: its hearing aids are a CROS system),
-    /// --data &lt;dir&gt; (where shared preferences are kept).
+    /// --data &lt;dir&gt; (where shared preferences are kept), --bluetooth-off (Bluetooth is switched off at the start).
     /// The app's own output (log) goes to standard error.
     /// </summary>
     public static class Program
@@ -28,6 +28,11 @@ namespace RemoteControl.Host
             if (arguments.Remove("--streamer"))
             {
                 AndroidHost.BluetoothEnvironment = new StreamerEnvironment(new StandInStreamer(crosSystem: cros));
+            }
+
+            if (arguments.Remove("--bluetooth-off"))
+            {
+                BluetoothAdapter.DefaultAdapter.Disable();
             }
 
             var data = arguments.IndexOf("--data");

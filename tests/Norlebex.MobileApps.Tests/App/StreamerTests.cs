@@ -35,12 +35,12 @@ namespace Norlebex.MobileApps.Tests.App
         [Fact]
         public void PairingAsksToSwitchBluetoothOnFirst() => Isolated.Run(() =>
         {
-            using (new Helpers.App(streamer: true))
+            using (new Helpers.App(streamer: true, bluetoothOff: true))
             {
-                Android.Bluetooth.BluetoothAdapter.DefaultAdapter.Disable();
                 Helpers.App.Click("introduction_start_button");
                 Helpers.App.Click("ok_button");
                 Helpers.App.WaitForScreen("EnableBluetoothActivity");
+                Assert.False(AndroidHost.Invoke(() => AndroidHost.FindView(AndroidHost.FindId("continueButton")).Enabled));
                 Helpers.App.Click("enableBluetoothButton");
                 Helpers.App.WaitFor(() => Android.Bluetooth.BluetoothAdapter.DefaultAdapter.IsEnabled, "Bluetooth on");
                 Helpers.App.Click("continueButton");
