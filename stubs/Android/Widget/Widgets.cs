@@ -583,7 +583,8 @@ namespace Android.Widget
         }
     }
 
-    // Every adapter row is built as a child; rows are rebuilt whenever the adapter's data changes.
+    // Every adapter row is built as a child; rows are rebuilt whenever the adapter's data or the checked row changes,
+    // as Android's next layout pass rebinds them.
     public class ListView : AdapterView
     {
         private IListAdapter _adapter;
@@ -646,6 +647,8 @@ namespace Android.Widget
             {
                 _checkedPosition = InvalidPosition;
             }
+
+            BuildRows();
         }
 
         public override bool PerformItemClick(View view, int position, long id)

@@ -1,5 +1,6 @@
 using System.Linq;
 using Android.App;
+using Android.Views;
 using Android.Widget;
 using Norlebex.MobileApps.Tests.Helpers;
 using Norlebex.MobileApps.UserInterface.Controls;
@@ -29,6 +30,13 @@ namespace Norlebex.MobileApps.Tests.App
             AndroidHost.Invoke(() => ((RangeControl)AndroidHost.FindView(AndroidHost.FindId("RemoteControlAdvanced" + side + "VolumeRangeControl"))).Value);
 
         private static string Title => AndroidHost.Invoke(() => AndroidHost.TopActivity.ActionBar.Title);
+
+        private static int[] CheckmarkRows() => AndroidHost.Invoke(() =>
+        {
+            var list = (ListView)AndroidHost.FindView(AndroidHost.FindId("AppSettings_Language_ListView"));
+            return Enumerable.Range(0, list.ChildCount)
+                .Where(row => list.GetChildAt(row).FindViewById(AndroidHost.FindId("AppSettings_LanguageView_CheckmarkImageView")).Visibility == ViewStates.Visible).ToArray();
+        });
 
         private static void OpenSettings(string button)
         {
@@ -137,7 +145,9 @@ namespace Norlebex.MobileApps.Tests.App
                 IntoTheDemoRemote();
                 OpenSettings("Settings_AppSettingsButton");
                 Click("AppSettings_LanguageButton");
+                Assert.Equal(new[] { 0 }, CheckmarkRows());
                 Assert.True(AndroidHost.ClickItem(AndroidHost.FindId("AppSettings_Language_ListView"), 1));
+                Assert.Equal(new[] { 1 }, CheckmarkRows());
                 Menu("LanguageSettings_MenuDoneButton");
                 WaitForScreen("RemoteControlMasterActivity");
                 OpenSettings("Settings_AppSettingsButton");
