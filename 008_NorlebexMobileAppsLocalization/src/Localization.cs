@@ -3368,6 +3368,14 @@ namespace Norlebex.MobileApps.Localization
             }
 
             /// <summary>
+            /// Holds the key for Troubleshooting.StreamingCheck
+            /// </summary>
+            public static string StreamingCheck
+            {
+                get { return "Troubleshooting.StreamingCheck"; }
+            }
+
+            /// <summary>
             /// Describes keys for the troubleshooting Problem type
             /// </summary>
             public partial class Problem

@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Presentation.Services;
-using Norlebex.MobileApps.Core.Audiological.Shared.Common;
+using Norlebex.MobileApps.ModelServices.Common;
+using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Core.Common.Events;
-using Norlebex.MobileApps.Core.Presentation.Commands;
+using Norlebex.MobileApps.Library.Core.Commands;
 using Norlebex.MobileApps.Core.Presentation.Localization;
 using Norlebex.MobileApps.Model.Communication;
 using Norlebex.MobileApps.ModelServices.Services;

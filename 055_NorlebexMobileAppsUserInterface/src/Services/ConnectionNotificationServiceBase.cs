@@ -1,5 +1,5 @@
 using Norlebex.MobileApps.Core;
-using Norlebex.MobileApps.Core.Audiological.Presentation.Services;
+using Norlebex.MobileApps.ModelServices.Common;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.ModelServices.Services;
 using Norlebex.MobileApps.Model.Communication;

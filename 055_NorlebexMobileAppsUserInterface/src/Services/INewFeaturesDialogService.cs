@@ -1,4 +1,4 @@
-using Norlebex.MobileApps.Core.Presentation.Commands;
+using Norlebex.MobileApps.UserInterface.Common;
 
 namespace Norlebex.MobileApps.UserInterface.Services
 {
