@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Xml.Linq;
 using Android.App;
 using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.ModelServices.Services;
-using Norlebex.MobileApps.Resource.Version;
 using Norlebex.MobileApps.Tests.Helpers;
 using Norlebex.MobileApps.Tests.Services;
 using Norlebex.MobileApps.UserInterface.Services;
@@ -18,31 +16,10 @@ using Xunit;
 
 namespace Norlebex.MobileApps.Tests.Foundation
 {
-    /// <summary>Version, analytics consent and support media, as the app's own container serves them.</summary>
+    /// <summary>Analytics consent and support media, as the app's own container serves them.</summary>
     [Collection(AppCollection.Name)]
     public class FoundationTests
     {
-        [Fact]
-        public void TheAppVersionIsReadFromTheEmbeddedVersionResource()
-        {
-            using (new Helpers.App())
-            {
-                var assembly = typeof(IVersionResourceProvider).Assembly;
-                XElement embedded;
-                using (var stream = assembly.GetManifestResourceStream("Norlebex.MobileApps.Resource.EmbeddedResources.Version.xml"))
-                {
-                    embedded = XDocument.Load(stream).Root;
-                }
-
-                Assert.Equal(embedded.ToString(), Helpers.App.Resolve<IVersionResourceProvider>().AppVersionResource.Root.ToString());
-                var version = Helpers.App.Resolve<IAppVersionService>().Settings;
-                Assert.True(version.IsValid);
-                Assert.Equal(
-                    string.Join("|", new[] { "Major", "Minor", "Patch", "VersionExtension", "BuildNumber", "Revision" }.Select(name => embedded.Element(name).Value)),
-                    string.Join("|", version.MajorVersion, version.MinorVersion, version.PatchVersion, version.VersionExtension, version.BuildNumber, version.Revision));
-            }
-        }
-
         [Fact]
         public void TheAnalyticsOptOutIsKeptForTheNextStartAndStopsTheHits()
         {

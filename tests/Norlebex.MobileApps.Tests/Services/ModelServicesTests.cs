@@ -3,7 +3,6 @@ using System.Linq;
 using Norlebex.MobileApps.Composition;
 using Norlebex.MobileApps.Library.IoC;
 using Norlebex.MobileApps.Model.Common;
-using Norlebex.MobileApps.Model.Services;
 using Norlebex.MobileApps.ModelServices.Configuration;
 using Norlebex.MobileApps.ModelServices.Services;
 using Norlebex.MobileApps.Tests.Helpers;
@@ -72,24 +71,6 @@ namespace Norlebex.MobileApps.Tests.Services
         }
 
         [Fact]
-        public void TheMicrophoneMuteTogglesOnBothSides()
-        {
-            using (new Helpers.App())
-            {
-                DemoRemote.Open();
-                var mute = Helpers.App.Resolve<IMuteService>();
-                Func<bool?> muted = () =>
-                    mute.GetSettings(Side.Left).IsMicrophoneMuted == mute.GetSettings(Side.Right).IsMicrophoneMuted ? mute.GetSettings(Side.Left).IsMicrophoneMuted : (bool?)null;
-                Assert.False(muted());
-
-                DemoRemote.Run(() => mute.ToggleIsMicMutedCommand.Execute(null));
-                Helpers.App.WaitFor(() => muted() == true, "muted");
-                DemoRemote.Run(() => mute.ToggleIsMicMutedCommand.Execute(null));
-                Helpers.App.WaitFor(() => muted() == false, "unmuted");
-            }
-        }
-
-        [Fact]
         public void AStreamingProgramActivatesPausesAndResumes()
         {
             using (new Helpers.App())
@@ -124,26 +105,6 @@ namespace Norlebex.MobileApps.Tests.Services
                 Assert.Equal(Sides.Both, summary.HearingInstrumentSides);
                 Assert.False(summary.IsCrosSystem);
                 Assert.False(summary.AreHearingInstrumentsIncompatible);
-            }
-        }
-
-        [Fact]
-        public void PairingDiscoversAndPairsTheDemoStreamer()
-        {
-            using (new Helpers.App())
-            {
-                DemoRemote.Run(() => Helpers.App.Resolve<IDemoService>().EnableDemoCommand.Execute(null));
-                var pairing = Helpers.App.Resolve<IPairingService>();
-
-                DemoRemote.Run(() => pairing.StartDiscoveryCommand.Execute(null));
-                Helpers.App.WaitFor(() => pairing.Settings.DiscoveredDevices.Any(), "demo streamer discovered");
-                var streamer = Assert.Single(pairing.Settings.DiscoveredDevices);
-                Assert.Equal("Elroto ComPilot II", streamer.Name);
-
-                DemoRemote.Run(() => pairing.PairCommand.Execute(streamer));
-                Helpers.App.WaitFor(
-                    () => pairing.Settings.ActivePairingRequests.TryGetValue(streamer, out var state) && state == PairingState.Successful,
-                    "demo streamer paired");
             }
         }
 

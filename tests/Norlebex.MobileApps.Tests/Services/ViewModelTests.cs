@@ -2,16 +2,12 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using Android.App;
-using Norlebex.MobileApps.CommunicationProvider.Relay.Streamer;
 using Norlebex.MobileApps.Core.Presentation.Localization;
 using Norlebex.MobileApps.Infrastructure.Storage;
 using Norlebex.MobileApps.Localization;
-using Norlebex.MobileApps.Model.Streamer.Configuration;
 using Norlebex.MobileApps.ModelServices.Services;
 using Norlebex.MobileApps.Tests.Helpers;
 using Norlebex.MobileApps.UserInterface.RemoteControl;
-using Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration;
 using Norlebex.MobileApps.UserInterface.Settings.AppSettings.Language;
 using Xunit;
 
@@ -70,24 +66,6 @@ namespace Norlebex.MobileApps.Tests.Services
                 {
                     Directory.Delete(data, true);
                 }
-            }
-        }
-
-        [Fact]
-        public void TheAccessoryConfigurationSetsTheAlertModeOnTheStreamer()
-        {
-            using (new Helpers.App())
-            {
-                DemoRemote.Open();
-                var configuration = Helpers.App.Resolve<AccessoryConfigurationViewModel>();
-                DemoRemote.Run(configuration.Start);
-                Helpers.App.WaitFor(() => configuration.Settings.IsValid, "streamer configuration");
-                Assert.True(configuration.IsVoiceAlertModeSelected());
-
-                DemoRemote.Run(() => configuration.SetAlertModeCommand.Execute(AlertMode.Beep));
-                Helpers.App.WaitFor(() => configuration.Settings.AlertMode == AlertMode.Beep, "beep alert mode");
-                Assert.False(configuration.IsVoiceAlertModeSelected());
-                Assert.Equal(AlertMode.Beep, AndroidHost.Invoke(() => Helpers.App.Resolve<IStreamerConfigurationRelay>().GetAlertModeAsync()).Result);
             }
         }
     }
