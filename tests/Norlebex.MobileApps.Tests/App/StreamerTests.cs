@@ -33,6 +33,24 @@ namespace Norlebex.MobileApps.Tests.App
         });
 
         [Fact]
+        public void PairingAgainWhileConnectedEndsOnTheRemote() => Isolated.Run(() =>
+        {
+            using (var app = new Helpers.App(streamer: true))
+            {
+                Pair();
+                for (var i = 0; i < 3; i++)
+                {
+                    Helpers.App.Menu("RemoteControlMenuItemSettings");
+                    Helpers.App.Click("Settings_AppSettingsButton");
+                    Helpers.App.Click("AppSettings_PairStreamerButton");
+                    Connect();
+                }
+
+                Helpers.App.WaitFor(() => app.Streamer.IsConnected, "the streamer connected again");
+            }
+        });
+
+        [Fact]
         public void PairingAsksToSwitchBluetoothOnFirst() => Isolated.Run(() =>
         {
             using (new Helpers.App(streamer: true, bluetoothOff: true))
@@ -212,6 +230,11 @@ namespace Norlebex.MobileApps.Tests.App
         {
             Helpers.App.Click("introduction_start_button");
             Helpers.App.Click("ok_button");
+            Connect();
+        }
+
+        private static void Connect()
+        {
             Helpers.App.WaitForScreen("PairingIntroductionActivity");
             Helpers.App.Click("ContinueButton");
             Helpers.App.WaitForScreen("PairingInstructionsActivity");
