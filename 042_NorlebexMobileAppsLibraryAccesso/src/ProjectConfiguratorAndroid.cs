@@ -17,7 +17,6 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth
       // One BluetoothService instance serves all four interfaces.
       containerRegistration.RegisterSingleton<IBluetoothDiscoveryService, IDevicePairing, IClientDeviceStreamFactory, IPriorityService, BluetoothService>();
       containerRegistration.RegisterSingleton<IDiscoveryService, BluetoothDiscoveryService>();
-      containerRegistration.RegisterSingleton<IBluetoothProfileServiceListener, BluetoothProfileServiceListener>();
       containerRegistration.RegisterSingleton<IBluetoothProfileConnectionManager, BluetoothProfileConnectionManager>();
       containerRegistration.RegisterSingleton<IConnectivityMonitor, BluetoothStateMonitor>();
     }

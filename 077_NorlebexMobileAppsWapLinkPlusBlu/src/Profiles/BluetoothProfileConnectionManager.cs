@@ -10,7 +10,7 @@ using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Content;
 using Norlebex.MobileApps.Core.Logging;
 
-namespace Norlebex.MobileApps.WapLinkPlus.Bluetooth.Client.Profiles
+namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client.Profiles
 {
     public sealed class BluetoothProfileConnectionManager : IBluetoothProfileConnectionManager
     {
