@@ -33,6 +33,23 @@ namespace Norlebex.MobileApps.Tests.App
         });
 
         [Fact]
+        public void BackFromTheSearchAndConnectAgainListsTheStreamerAgain() => Isolated.Run(() =>
+        {
+            using (new Helpers.App(streamer: true))
+            {
+                // an inquiry as long as a phone's: the second search starts while the first one's would still run
+                AndroidHost.BluetoothDiscoveryDuration = TimeSpan.FromSeconds(12);
+                Helpers.App.Click("introduction_start_button");
+                Helpers.App.Click("ok_button");
+                Helpers.App.WaitForScreen("PairingIntroductionActivity");
+                Helpers.App.Click("ContinueButton");
+                Search();
+                AndroidHost.Back();
+                Search();
+            }
+        });
+
+        [Fact]
         public void PairingAsksToSwitchBluetoothOnFirst() => Isolated.Run(() =>
         {
             using (new Helpers.App(streamer: true))
@@ -206,6 +223,14 @@ namespace Norlebex.MobileApps.Tests.App
                 }
             });
 
+        private static void Search()
+        {
+            Helpers.App.WaitForScreen("PairingInstructionsActivity");
+            Helpers.App.Click("PairingInstructions_ConnectButton");
+            Helpers.App.WaitForScreen("AccessoryDiscoveryActivity");
+            Helpers.App.WaitFor(() => AndroidHost.FindView(AndroidHost.FindId("connect_button")) != null, "the streamer discovered");
+        }
+
         private static string Title => AndroidHost.Invoke(() => AndroidHost.TopActivity.ActionBar.Title);
 
         private static void Pair()
@@ -214,10 +239,7 @@ namespace Norlebex.MobileApps.Tests.App
             Helpers.App.Click("ok_button");
             Helpers.App.WaitForScreen("PairingIntroductionActivity");
             Helpers.App.Click("ContinueButton");
-            Helpers.App.WaitForScreen("PairingInstructionsActivity");
-            Helpers.App.Click("PairingInstructions_ConnectButton");
-            Helpers.App.WaitForScreen("AccessoryDiscoveryActivity");
-            Helpers.App.WaitFor(() => AndroidHost.FindView(AndroidHost.FindId("connect_button")) != null, "the streamer discovered");
+            Search();
             Helpers.App.Click("connect_button");
             Helpers.App.WaitForScreen("AccessoryConnectedActivity");
             Helpers.App.Click("finishButton");
