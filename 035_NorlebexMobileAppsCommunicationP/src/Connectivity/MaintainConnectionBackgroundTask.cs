@@ -121,8 +121,8 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
             // The connection is opened on the main thread through the dispatcher, and this method
             // goes on there. The finally block disposes it however the task ends: after a
             // disconnect, after a failed validation, or on an exception. It is disposed on a pool
-            // thread, because closing waits for the link's reader, whose disconnect notification
-            // waits for the main thread.
+            // thread and not awaited: closing waits for the link's reader, whose disconnect
+            // notification waits for the main thread, and the task's state changes at once.
             var connection = await TryOpenConnectionAsync(cancellationToken);
             try
             {
@@ -159,10 +159,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
             }
             finally
             {
-                if (connection != null)
-                {
-                    await Task.Run(connection.Dispose);
-                }
+                Task.Run(() => connection?.Dispose());
             }
 
             return false;
