@@ -54,7 +54,7 @@ namespace Accessory
                 Program(ProgramType.CrosOmni, ProgramId.Manual04, false, ProgramIconId.Program_Manual4,
                     RcAppBlobFactory.CreateCrosMuteFeature(HiFeatureConstraints.None, true)),
             };
-            var streamingPrograms = new[] { StreamingProgramAccessType.EasyPhone, StreamingProgramAccessType.EasyIComA2Dp, StreamingProgramAccessType.EasyIComPlug }
+            var streamingPrograms = new[] { StreamingProgramAccessType.EasyIComHfp, StreamingProgramAccessType.EasyIComA2Dp, StreamingProgramAccessType.EasyIComPlug }
                 .Select(type => RcAppBlobFactory.CreateStreamingProgram(type, new IHiFeature[] { Volume(), RcAppBlobFactory.CreateMuteFeature(HiFeatureConstraints.None, true) }));
             // The fitting states the balance in steps around 0; the device's balance index is that step plus 6.
             var globalFeatures = new IHiFeature[] { RcAppBlobFactory.CreateCrosBalanceFeature(HiFeatureConstraints.None, CrosBalanceMin - CrosBalanceInitial, CrosBalanceMax - CrosBalanceInitial, 0) };

@@ -74,7 +74,7 @@ namespace Norlebex.MobileApps.Tests.App
         });
 
         [Fact]
-        public void TheStreamingBarPausesTheStreamAndChangesItsVolume() => Isolated.Run(() =>
+        public void TheStreamingBarPausesTheStreamAndTheRemoteChangesThePhoneStreamsVolume() => Isolated.Run(() =>
         {
             using (var app = new Helpers.App(streamer: true))
             {
@@ -93,6 +93,13 @@ namespace Norlebex.MobileApps.Tests.App
                 Helpers.App.WaitFor(() => app.Streamer.ActiveAudioSource == null, "the stream paused");
                 Helpers.App.Click("PauseImageButton");
                 Helpers.App.WaitFor(() => app.Streamer.ActiveAudioSource != null, "the stream resumed");
+
+                Helpers.App.Menu("RemoteControlMenuItemDynamicProgramSelection");
+                Helpers.App.ClickText("Phone");
+                AndroidHost.Back();
+                Helpers.App.WaitFor(() => Title == "Phone" && AndroidHost.FindView(AndroidHost.FindId("RemoteControlAdvancedVolumeUpButton")).Enabled, "the remote's volume for the phone stream");
+                Helpers.App.Click("RemoteControlAdvancedVolumeUpButton");
+                Helpers.App.WaitFor(() => app.Streamer.GetVolume(Side.Left) == 1, "the phone stream louder in the hearing aids");
             }
         });
 
