@@ -234,7 +234,7 @@ namespace Android.App
             }
 
             view.RequestFocus();
-            view.Text = text;
+            view.Text = view.Typed(text);
             view.OnEditorAction(ImeAction.Done);
             return true;
         });

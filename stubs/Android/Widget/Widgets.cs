@@ -89,6 +89,9 @@ namespace Android.Widget
 
         public void OnEditorAction(ImeAction actionCode) => EditorAction?.Invoke(this, new EditorActionEventArgs(false, actionCode));
 
+        // What is left of typed text once the field's key listener has filtered it.
+        internal virtual string Typed(string text) => text;
+
         public class EditorActionEventArgs : EventArgs
         {
             public EditorActionEventArgs(bool handled, ImeAction actionId)
@@ -105,13 +108,19 @@ namespace Android.Widget
 
     public class EditText : TextView
     {
+        // android:digits: the key listener lets only these characters through.
+        private readonly string _digits;
+
         public EditText(Context context) : base(context)
         {
         }
 
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            _digits = (attrs as XmlAttributeSet)?.GetAndroid("digits");
         }
+
+        internal override string Typed(string text) => _digits == null ? text : new string(text.Where(c => _digits.IndexOf(c) >= 0).ToArray());
     }
 
     public class Button : TextView

@@ -177,6 +177,23 @@ namespace Norlebex.MobileApps.Tests.App
         });
 
         [Fact]
+        public void ASpeedDialNumberTypedWithADashIsStoredAsDigits() => Isolated.Run(() =>
+        {
+            using (var app = new Helpers.App(streamer: true))
+            {
+                Pair();
+                Helpers.App.Menu("RemoteControlMenuItemSettings");
+                Helpers.App.Click("Settings_AccessoryConfigurationButton");
+                Helpers.App.Click("AccessoryConfiguration_DialingOptionsButton");
+                Helpers.App.WaitForScreen("DialingOptionsActivity");
+
+                Helpers.App.ClickText("Speed dial");
+                Assert.True(AndroidHost.SetText(AndroidHost.FindId("DialingCallSpeedDialEditText"), "040-1234"));
+                Helpers.App.WaitFor(() => app.Streamer.SpeedDialNumber == "0401234", "the number's digits on the streamer");
+            }
+        });
+
+        [Fact]
         public void ALostConnectionIsNotifiedAndOpenedAgain() => Isolated.Run(() =>
         {
             using (var app = new Helpers.App(streamer: true))
