@@ -109,7 +109,7 @@ namespace Norlebex.MobileApps.Tests.App
         });
 
         [Fact]
-        public void TheStreamingBarPausesTheStreamAndChangesItsVolume() => Isolated.Run(() =>
+        public void TheStreamingBarPausesTheStreamAndTheRemoteChangesThePhoneStreamsVolume() => Isolated.Run(() =>
         {
             using (var app = new Helpers.App(streamer: true))
             {
@@ -128,6 +128,13 @@ namespace Norlebex.MobileApps.Tests.App
                 Helpers.App.WaitFor(() => app.Streamer.ActiveAudioSource == null, "the stream paused");
                 Helpers.App.Click("PauseImageButton");
                 Helpers.App.WaitFor(() => app.Streamer.ActiveAudioSource != null, "the stream resumed");
+
+                Helpers.App.Menu("RemoteControlMenuItemDynamicProgramSelection");
+                Helpers.App.ClickText("Phone");
+                AndroidHost.Back();
+                Helpers.App.WaitFor(() => Title == "Phone" && AndroidHost.FindView(AndroidHost.FindId("RemoteControlAdvancedVolumeUpButton")).Enabled, "the remote's volume for the phone stream");
+                Helpers.App.Click("RemoteControlAdvancedVolumeUpButton");
+                Helpers.App.WaitFor(() => app.Streamer.GetVolume(Side.Left) == 1, "the phone stream louder in the hearing aids");
             }
         });
 
@@ -201,6 +208,23 @@ namespace Norlebex.MobileApps.Tests.App
                 Helpers.App.WaitFor(() => ((Switch)AndroidHost.FindView(AndroidHost.FindId("AccessoryConfiguration_CallerIdSwitch"))).Checked, "the streamer's caller ID");
                 Helpers.App.Click("AccessoryConfiguration_CallerIdSwitch");
                 Helpers.App.WaitFor(() => app.Streamer.ConfigurationSaved && app.Streamer.GetSavedConfiguration(RelayStreamer_2.ConfigElement.CallerIdent) == (int)RelayStreamer_2.CallerIdentEnum.Disabled, "caller ID off saved on the streamer");
+            }
+        });
+
+        [Fact]
+        public void ASpeedDialNumberTypedWithADashIsStoredAsDigits() => Isolated.Run(() =>
+        {
+            using (var app = new Helpers.App(streamer: true))
+            {
+                Pair();
+                Helpers.App.Menu("RemoteControlMenuItemSettings");
+                Helpers.App.Click("Settings_AccessoryConfigurationButton");
+                Helpers.App.Click("AccessoryConfiguration_DialingOptionsButton");
+                Helpers.App.WaitForScreen("DialingOptionsActivity");
+
+                Helpers.App.ClickText("Speed dial");
+                Assert.True(AndroidHost.SetText(AndroidHost.FindId("DialingCallSpeedDialEditText"), "040-1234"));
+                Helpers.App.WaitFor(() => app.Streamer.SpeedDialNumber == "0401234", "the number's digits on the streamer");
             }
         });
 
