@@ -223,7 +223,7 @@ namespace Norlebex.MobileApps.Tests.App
                 Helpers.App.WaitForScreen("DialingOptionsActivity");
 
                 Helpers.App.ClickText("Speed dial");
-                Assert.True(AndroidHost.SetText(AndroidHost.FindId("DialingCallSpeedDialEditText"), "040-1234"));
+                Helpers.App.WaitFor(() => AndroidHost.SetText(AndroidHost.FindId("DialingCallSpeedDialEditText"), "040-1234"), "the speed-dial field shown");
                 Helpers.App.WaitFor(() => app.Streamer.SpeedDialNumber == "0401234", "the number's digits on the streamer");
             }
         });
