@@ -124,14 +124,14 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
             // thread and not awaited: closing waits for the link's reader, whose disconnect
             // notification waits for the main thread, and the task's state changes at once.
             var connection = await TryOpenConnectionAsync(cancellationToken);
+            if (connection == null)
+            {
+                await Task.Delay(ConnectionParameters.DelayAfterConnectionFailure, cancellationToken);
+                return true;
+            }
+
             try
             {
-                if (connection == null)
-                {
-                    await Task.Delay(ConnectionParameters.DelayAfterConnectionFailure, cancellationToken);
-                    return true;
-                }
-
                 // This completes when the link drops or when the task is cancelled, whichever
                 // comes first. TrySet calls are used because both sources may fire and only the
                 // first should count.
@@ -159,7 +159,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
             }
             finally
             {
-                Task.Run(() => connection?.Dispose());
+                Task.Run(connection.Dispose);
             }
 
             return false;
