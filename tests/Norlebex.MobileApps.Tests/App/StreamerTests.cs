@@ -70,7 +70,9 @@ namespace Norlebex.MobileApps.Tests.App
         [Fact]
         public void PairingAsksToSwitchBluetoothOnFirst() => Isolated.Run(() =>
         {
-            using (new Helpers.App(streamer: true, bluetoothOff: true))
+            // switched off before the start, as the start command's --bluetooth-off does
+            Android.Bluetooth.BluetoothAdapter.DefaultAdapter.Disable();
+            using (new Helpers.App(streamer: true))
             {
                 Helpers.App.Click("introduction_start_button");
                 Helpers.App.Click("ok_button");

@@ -11,13 +11,8 @@ namespace Norlebex.MobileApps.Tests.Helpers
     /// <summary>The app started from Main and its launcher on the Android host stand-in, as a new process would run it.</summary>
     public sealed class App : IDisposable
     {
-        public App(bool streamer = false, bool cros = false, string data = null, bool bluetoothOff = false)
+        public App(bool streamer = false, bool cros = false, string data = null)
         {
-            if (bluetoothOff)
-            {
-                Android.Bluetooth.BluetoothAdapter.DefaultAdapter.Disable();
-            }
-
             Streamer = streamer ? new StandInStreamer(crosSystem: cros) : null;
             AppCollection.ForgetContainer();
             AndroidHost.ResourceDirectory = Path.Combine(AppContext.BaseDirectory, "Resources");
