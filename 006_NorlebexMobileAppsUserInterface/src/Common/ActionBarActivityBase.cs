@@ -221,9 +221,9 @@ namespace Norlebex.MobileApps.UserInterface.Common
 
         private void OnShowDialogRequested(object sender, EventArgs<IActivityDialog> eventArgs)
         {
-            // Showing a dialog needs a resumed activity, so the request waits for the resume and
-            // then moves to the UI thread.
-            RunWhenUnpaused(() => RunOnUiThread(() =>
+            // Showing a dialog needs a resumed activity, so the request moves to the UI thread and
+            // then waits for the resume.
+            RunOnUiThread(() => RunWhenUnpaused(() =>
             {
                 var dialog = eventArgs.Data;
                 // A request without a dialog is ignored.

@@ -140,9 +140,9 @@ namespace Norlebex.MobileApps.UserInterface.Common
 
         private void OnShowDialogRequested(object sender, Core.Common.Events.EventArgs<IActivityDialog> eventArgs)
         {
-            // Queued while paused and run on the UI thread, since the dialog service may raise the
-            // event from any thread.
-            RunWhenUnpaused(() => RunOnUiThread(() =>
+            // Moved to the UI thread, since the dialog service may raise the event from any thread,
+            // and there queued while paused.
+            RunOnUiThread(() => RunWhenUnpaused(() =>
             {
                 IActivityDialog dialog = eventArgs.Data;
                 
