@@ -21,6 +21,7 @@ namespace Norlebex.MobileApps.UserInterface.Help.Instructions
             // The base class uses ViewModel in OnStart, so it must be assigned here, before
             // OnStart runs.
             ViewModel = _viewModel;
+            _legendLayout = null;
             return inflater.Inflate(Resource.Layout.HelpAppInstructionsFragment, container, false);
         }
 

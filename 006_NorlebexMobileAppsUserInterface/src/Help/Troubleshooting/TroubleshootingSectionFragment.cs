@@ -27,6 +27,7 @@ namespace Norlebex.MobileApps.UserInterface.Help.Troubleshooting
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            _itemLayout = null;
             return inflater.Inflate(Resource.Layout.troubleshooting_section, container, false);
         }
 
@@ -65,8 +66,8 @@ namespace Norlebex.MobileApps.UserInterface.Help.Troubleshooting
         {
             get
             {
-                // The lookup is cached on first use and never reset, so after the view is
-                // recreated it still points at the layout found the first time.
+                // The lookup is cached on first use and reset in OnCreateView, so after the view
+                // is recreated it points at the layout of the new view.
                 return _itemLayout ?? (_itemLayout = View.FindViewById<LinearLayout>(Resource.Id.itemLayout));
             }
         }
