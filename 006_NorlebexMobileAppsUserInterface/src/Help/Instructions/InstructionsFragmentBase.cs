@@ -35,8 +35,9 @@ namespace Norlebex.MobileApps.UserInterface.Help.Instructions
         /// </summary>
         private void InitializeLegendItems()
         {
-            // Numbering starts at 1. A count of zero or less adds no items. Each start appends
-            // items to the layout again.
+            // Numbering starts at 1. A count of zero or less adds no items. Each start rebuilds
+            // the items in the layout.
+            LegendLayout.RemoveAllViews();
             for (var i = 1; i <= ViewModel.LegendItemCount; i++)
             {
                 var translation = ViewModel.TranslationManager.Translate(GetTranslationKey(i));
