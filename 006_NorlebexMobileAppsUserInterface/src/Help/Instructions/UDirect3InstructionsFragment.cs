@@ -21,6 +21,7 @@ namespace Norlebex.MobileApps.UserInterface.Help.Instructions
             // Must be assigned before OnStart, where the base class starts this view model and
             // builds the legend from it.
             ViewModel = _viewModel;
+            _legendLayout = null;
             return inflater.Inflate(Resource.Layout.HelpUDirect3InstructionsFragment, container, false);
         }
 
