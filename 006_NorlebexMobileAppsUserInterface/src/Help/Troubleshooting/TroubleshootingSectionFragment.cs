@@ -37,8 +37,8 @@ namespace Norlebex.MobileApps.UserInterface.Help.Troubleshooting
             // The view model is started before the items are built, because each item reads its
             // texts through the view model's translation manager.
             _viewModel.Start();
-            // This runs on every start and has no matching removal in OnStop, so each stop and
-            // start cycle of the same view appends another full set of items.
+            // This runs on every start, so the items of an earlier start are removed first.
+            ItemLayout.RemoveAllViews();
             InitializeTroubleshootingItems();
         }
 
