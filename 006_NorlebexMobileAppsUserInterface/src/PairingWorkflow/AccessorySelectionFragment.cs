@@ -102,7 +102,8 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
 
         /// <summary>
         /// This is async void, so an exception after the await cannot be caught by the caller. The
-        /// transaction is committed even if the fragment has stopped during the delay.
+        /// transaction is committed, allowing state loss, even if the fragment has stopped during the
+        /// delay, and is skipped once the fragment is removed.
         /// </summary>
         private async void SetSelectedStreamerAndContinue(ProductId selectedStreamer)
         {
@@ -112,13 +113,19 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
 
             await Task.Delay(_viewModel.ScreenTransitionDelay);
 
+            // The user has left this screen during the delay, so there is nothing to navigate from.
+            if (!IsAdded || FragmentManager == null)
+            {
+                return;
+            }
+
             // The transaction is added to the back stack, so Back returns to this selection
             // screen.
             FragmentManager.BeginTransaction()
                 .Replace(FragmentContainerId, new PairingInstructionsStepOneFragment(FragmentContainerId))
                 .SetTransition(FragmentTransaction.TransitFragmentOpen)
                 .AddToBackStack(null)
-                .Commit();
+                .CommitAllowingStateLoss();
         }
 
         private void RegisterControlEvents()
