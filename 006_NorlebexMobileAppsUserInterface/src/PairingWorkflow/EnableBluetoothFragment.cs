@@ -61,8 +61,8 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
         }
 
         /// <summary>
-        /// This is async void. The navigation after the delay runs even if the fragment has stopped
-        /// in the meantime.
+        /// This is async void. The navigation after the delay runs, allowing state loss, even if the
+        /// fragment has stopped in the meantime, and is skipped once the fragment is removed.
         /// </summary>
         private async void OnEnableBluetoothClicked(object sender, EventArgs e)
         {
@@ -70,11 +70,16 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
 
             await Task.Delay(ScreenTransitionDelay);
 
+            if (!IsAdded || FragmentManager == null)
+            {
+                return;
+            }
+
             FragmentManager.BeginTransaction()
                 .Replace(FragmentContainerId, new AccessorySelectionFragment(FragmentContainerId))
                 .SetTransition(FragmentTransaction.TransitFragmentOpen)
                 .AddToBackStack(null)
-                .Commit();
+                .CommitAllowingStateLoss();
 
         }
 
