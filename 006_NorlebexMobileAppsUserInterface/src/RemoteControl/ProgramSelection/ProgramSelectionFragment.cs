@@ -31,13 +31,14 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl.ProgramSelection
         public LinearLayout StreamingProgramsHeader
         {
             // Reads View, so this getter must not be used before OnCreateView has returned a view;
-            // the cached reference is never cleared.
+            // the cached reference is cleared whenever a new view is created.
             get { return _streamingProgramsHeader ?? (_streamingProgramsHeader = View.FindViewById<LinearLayout>(2131493028)); }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             var view = inflater.Inflate(2130903087, container, attachToRoot: false);
+            _streamingProgramsHeader = null;
             // Child fragments are added only when their container holds none yet, so when children
             // already exist after recreation they are kept rather than added twice.
             InitializeFragments();
