@@ -25,6 +25,7 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl.ProgramSelection.Progr
 
         private ImageView _programIconImageView;
         private TextView _programNameTextView;
+        private bool _isViewInflated;
 
         protected ProgramView(Activity parentActivity, ProgramViewModelBase<TProgramDescriptor> viewModel, IProgramIconSelector programIconSelector)
             : base(parentActivity, viewModel, programIconSelector)
@@ -78,11 +79,15 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl.ProgramSelection.Progr
 
         private void InflateView()
         {
+            if (_isViewInflated)
+            {
+                return;
+            }
             var inflater = (LayoutInflater)_parentActivity.GetSystemService(Context.LayoutInflaterService);
-            // Inflation happens on every attach, so a view that is detached and attached again
-            // gets a second copy of the layout; the cached child references point at the first
-            // copy.
+            // Inflation happens only on the first attach, so a view that is detached and attached
+            // again keeps its single copy of the layout and the cached child references stay valid.
             inflater.Inflate(LayoutId, this, attachToRoot: true);
+            _isViewInflated = true;
         }
 
         private void InitializeView()
