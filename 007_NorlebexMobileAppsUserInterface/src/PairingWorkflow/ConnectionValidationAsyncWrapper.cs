@@ -57,7 +57,10 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
                 {
                     // After a successful connection the test also waits for a streamer status
                     // update; a timeout ends this wait with false.
-                    await _streamerUpdatedCompletionSource.Task;
+                    if (!await _streamerUpdatedCompletionSource.Task)
+                    {
+                        connectionFailure = ConnectionFailure.Timeout;
+                    }
                 }
 
                 _connectionService.Settings.PropertyChanged -= OnConnectionSettingsChanged;

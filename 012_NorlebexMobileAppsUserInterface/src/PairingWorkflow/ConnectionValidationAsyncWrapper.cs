@@ -44,7 +44,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
         /// <summary>
         /// Completes with the connection outcome. Cancellation by the caller and the timeout both
         /// yield ConnectionFailure.Timeout. On success it also waits for one streamer settings
-        /// update before returning.
+        /// update before returning, and reports a timeout when none arrives.
         /// </summary>
         public async Task<ConnectionFailure> TestConnection(IDeviceInfo deviceInfo, CancellationToken token)
         {
@@ -76,9 +76,12 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
                     ConnectionFailure connectionFailure = await _connectionCompletionSource.Task;
                     if (connectionFailure == ConnectionFailure.None)
                     {
-                        // The streamer flag is not part of the return value. A cancellation here
-                        // ends the wait, but the method still returns None.
-                        await _streamerUpdatedCompletionSource.Task;
+                        // A cancellation here ends the wait with false, and the connection is
+                        // closed, so the test reports a timeout.
+                        if (!await _streamerUpdatedCompletionSource.Task)
+                        {
+                            connectionFailure = ConnectionFailure.Timeout;
+                        }
                     }
 
                     // Handlers are removed once the outcome is known, so later connection changes
