@@ -41,6 +41,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
         private readonly ITranslationManager _translationManager;
         private readonly IDialogService _dialogService;
         private readonly IDefaultAnalyticsLogger _analyticsLogger;
+        private int _connectInProgress;
 
         public PairingConnectionViewModel(
             IConnectionService connectionService,
@@ -111,11 +112,18 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
 
         /// <summary>
         /// With no supported device and no legacy device the call does nothing and waits for the
-        /// next change. Each change event can start another pairing with the first supported
-        /// device.
+        /// next change. A change event that arrives while an earlier check or pairing is still
+        /// running is ignored.
         /// </summary>
         private async Task ConnectIfDeviceIsAvailable()
         {
+            if (Interlocked.CompareExchange(ref _connectInProgress, 1, 0) != 0)
+            {
+                return;
+            }
+
+            try
+            {
             if (TryGetDiscoveredDevice(out var deviceInfo))
             {
                 DeviceDiscovered.Notify(this, EventArgs.Empty);
@@ -133,6 +141,11 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
                 ShowMessageBox(PairingConnection.Failed.LegacyDevice);
 
                 PairingCompleted.Notify(this, new EventArgs<PairingResult>(PairingResult.PairingFailed));
+            }
+            }
+            finally
+            {
+                Interlocked.Exchange(ref _connectInProgress, 0);
             }
         }
 
