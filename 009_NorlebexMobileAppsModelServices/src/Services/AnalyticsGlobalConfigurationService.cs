@@ -202,6 +202,7 @@ namespace Norlebex.MobileApps.ModelServices.Services
             {
                 case nameof(IAnalyticsGlobalConfiguration.OptOut):
                 case "EnableLogger":
+                case nameof(IAnalyticsGlobalConfiguration.Enable):
                 case nameof(IAnalyticsGlobalConfiguration.DryRun):
                 case nameof(IAnalyticsGlobalConfiguration.DispatchInterval):
                 case nameof(IAnalyticsGlobalConfiguration.LogLevel):
