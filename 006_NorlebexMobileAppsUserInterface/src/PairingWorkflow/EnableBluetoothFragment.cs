@@ -105,8 +105,8 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
         {
             EnableBluetoothButton.Activated = true;
             // Enable only starts switching on the adapter and returns at once. DefaultAdapter is
-            // null on devices that have no Bluetooth.
-            BluetoothAdapter.DefaultAdapter.Enable();
+            // null on devices that have no Bluetooth, and then nothing is enabled.
+            BluetoothAdapter.DefaultAdapter?.Enable();
         }
 
         public Button EnableBluetoothButton

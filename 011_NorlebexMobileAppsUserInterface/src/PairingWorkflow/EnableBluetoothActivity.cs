@@ -86,7 +86,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
         {
             // Enable only asks the system to switch Bluetooth on and does not wait for it, so
             // continuing is offered straight away without checking the adapter state.
-            Bluetooth.BluetoothAdapter.DefaultAdapter.Enable();
+            Bluetooth.BluetoothAdapter.DefaultAdapter?.Enable();
             // Disabling the button prevents repeated requests; continue becomes available only
             // after the request.
             _enableBluetoothButton.Enabled = false;
