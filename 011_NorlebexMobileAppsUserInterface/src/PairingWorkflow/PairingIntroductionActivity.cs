@@ -14,15 +14,20 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
     public sealed class PairingIntroductionActivity : SingleFragmentActivityBase
     {
         /// <summary>
-        /// One static fragment is shared by every instance of this activity, so OnStop reaches the
+        /// Each instance of this activity holds its own fragment, so OnStop reaches the
         /// same fragment the activity was built with.
         /// </summary>
-        private static readonly PairingIntroductionFragment Fragment = new PairingIntroductionFragment();
+        private readonly PairingIntroductionFragment Fragment;
         /// <summary>
         /// Constructor.
         /// </summary>
-        public PairingIntroductionActivity() : base(Fragment, true)
+        public PairingIntroductionActivity() : this(new PairingIntroductionFragment())
         {
+        }
+
+        private PairingIntroductionActivity(PairingIntroductionFragment fragment) : base(fragment, true)
+        {
+            Fragment = fragment;
         }
 
         ///<summary>
