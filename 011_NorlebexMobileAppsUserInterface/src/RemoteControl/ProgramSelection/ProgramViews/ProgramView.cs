@@ -111,6 +111,11 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl.ProgramSelection.Progr
 
         private void InflateView()
         {
+            if (_programIconImageView != null)
+            {
+                return;
+            }
+
             var inflater = (LayoutInflater)_parentActivity.GetSystemService(Context.LayoutInflaterService);
             // Attaches the layout to this view itself, so FindViewById below searches the newly
             // inflated children.
