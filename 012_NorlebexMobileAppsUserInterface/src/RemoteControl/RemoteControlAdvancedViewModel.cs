@@ -301,7 +301,10 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl
             // muted and CROS unmuted gives both unmuted, and a second press mutes both.
             if (!IsMuteStateMismatch())
             {
-                _muteService.ToggleIsMicMutedForActionSideCommand.Execute(GetSelectedActionSide());
+                if (_actionSideSelectionService.Settings.IsValid)
+                {
+                    _muteService.ToggleIsMicMutedForActionSideCommand.Execute(GetSelectedActionSide());
+                }
 
                 if (_crosMuteService.ToggleIsCrosMutedCommand.CanExecute(null))
                 {
@@ -335,7 +338,7 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl
 
             // Toggling only when muted makes the toggle act as an unmute. The mute state is read
             // for the fitted instrument side, but the toggle goes to the selected action side.
-            if (_muteService.GetSettings(hearingInstrumentSide).IsMicrophoneMuted)
+            if (_actionSideSelectionService.Settings.IsValid && _muteService.GetSettings(hearingInstrumentSide).IsMicrophoneMuted)
             {
                 _muteService.ToggleIsMicMutedForActionSideCommand.Execute(GetSelectedActionSide());
             }
