@@ -96,9 +96,9 @@ namespace Norlebex.MobileApps.UserInterface.RemoteControl
 
         private bool CanMuteCrosSide()
         {
-            // Outside a CROS fitting, this is true whenever the fitting summary is valid. In a
-            // CROS fitting, the CROS toggle command must also be able to run.
-            return IsFittingSummarySettingsValid() && (!IsCrosFitting() || IsCrosMuteAvailableInCrosFitting());            
+            // Outside a CROS fitting, this is false. In a CROS fitting, the fitting summary must be
+            // valid and the CROS toggle command must also be able to run.
+            return IsFittingSummarySettingsValid() && IsCrosMuteAvailableInCrosFitting();            
         }
 
         private bool IsFittingSummarySettingsValid()
