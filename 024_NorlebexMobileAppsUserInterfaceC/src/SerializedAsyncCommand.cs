@@ -41,14 +41,18 @@ namespace Norlebex.MobileApps.UserInterface.Common
             // can disable before any await yields.
             _isExecuting = true;
             RaiseCanExecuteChanged();
-            // If the awaited task faults, the lines below are skipped: the flag stays true and the
-            // command reports false from then on.
-            await base.ExecuteAsync(parameter);
-
-            // Reset and notify again only after the task completes so listeners re-enable at the
-            // right moment.
-            _isExecuting = false;
-            RaiseCanExecuteChanged();
+            // If the awaited task faults, the finally block still clears the flag and notifies.
+            try
+            {
+                await base.ExecuteAsync(parameter);
+            }
+            finally
+            {
+                // Reset and notify again only after the task completes so listeners re-enable at the
+                // right moment.
+                _isExecuting = false;
+                RaiseCanExecuteChanged();
+            }
         }
     }
 
