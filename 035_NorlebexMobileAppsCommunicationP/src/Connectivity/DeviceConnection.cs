@@ -200,6 +200,8 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
                 {
                     ConnectionState =
                         ConnectionState == DeviceConnectionState.Connecting
+                        && _listeningForConnectivity
+                        && _connectivityMonitor.ConnectivityState == ConnectivityState.Disabled
                             ? DeviceConnectionState.Connecting
                             : DeviceConnectionState.Disconnected;
                 }
