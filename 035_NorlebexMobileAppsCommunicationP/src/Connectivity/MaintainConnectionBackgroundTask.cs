@@ -205,12 +205,19 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
             var result = false;
             try
             {
-                // The result is combined with &= instead of returning early. The GUID is still
-                // fetched when the version check fails, so one connection attempt can raise more
-                // than one ConnectionFailed.
+                // Each check returns early on failure, so one connection attempt raises at most
+                // one ConnectionFailed.
                 result = await ValidateAccessoryVersionAsync(connection);
+                if (!result)
+                {
+                    return false;
+                }
                 var guidResult = await TryGetRcAppBlobGuidAsync(connection);
                 result &= ValidateGuid(guidResult);
+                if (!result)
+                {
+                    return false;
+                }
                 var guid = guidResult.Data;
                 // The blob download is skipped only when every check so far passed and the stored
                 // fitting data already matches this GUID.
@@ -218,8 +225,8 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
                 {
                     return true;
                 }
-                // Reached also when an earlier check failed. The blob is still requested, and a
-                // failed blob result clears the stored fitting data before false is returned.
+                // Reached when the stored fitting data is not current. A failed blob result clears
+                // the stored fitting data before false is returned.
                 var blobResult = await TryGetBlobAsync(connection, guid);
                 result &= ValidateBlob(blobResult);
                 if (!result)
