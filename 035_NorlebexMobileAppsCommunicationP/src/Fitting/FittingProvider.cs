@@ -55,7 +55,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting
         private RcAppBlobContainer BlobContainer
         {
             get { return _blobContainer; }
-            set { FittingUpdated.ChangeAndNotify(ref _blobContainer, value, this, new EventArgs<bool>(this.HasFittingData)); }
+            set { FittingUpdated.ChangeAndNotify(ref _blobContainer, value, this, new EventArgs<bool>(!value.IsEmpty)); }
         }
 
         public string FittingSoftwareName
