@@ -147,8 +147,9 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay
         }
 
         /// <summary>
-        /// This is an async void event handler, so an exception from creating the protocol or from
-        /// the overrides is not returned to the provider that raised the event.
+        /// This is an async void event handler, so an exception from the overrides is not returned
+        /// to the provider that raised the event. A protocol that cannot be created, for example
+        /// because the link dropped, counts as missing.
         /// </summary>
         private async void OnProtocolUpdated(object sender, EventArgs e)
         {
@@ -158,7 +159,14 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay
 
             // The await lets two updates overlap; whichever finishes last decides the stored
             // protocol.
-            _protocol = await _protocolProvider.CreateProtocolAsync();
+            try
+            {
+                _protocol = await _protocolProvider.CreateProtocolAsync();
+            }
+            catch (Exception)
+            {
+                _protocol = default(TProtocol);
+            }
 
             OnProtocolUpdated();
 

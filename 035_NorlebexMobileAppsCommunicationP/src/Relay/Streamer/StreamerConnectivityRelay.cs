@@ -92,20 +92,34 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         public event EventHandler<EventArgs<RelayStatus>> StatusChanged;
 
         /// <summary>
-        /// Async void event handler: an exception from CreateProtocolAsync is not observed by the
-        /// raiser. Each handler replaces its own field and then recomputes status from both fields,
-        /// so the last completed update wins.
+        /// Async void event handlers: a protocol that cannot be created, for example because the
+        /// link dropped, counts as missing. Each handler replaces its own field and then recomputes
+        /// status from both fields, so the last completed update wins.
         /// </summary>
         private async void OnRemoteControlProtocolUpdated(object sender, EventArgs e)
         {
-            _remoteControlProtocol = await _remoteControlProtocolExtensionProvider.CreateProtocolAsync();
+            try
+            {
+                _remoteControlProtocol = await _remoteControlProtocolExtensionProvider.CreateProtocolAsync();
+            }
+            catch (Exception)
+            {
+                _remoteControlProtocol = null;
+            }
 
             UpdateProtocolStatus();
         }
 
         private async void OnStreamerProtocolUpdated(object sender, EventArgs e)
         {
-            _streamerProtocol = await _streamerProtocolProvider.CreateProtocolAsync();
+            try
+            {
+                _streamerProtocol = await _streamerProtocolProvider.CreateProtocolAsync();
+            }
+            catch (Exception)
+            {
+                _streamerProtocol = null;
+            }
 
             UpdateProtocolStatus();
         }
