@@ -157,7 +157,13 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
                 _listeningForConnectivity = false;
             }
 
+            // A wait for Bluetooth, which the task never saw, is ended here; other states are left
+            // to the task's report.
             _backgroundTask.Stop();
+            if (_backgroundTask.ConnectionState == DeviceConnectionState.Disconnected)
+            {
+                ConnectionState = DeviceConnectionState.Disconnected;
+            }
         }
 
         public bool IsConnected

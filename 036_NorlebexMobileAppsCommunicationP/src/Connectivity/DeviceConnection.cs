@@ -124,8 +124,13 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
                 _connectivityMonitor.StateUpdated -= OnConnectivityStateUpdated;
                 _listeningForConnectivity = false;
             }
-            // State is left to the background task, which reports it through property changes.
+            // State is mostly left to the background task, which reports it through property changes;
+            // a wait for the radio, which the task never saw, is ended here.
             _backgroundTask.Stop();
+            if (_backgroundTask.ConnectionState == DeviceConnectionState.Disconnected)
+            {
+                ConnectionState = DeviceConnectionState.Disconnected;
+            }
         }
 
         public bool IsConnected
@@ -202,7 +207,9 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity
                 // kept so the wait is still visible.
                 if (connectionState == DeviceConnectionState.Disconnected)
                 {
-                    ConnectionState = ConnectionState == DeviceConnectionState.Connecting ?
+                    ConnectionState = ConnectionState == DeviceConnectionState.Connecting &&
+                                      _listeningForConnectivity &&
+                                      _connectivityMonitor.ConnectivityState == ConnectivityState.Disabled ?
                                       DeviceConnectionState.Connecting :
                                       DeviceConnectionState.Disconnected;
                 }
