@@ -33,10 +33,20 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Connectivity.Inter
             // The stream is opened first because the WapLink master is built on top of it.
             DeviceStream stream = await _streamFactory.CreateDeviceStreamAsync(accessoryAddress, token).ConfigureAwait(continueOnCapturedContext: false);
 
-            IWapLinkPlusMaster wapLinkPlusMaster = WapLinkPlusMasterFactory.Create(stream);
+            IWapLinkPlusMaster wapLinkPlusMaster = null;
             // If this connect fails or is cancelled, the exception propagates and the stream
-            // opened above is not wrapped in a connection, so nothing here disposes it.
-            await wapLinkPlusMaster.ConnectAsync(token).ConfigureAwait(continueOnCapturedContext: false);
+            // opened above is not wrapped in a connection, so it and the master are disposed here.
+            try
+            {
+                wapLinkPlusMaster = WapLinkPlusMasterFactory.Create(stream);
+                await wapLinkPlusMaster.ConnectAsync(token).ConfigureAwait(continueOnCapturedContext: false);
+            }
+            catch
+            {
+                (wapLinkPlusMaster as System.IDisposable)?.Dispose();
+                ((object)stream as System.IDisposable)?.Dispose();
+                throw;
+            }
 
             // A connection is returned only after both the stream and the master have connected,
             // and the constructor marks it open.
