@@ -178,9 +178,9 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Fitting
 
             set
             {
-                // The event argument is built before the assignment, so HasFittingData here
-                // reflects the old container, not the new one.
-                FittingUpdated.ChangeAndNotify(ref _blobContainer, value, this, new EventArgs<bool>(HasFittingData));
+                // The event argument is built from the new container, so it reflects the data
+                // after the assignment.
+                FittingUpdated.ChangeAndNotify(ref _blobContainer, value, this, new EventArgs<bool>(value.IsEmpty == false));
             }
         }
 
