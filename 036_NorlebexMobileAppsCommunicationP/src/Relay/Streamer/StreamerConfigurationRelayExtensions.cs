@@ -49,9 +49,8 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         }
 
         /// <summary>
-        /// Only Vibra and VolumeAndVibra have a protocol value. Model AlertMode.Off passes the
-        /// defined-value guard but still reaches the default branch and throws, even though ToModel
-        /// produces Off from the protocol. A round trip therefore fails for Off.
+        /// Off, Vibra and VolumeAndVibra each have a protocol value, matching what ToModel
+        /// produces from the protocol, so a round trip keeps the mode.
         /// </summary>
         public static AlertMode FromModel(this StreamingConfiguration.AlertMode alertMode)
         {
@@ -60,6 +59,11 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
 
             switch (alertMode)
             {
+                case StreamingConfiguration.AlertMode.Off:
+                    {
+                        return AlertMode.Off;
+                    }
+
                 case StreamingConfiguration.AlertMode.Vibra:
                     {
                         return AlertMode.Vibra;
@@ -123,18 +127,21 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         }
 
         /// <summary>
-        /// Only Line1 to Line4 convert. Model VoiceAlertLevel.Off throws here, although ToModel
-        /// returns it for protocol Off, so Off cannot be written back to the streamer through this
-        /// method.
+        /// Off and Line1 to Line4 convert, matching what ToModel returns, so a level read from the
+        /// streamer can be written back through this method.
         /// </summary>
         public static VoiceAlertLevel FromModel(this StreamingConfiguration.VoiceAlertLevel level)
         {
-            // Passing the guard does not mean the level converts, because Off is defined in the
-            // model but has no case below.
+            // Undefined numeric values are rejected here, before the switch.
             Guard.ArgumentIsDefined(level, "level");
 
             switch (level)
             {
+                case StreamingConfiguration.VoiceAlertLevel.Off:
+                    {
+                        return VoiceAlertLevel.Off;
+                    }
+
                 case StreamingConfiguration.VoiceAlertLevel.Line1:
                     {
                         return VoiceAlertLevel.Volume1;
@@ -241,14 +248,18 @@ namespace Norlebex.MobileApps.CommunicationProvider.Accessory.Relay.Streamer
         }
 
         /// <summary>
-        /// English has no case, so model English throws here, while ToModel accepts protocol
-        /// English. Every other language in the ToModel list maps back one to one.
+        /// Every language in the ToModel list, English included, maps back one to one.
         /// </summary>
         public static VoiceAlertLanguage FromModel(
             this StreamingConfiguration.VoiceAlertLanguage language)
         {
             switch (language)
             {
+                case StreamingConfiguration.VoiceAlertLanguage.English:
+                    {
+                        return VoiceAlertLanguage.English;
+                    }
+
                 case StreamingConfiguration.VoiceAlertLanguage.French:
                     {
                         return VoiceAlertLanguage.French;
