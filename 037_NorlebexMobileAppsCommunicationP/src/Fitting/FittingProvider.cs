@@ -109,7 +109,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo.Fitting
         {
             get
             {
-                return _currentFittingProfile.FittingDescription.HasFittingData;
+                return _hasFittingData;
             }
             // Raises FittingUpdated through ChangeAndNotify with the new value as the event
             // argument.
