@@ -62,7 +62,8 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth
             {
                 // Blocks until data arrives; the Java stream returns -1 at end of stream rather
                 // than 0.
-                return _socket.InputStream.Read(buffer, offset, count);
+                int read = _socket.InputStream.Read(buffer, offset, count);
+                return read < 0 ? 0 : read;
             }
             catch (IOException e)
             {
