@@ -24,7 +24,7 @@ namespace Norlebex.MobileApps.Model.CommunicationProvider.Proxy.Relay.HiFeature
             // The lambdas read Subject when they run, so the base class can move the volume
             // subscription to the relay of each newly active provider.
             ProxyEvent<EventArgs<VolumeDirection>>(
-                h => Subject.VolumeChanged += OnVolumeChanged, 
+                h => Subject.VolumeChanged += h, 
                 h => Subject.VolumeChanged -= h, 
                 OnVolumeChanged);
         }
