@@ -62,7 +62,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement
             // allowing the active program to declare the new absolute volume in response to the volume change.
             // Therefore, the instance needs to internal (helper) interface allowing to declare the
             // volume changes.
-            var absoluteOutputModifier = _activeProgram.GetModifier<Modifiers.IAbsoluteOutputModifier>() as IAbsoluteOutputModifierInternal;
+            var absoluteOutputModifier = _activeProgram == null ? null : _activeProgram.GetModifier<Modifiers.IAbsoluteOutputModifier>() as IAbsoluteOutputModifierInternal;
             // Programs without an absolute output modifier, or whose modifier lacks the internal
             // interface, ignore volume steps, and no analytics event is logged for them.
             if (absoluteOutputModifier == null)
