@@ -205,6 +205,11 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers
 
         private void DisposeModifiers()
         {
+            if (_modifiers == null)
+            {
+                return;
+            }
+
             foreach (var modifier in _modifiers)
             {
                 modifier.IsAvailableChanged -= OnIsAvailableChanged;
@@ -218,6 +223,11 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers
         /// </summary>
         private void ResetModifiers()
         {
+            if (_modifiers == null)
+            {
+                return;
+            }
+
             foreach (var modifier in _modifiers)
             {
                 modifier.ResetState();
