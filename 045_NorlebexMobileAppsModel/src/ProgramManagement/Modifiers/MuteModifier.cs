@@ -73,7 +73,10 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Modifiers
         {
             // Falls back to the side chosen by the descriptor, which the null instance never
             // reaches because it is never available.
-            await SetIsMutedAsync(enableMute, _actionSideDescriptor.ExecutionActionSide);
+            if (IsAvailable)
+            {
+                await SetIsMutedAsync(enableMute, _actionSideDescriptor.ExecutionActionSide);
+            }
         }
 
         public async Task SetIsMutedAsync(bool enableMute, ActionSide actionSide)
