@@ -46,7 +46,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.States
             // The stopwatch is stopped before logging, so the logged duration excludes the switch
             // itself.
             _stopWatch.Stop();
-            LogTiming(_stopWatch.Elapsed.Milliseconds);
+            LogTiming(_stopWatch.ElapsedMilliseconds);
 
             // The old program is deactivated before the new one is activated. The engine's current
             // state is replaced last.
