@@ -77,6 +77,7 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
                 if (_hasProgramData)
                 {
                     InitiateSynchronizeOperation();
+                    HasProgramDataChanged.Notify(this, EventArgs.Empty);
                 }
                 else
                 {
@@ -86,12 +87,11 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
                     // The removals go through the remove operation and ProcessResult, so each
                     // cleared program raises StreamingProgramRemoved and logs an absence analytics
                     // event.
-                    ProcessResult(ClearAllPrograms());
+                    ClearAllProgramsAndNotifyAsync().ContinueWith(task =>
+                    {
+                        LogService.Log(this, LogSeverity.Error, "Clearing programs failed: {0}", task.Exception.Flatten());
+                    }, TaskContinuationOptions.OnlyOnFaulted);
                 }
-
-                // Raised after the sync has started or the clear has finished, so a handler
-                // reading AvailablePrograms sees the list already emptied when data is lost.
-                HasProgramDataChanged.Notify(this, EventArgs.Empty);
             }
         }
         
@@ -485,6 +485,20 @@ namespace Norlebex.MobileApps.Model.ProgramManagement.Streaming
             }
             
             return result;
+        }
+
+        private async Task ClearAllProgramsAndNotifyAsync()
+        {
+            using (await _asyncLock.LockAsync())
+            {
+                // Reset again under the lock, so a sync that finished meanwhile is not kept.
+                _isSynchronized = false;
+                ProcessResult(ClearAllPrograms());
+            }
+
+            // Raised after the clear has finished, so a handler reading AvailablePrograms sees
+            // the list already emptied when data is lost.
+            HasProgramDataChanged.Notify(this, EventArgs.Empty);
         }
 
         /// <summary>
