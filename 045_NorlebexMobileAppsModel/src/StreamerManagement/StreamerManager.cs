@@ -65,9 +65,9 @@ namespace Norlebex.MobileApps.Model.StreamerManagement
                     return;
                 }
 
-                // The outgoing streamer is disposed before listeners hear of the new one, so they
-                // must not keep using the old one.
-                if (_currentStreamer != null) {
+                // The outgoing streamer, unless it is the shared null streamer, is disposed before
+                // listeners hear of the new one, so they must not keep using the old one.
+                if (_currentStreamer != null && _currentStreamer != _nullStreamer) {
                     _currentStreamer.Dispose();
                 }
 
