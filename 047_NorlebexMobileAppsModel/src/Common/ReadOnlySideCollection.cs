@@ -76,7 +76,12 @@ namespace Norlebex.MobileApps.Model.Common
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			unchecked
+			{
+				var left = this[Side.Left];
+				var right = this[Side.Right];
+				return ((left == null ? 0 : left.GetHashCode()) * 397) ^ (right == null ? 0 : right.GetHashCode());
+			}
 		}
 
 		/// <summary>
