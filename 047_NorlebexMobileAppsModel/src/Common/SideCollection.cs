@@ -288,6 +288,9 @@ namespace Norlebex.MobileApps.Model.Common
 		/// <inheritdoc />
 		public bool Equals(ISideCollection<T> other)
 		{
+			if (ReferenceEquals(null, other))
+				return false;
+
 			// The static object.Equals treats null slots as equal.
 			return Equals(this[Side.Left], other[Side.Left]) && Equals(this[Side.Right], other[Side.Right]);
 		}
