@@ -362,12 +362,11 @@ namespace Norlebex.MobileApps.ModelServices.Services
         /// <summary>
         /// Sends a change to the accessory only when it differs from the current value, and only
         /// after asking whether the accessory accepts configuration changes right now. oldValue
-        /// must not be null: a null old value, for example a speed dial number that is still unset,
-        /// makes the Equals call throw before anything is sent.
+        /// may be null, for example a speed dial number that is still unset.
         /// </summary>
         public async Task SetNewValue<T>(T oldValue, T newValue, Func<T, Task> setAction)
         {
-            if (!oldValue.Equals(newValue))
+            if (!Equals(oldValue, newValue))
             {
                 // The configurability state is queried again on every change rather than cached,
                 // so a refusal is reported at the moment the user tries to change something.
