@@ -106,10 +106,12 @@ namespace Norlebex.MobileApps.ModelServices.Services
             if (_settings.UpdateIsValid(_modifierManager.Modifier.IsAvailable))
             {
                 SettingsUpdated.Notify(this, EventArgs.Empty);
-                // Only the refresh command is re-evaluated here; the beep command uses the same
-                // availability check but is not told to re-query.
-                UpdateConnectivityStateCommand.RaiseCanExecuteChanged();
             }
+
+            // Both commands check the availability, not the validity, so both are told to
+            // re-query whether or not the validity changed.
+            UpdateConnectivityStateCommand.RaiseCanExecuteChanged();
+            SendBeepCommand.RaiseCanExecuteChanged();
         }
 
         private void OnModifierChanged(object sender, EventArgs e)
