@@ -110,8 +110,9 @@ namespace Norlebex.MobileApps.ModelServices.Services
             }
 
             // Otherwise the first label that is neither Unknown nor Elroto wins, so a mixed pair
-            // reports the other brand.
-            return _fittingDataManager.HiFittingDescriptions.FirstOrDefault(d => d.PrivateLabel != PrivateLabel.Unknown && d.PrivateLabel != PrivateLabel.Elroto).PrivateLabel;
+            // reports the other brand; with no such label the result is Unknown.
+            var description = _fittingDataManager.HiFittingDescriptions.FirstOrDefault(d => d.PrivateLabel != PrivateLabel.Unknown && d.PrivateLabel != PrivateLabel.Elroto);
+            return description != null ? description.PrivateLabel : PrivateLabel.Unknown;
         }
     }
 }
