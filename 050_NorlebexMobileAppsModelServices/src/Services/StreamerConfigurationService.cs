@@ -346,9 +346,8 @@ namespace Norlebex.MobileApps.ModelServices.Services
         public async Task SetNewValue<T>(T oldValue, T newValue, Func<T, Task> setAction)
         {
             // Nothing happens when the value is unchanged: no configurability query, no set and no
-            // save. oldValue must not be null here, so a null current speed dial number throws
-            // before any comparison.
-            if (!oldValue.Equals(newValue))
+            // save. Either value may be null, such as a speed dial number that is not yet set.
+            if (!EqualityComparer<T>.Default.Equals(oldValue, newValue))
             {
                 // The streamer is asked for its configurability state only after a real change is
                 // requested, so each effective change costs one extra round trip before the set.
