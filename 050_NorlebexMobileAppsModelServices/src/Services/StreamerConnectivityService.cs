@@ -109,11 +109,12 @@ namespace Norlebex.MobileApps.ModelServices.Services
             // Update validity as the availability of the modifier changed.
             if (_settings.UpdateIsValid(_modifierManager.Modifier.IsAvailable))
             {
-                // Listeners and the command's can-execute state are refreshed only when validity
-                // actually changed.
+                // Listeners are notified only when validity actually changed.
                 SettingsUpdated.Notify(this);
-                UpdateConnectivityStateCommand.RaiseCanExecuteChanged();
             }
+
+            UpdateConnectivityStateCommand.RaiseCanExecuteChanged();
+            SendBeepCommand.RaiseCanExecuteChanged();
         }
 
         private void OnModifierChanged(object sender, EventArgs e)
