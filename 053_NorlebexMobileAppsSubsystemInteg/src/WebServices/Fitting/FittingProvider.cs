@@ -125,6 +125,10 @@ namespace Norlebex.MobileApps.SubsystemIntegrator.WebServices.Fitting
     private void UpdateForCurrentSubject()
     {
       _fittingProvider = _activeCommunicationProvider.ActiveProvider.FittingProvider;
+      _hiTypes.ItemLeft = null;
+      _hiTypes.ItemRight = null;
+      _privateLabels.ItemLeft = default(PrivateLabel);
+      _privateLabels.ItemRight = default(PrivateLabel);
       UpdateValues();
     }
 
@@ -139,8 +143,8 @@ namespace Norlebex.MobileApps.SubsystemIntegrator.WebServices.Fitting
     }
 
     /// <summary>
-    /// When there is no fitting data, the previous values are kept rather than cleared. After
-    /// switching to a provider without data, the old provider's HI types and labels stay visible.
+    /// When there is no fitting data, the previous values are kept rather than cleared. The cache is
+    /// reset when the active provider changes, so the old provider's HI types and labels do not stay visible.
     /// </summary>
     private void UpdateValues()
     {
