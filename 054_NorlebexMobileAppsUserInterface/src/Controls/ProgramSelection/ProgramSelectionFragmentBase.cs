@@ -139,8 +139,7 @@ namespace Norlebex.MobileApps.UserInterface.Controls.ProgramSelection
         }
 
         /// <summary>
-        /// A descriptor with no matching view yields null, which RemoveProgramView does not guard
-        /// against.
+        /// A descriptor with no matching view yields null, which is skipped.
         /// </summary>
         private void RemoveProgramViews(IEnumerable<TProgramDescriptor> programDescriptors)
         {
@@ -148,7 +147,10 @@ namespace Norlebex.MobileApps.UserInterface.Controls.ProgramSelection
             {
                 var programViewToRemove = GetProgramView(programDescriptor);
 
-                RemoveProgramView(programViewToRemove);
+                if (programViewToRemove != null)
+                {
+                    RemoveProgramView(programViewToRemove);
+                }
             }
         }
 
