@@ -33,7 +33,7 @@ namespace Norlebex.MobileApps.UserInterface.Controls
 
         private RangeControl(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public RangeControl(Context context) : base(context, null) { }
+        public RangeControl(Context context) : this(context, null) { }
 
         public RangeControl(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
 
@@ -103,6 +103,8 @@ namespace Norlebex.MobileApps.UserInterface.Controls
             {
                 if (this.ChangeValue(ref _itemDrawable, value))
                 {
+                    UpdateDrawableBounds();
+                    UpdateDrawableState();
                     PostInvalidate();
                 }
             }
@@ -115,6 +117,8 @@ namespace Norlebex.MobileApps.UserInterface.Controls
             {
                 if (this.ChangeValue(ref _itemSelectedDrawable, value))
                 {
+                    UpdateDrawableBounds();
+                    UpdateDrawableState();
                     PostInvalidate();
                 }
             }
@@ -127,6 +131,8 @@ namespace Norlebex.MobileApps.UserInterface.Controls
             {
                 if (this.ChangeValue(ref _centerItemDrawable, value))
                 {
+                    UpdateDrawableBounds();
+                    UpdateDrawableState();
                     PostInvalidate();
                 }
             }
@@ -139,6 +145,8 @@ namespace Norlebex.MobileApps.UserInterface.Controls
             {
                 if (this.ChangeValue(ref _centerItemSelectedDrawable, value))
                 {
+                    UpdateDrawableBounds();
+                    UpdateDrawableState();
                     PostInvalidate();
                 }
             }
