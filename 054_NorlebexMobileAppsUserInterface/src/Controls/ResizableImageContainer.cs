@@ -51,7 +51,7 @@ namespace Norlebex.MobileApps.UserInterface.Controls
 
             var inSampleSize = 1;
 
-            // Doubles at least once if either side exceeds its target. Then it stops as soon as
+            // Doubles only while the halved sides still exceed their targets. It stops as soon as
             // either halved side fits. For example, 4000x3000 into 1000x1000 gives 2 and decodes
             // to 2000x1500.
             if (height > desiredHeight || width > desiredWidth)
@@ -59,11 +59,10 @@ namespace Norlebex.MobileApps.UserInterface.Controls
                 int heightHalf = height/2,
                     widthHalf = width/2;
 
-                do
+                while ((heightHalf/inSampleSize) > desiredHeight && (widthHalf/inSampleSize) > desiredWidth)
                 {
                     inSampleSize *= 2;
                 }
-                while ((heightHalf/inSampleSize) > desiredHeight && (widthHalf/inSampleSize) > desiredWidth);
             }
 
             return inSampleSize;
