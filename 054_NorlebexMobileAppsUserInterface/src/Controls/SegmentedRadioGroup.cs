@@ -91,6 +91,7 @@ namespace Norlebex.MobileApps.UserInterface.Controls
                 if (value.HasValue == false)
                 {
                     UncheckAllChildren();
+                    ClearCheck();
                     return;
                 }
 
