@@ -35,6 +35,8 @@ namespace Android.App
 
         internal bool Cancelable { get; private set; } = true;
 
+        public event EventHandler CancelEvent;
+
         public void SetContentView(View view)
         {
             _decor.RemoveAllViews();
@@ -99,7 +101,23 @@ namespace Android.App
             }
         }
 
-        public void Cancel() => Dismiss();
+        // As on Android, a cancel (the back key) tells the cancel listeners of a shown dialog and then dismisses it.
+        public void Cancel()
+        {
+            var looper = Looper.MainLooper;
+            if (!looper.IsCurrentThread)
+            {
+                looper.Post(Cancel);
+                return;
+            }
+
+            if (IsShowing)
+            {
+                CancelEvent?.Invoke(this, EventArgs.Empty);
+            }
+
+            Dismiss();
+        }
 
         protected virtual void OnCreate(Bundle savedInstanceState)
         {

@@ -14,6 +14,7 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
     {
         private readonly IActivityDialogService _dialogService;
         private AlertDialog _alertDialog;
+        private bool _dismissRequested;
 
         public MessageBoxDialog(IActivityDialogService dialogService, ITranslationManager translationManager) : base(translationManager)
         {
@@ -22,13 +23,20 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
 
         public override void ShowDialog()
         {
+            _dismissRequested = false;
             _dialogService.NotifyShowDialogRequested(this);
         }
 
         public override void DismissDialog()
         {
-            // Requires that the dialog was shown first; _alertDialog is null before then and after
-            // a dismissal.
+            // _alertDialog is null before the dialog is created and after a dismissal; a pending
+            // show request is then skipped.
+            if (_alertDialog == null)
+            {
+                _dismissRequested = true;
+                return;
+            }
+
             _alertDialog.Dismiss();
             _alertDialog = null;
         }
@@ -38,6 +46,12 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
             activity.RunOnUiThread(
                 () =>
                 {
+                    if (_dismissRequested)
+                    {
+                        _dismissRequested = false;
+                        return;
+                    }
+
                     // A repeated show request while the dialog is visible is ignored.
                     if (_alertDialog != null && _alertDialog.IsShowing)
                     {
@@ -49,8 +63,9 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
                     SetValueConditionally(string.IsNullOrEmpty(Title) == false, Title, _alertDialog.SetTitle);
                     SetValueConditionally(string.IsNullOrEmpty(Message) == false, Message, _alertDialog.SetMessage);
                     // Touching outside must not close the box, since closing should always go
-                    // through a button and report a result.
+                    // through a button and report a result; the back key closes it with None.
                     _alertDialog.SetCanceledOnTouchOutside(false);
+                    _alertDialog.CancelEvent += (s, e) => NotifyMessageBoxClosed(MessageBoxResult.None);
 
                     if (View != null)
                     {
