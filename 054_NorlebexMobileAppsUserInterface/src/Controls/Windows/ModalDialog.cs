@@ -38,7 +38,7 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
         {
             // The dismissal is remembered so the pending show does nothing when it runs on the UI
             // thread.
-            if (_isShowDialogPending && _dialog == null)
+            if (_isShowDialogPending)
             {
                 _wasDismissedBeforeShown = true;
                 return;
@@ -53,6 +53,8 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
             activity.RunOnUiThread(
                 () =>
                 {
+                    _isShowDialogPending = false;
+
                     // Consumes a dismissal that arrived before showing, so the dialog never
                     // appears.
                     if (_wasDismissedBeforeShown)
@@ -60,8 +62,6 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
                         _wasDismissedBeforeShown = false;
                         return;
                     }
-
-                    _isShowDialogPending = false;
 
                     if (_dialog != null && _dialog.IsShowing)
                     {
