@@ -79,21 +79,21 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
         public string CustomButton1Text
         {
             get { return _button1.CustomButtonText; }
-            // Before MessageBoxButtons is set, this writes into the shared null instance, which
-            // every dialog and button slot shares.
-            set { _button1.CustomButtonText = value; }
+            // Before MessageBoxButtons is set, the slot holds the shared null instance, which
+            // every dialog and button slot shares, so the text is ignored.
+            set { if (!ReferenceEquals(_button1, MessageBoxButton.NullInstance)) _button1.CustomButtonText = value; }
         }
 
         public string CustomButton2Text
         {
             get { return _button2.CustomButtonText; }
-            set { _button2.CustomButtonText = value; }
+            set { if (!ReferenceEquals(_button2, MessageBoxButton.NullInstance)) _button2.CustomButtonText = value; }
         }
 
         public string CustomButton3Text
         {
             get { return _button3.CustomButtonText; }
-            set { _button3.CustomButtonText = value; }
+            set { if (!ReferenceEquals(_button3, MessageBoxButton.NullInstance)) _button3.CustomButtonText = value; }
         }
 
         protected MessageBoxButton Button1

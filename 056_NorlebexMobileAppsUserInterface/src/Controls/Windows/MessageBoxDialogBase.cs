@@ -65,25 +65,25 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
         }
 
         /// <summary>
-        /// Set custom texts after MessageBoxButtons; before that they land on the shared null
-        /// instance that every dialog uses.
+        /// Set custom texts after MessageBoxButtons; before that the slot holds the shared null
+        /// instance that every dialog uses, so the text is ignored.
         /// </summary>
         public string CustomButton1Text
         {
             get { return _button1.CustomButtonText; }
-            set { _button1.CustomButtonText = value; }
+            set { if (!ReferenceEquals(_button1, MessageBoxButton.NullInstance)) _button1.CustomButtonText = value; }
         }
 
         public string CustomButton2Text
         {
             get { return _button2.CustomButtonText; }
-            set { _button2.CustomButtonText = value; }
+            set { if (!ReferenceEquals(_button2, MessageBoxButton.NullInstance)) _button2.CustomButtonText = value; }
         }
 
         public string CustomButton3Text
         {
             get { return _button3.CustomButtonText; }
-            set { _button3.CustomButtonText = value; }
+            set { if (!ReferenceEquals(_button3, MessageBoxButton.NullInstance)) _button3.CustomButtonText = value; }
         }
 
         protected MessageBoxButton Button1
