@@ -158,6 +158,8 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client
                 catch (SystemException e)
                 {
                     Log.W(this, "Connecting to SPP " + e.GetType().Name, e);
+                    // The socket is not returned, so it is closed here rather than leaked.
+                    bluetoothSocket.Close();
                     // Individual profile failures are only logged, so this fallback never reports
                     // failure.
                     await ConnectProfiles(_adapter, deviceId);

@@ -139,6 +139,15 @@ namespace Norlebex.MobileApps.Core.Bluetooth
                             // OperationCanceledException rather than as a connect failure.
                             ct.ThrowIfCancellationRequested();
 
+                            try
+                            {
+                                result.Close();
+                            }
+                            catch (Java.IO.IOException closeEx)
+                            {
+                                LogService.Log(typeof (BluetoothAdapterExtensions), LogSeverity.Warn, "Close failed: {0}", closeEx);
+                            }
+
                             throw new IOException("ConnectAsync failed", ex);
                         }
                     }
