@@ -18,8 +18,8 @@ namespace Norlebex.MobileApps.Core.Bluetooth
 
         /// <summary>
         /// Sets the name of the BluetoothAdapter asynchronously. Waits for the completion
-        /// of the operation. The operation only completes when the intended name is set on the
-        /// platform. Beware that platform Bluetooth names can only have a certain length after
+        /// of the operation. The operation only completes when the platform has applied the
+        /// name. Beware that platform Bluetooth names can only have a certain length after
         /// which the name is truncated.
         /// </summary>
         /// <param name="this">The instance.</param>
@@ -35,9 +35,8 @@ namespace Norlebex.MobileApps.Core.Bluetooth
             Guard.ArgumentNotNull(name, nameof(name));
             Guard.ArgumentNotNull(context, nameof(context));
 
-            // The name is read back and compared after every attempt, so a truncated or refused
-            // name makes this loop retry with no limit. Only cancellation, while the adapter is
-            // off, ends it early.
+            // The name is read back and compared before every attempt, so a refused name makes
+            // this loop retry with no limit. Only cancellation ends it early.
             while (@this.Name != name)
             {
                 await TaskGroup.Run(
@@ -62,11 +61,21 @@ namespace Norlebex.MobileApps.Core.Bluetooth
 
                 // SetName is only tried once the adapter is enabled; a false result is logged and
                 // the outer loop tries again.
-                var result = @this.SetName(name);
-                if (!result)
+                using (var nameChangedIntentSource = new BroadcastIntentSource(context, BluetoothAdapter.ActionLocalNameChanged, null, false))
                 {
-                    LogService.Log(typeof (BluetoothAdapterExtensions), LogSeverity.Warn,
-                        "Could not set friendly Bluetooth name.");
+                    var result = @this.SetName(name);
+                    if (!result)
+                    {
+                        LogService.Log(typeof (BluetoothAdapterExtensions), LogSeverity.Warn,
+                            "Could not set friendly Bluetooth name.");
+                    }
+                    else
+                    {
+                        // The platform applies the name asynchronously and may truncate it, so the
+                        // change notification is awaited and the name is not compared again.
+                        await nameChangedIntentSource.WaitForIntentAsync(cancellationToken);
+                        return;
+                    }
                 }
             }
         }

@@ -59,6 +59,7 @@ namespace Android.Bluetooth
         public const string ActionStateChanged = "android.bluetooth.adapter.action.STATE_CHANGED";
         public const string ActionDiscoveryStarted = "android.bluetooth.adapter.action.DISCOVERY_STARTED";
         public const string ActionDiscoveryFinished = "android.bluetooth.adapter.action.DISCOVERY_FINISHED";
+        public const string ActionLocalNameChanged = "android.bluetooth.adapter.action.LOCAL_NAME_CHANGED";
         public const string ActionRequestDiscoverable = "android.bluetooth.adapter.action.REQUEST_DISCOVERABLE";
         public const string ExtraDiscoverableDuration = "android.bluetooth.adapter.extra.DISCOVERABLE_DURATION";
         public const string ExtraState = "android.bluetooth.adapter.extra.STATE";
@@ -137,6 +138,7 @@ namespace Android.Bluetooth
             }
 
             _name = name;
+            SendBroadcast(new Intent(ActionLocalNameChanged));
             return true;
         }
 
