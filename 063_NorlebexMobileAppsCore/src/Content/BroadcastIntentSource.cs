@@ -186,7 +186,7 @@ namespace Norlebex.MobileApps.Core.Content
                 return;
             }
 
-            Guard.Assert(context == _context);
+            Guard.Assert(_local || context == _context);
 
             _queue.Enqueue(intent);
             // Intents that arrive with no waiter are kept, so broadcasts are not lost between
