@@ -21,14 +21,19 @@ namespace Norlebex.MobileApps.Core.Collections
         public void AddRange(IEnumerable<TItem> collection)
         {
             _performingBulkUpdate = true;
-            foreach (var item in collection)
+            try
             {
-                base.Add(item);
+                foreach (var item in collection)
+                {
+                    base.Add(item);
+                }
             }
-            // If enumeration throws, the flag stays set and all later change events are
-            // suppressed.
-            _performingBulkUpdate = false;
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            finally
+            {
+                // The flag is cleared and a Reset raised even if enumeration throws.
+                _performingBulkUpdate = false;
+                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            }
         }
 
         public void NotifyCollectionChanged()
@@ -39,12 +44,18 @@ namespace Norlebex.MobileApps.Core.Collections
         public void RemoveRange(IEnumerable<TItem> collection)
         {
             _performingBulkUpdate = true;
-            foreach (var item in collection)
+            try
             {
-                base.Remove(item);
+                foreach (var item in collection)
+                {
+                    base.Remove(item);
+                }
             }
-            _performingBulkUpdate = false;
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            finally
+            {
+                _performingBulkUpdate = false;
+                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            }
         }
 
         public void ReplaceCollection(IEnumerable<TItem> collection)
