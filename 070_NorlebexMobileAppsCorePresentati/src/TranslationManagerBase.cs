@@ -131,7 +131,8 @@ namespace Norlebex.MobileApps.Core.Presentation.Localization
         {
             EnsureValidTranslationProviders();
 
-            if (_translationCache.ContainsKey(translationKey))
+            var isCurrentLanguage = Equals(cultureInfo, _language);
+            if (isCurrentLanguage && _translationCache.ContainsKey(translationKey))
             {
                 return _translationCache[translationKey];
             }
@@ -139,7 +140,7 @@ namespace Norlebex.MobileApps.Core.Presentation.Localization
             var translation = Translate(translationKey, cultureInfo);
             // A miss returns the key unchanged and isn't cached, so the next request for it
             // searches every provider again.
-            if (translation != translationKey)
+            if (isCurrentLanguage && translation != translationKey)
             {
                 _translationCache[translationKey] = translation;
             }
