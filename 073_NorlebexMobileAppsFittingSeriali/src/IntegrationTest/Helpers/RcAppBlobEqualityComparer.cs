@@ -75,9 +75,12 @@ namespace Norlebex.MobileApps.FittingSerialization.IntegrationTest.Helpers
             hashCode = (hashCode * 37) + rcAppBlob.FittingSoftwareVersion.GetHashCode();
             hashCode = (hashCode * 37) + rcAppBlob.RcAppBlobVersion.GetHashCode();
             hashCode = (hashCode * 37) + rcAppBlob.Timestamp.GetHashCode();
-            // This hashes the configuration container itself with its own GetHashCode, not through
-            // HiFittingConfigurationEqualityComparer.
-            hashCode = (hashCode * 37) + rcAppBlob.HiFittingConfigurations.GetHashCode();
+            // Left and right are hashed with the configuration comparer, so the hash follows Equals.
+            HiFittingConfigurationEqualityComparer configCmp = new HiFittingConfigurationEqualityComparer();
+            IHiFittingConfiguration itemLeft = rcAppBlob.HiFittingConfigurations.ItemLeft;
+            IHiFittingConfiguration itemRight = rcAppBlob.HiFittingConfigurations.ItemRight;
+            hashCode = (hashCode * 37) + (itemLeft == null ? 0 : configCmp.GetHashCode(itemLeft));
+            hashCode = (hashCode * 37) + (itemRight == null ? 0 : configCmp.GetHashCode(itemRight));
 
             return hashCode;
         }

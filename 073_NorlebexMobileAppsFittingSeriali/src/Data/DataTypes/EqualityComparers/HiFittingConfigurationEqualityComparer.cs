@@ -43,9 +43,7 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes.EqualityCompar
         }
 
         /// <summary>
-        /// Collections contribute reference hashes, so two configurations that Equals calls equal
-        /// can still hash differently; do not use this comparer as a dictionary or set key without
-        /// reworking it.
+        /// Collections contribute their counts, so configurations that Equals calls equal hash alike.
         /// </summary>
         public int GetHashCode(IHiFittingConfiguration hiFittingConfiguration)
         {
@@ -55,9 +53,9 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes.EqualityCompar
             hashCode = (hashCode * 31) + hiFittingConfiguration.HiVersion.GetHashCode();
             hashCode = (hashCode * 31) + hiFittingConfiguration.PrivateLabel.GetHashCode();
             hashCode = (hashCode * 31) + hiFittingConfiguration.Side.GetHashCode();
-            hashCode = (hashCode * 31) + hiFittingConfiguration.Programs.GetHashCode();
-            hashCode = (hashCode * 31) + hiFittingConfiguration.StreamingPrograms.GetHashCode();
-            hashCode = (hashCode * 31) + hiFittingConfiguration.GlobalFeatures.GetHashCode();
+            hashCode = (hashCode * 31) + hiFittingConfiguration.Programs.Count();
+            hashCode = (hashCode * 31) + hiFittingConfiguration.StreamingPrograms.Count();
+            hashCode = (hashCode * 31) + hiFittingConfiguration.GlobalFeatures.Count();
 
             return hashCode;
         }

@@ -45,9 +45,12 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes.EqualityCompar
             hashCode = (hashCode * 37) + rcAppBlob.FittingSoftwareVersion.GetHashCode();
             hashCode = (hashCode * 37) + rcAppBlob.RcAppBlobVersion.GetHashCode();
             hashCode = (hashCode * 37) + rcAppBlob.Timestamp.GetHashCode();
-            // Hashes the container object instead of its left and right items, so it does not
-            // follow Equals for separately built blobs.
-            hashCode = (hashCode * 37) + rcAppBlob.HiFittingConfigurations.GetHashCode();
+            // Hashes the left and right items with the nested comparer, so it follows Equals.
+            var hiFittingConfigurationEqualityComparer = new HiFittingConfigurationEqualityComparer();
+            var itemLeft = rcAppBlob.HiFittingConfigurations.ItemLeft;
+            var itemRight = rcAppBlob.HiFittingConfigurations.ItemRight;
+            hashCode = (hashCode * 37) + (itemLeft == null ? 0 : hiFittingConfigurationEqualityComparer.GetHashCode(itemLeft));
+            hashCode = (hashCode * 37) + (itemRight == null ? 0 : hiFittingConfigurationEqualityComparer.GetHashCode(itemRight));
 
             return hashCode;
         }
