@@ -36,8 +36,8 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes.EqualityCompar
         }
 
         /// <summary>
-        /// Timestamp is left out here as well, matching Equals; the container hash is still by
-        /// reference.
+        /// Timestamp is left out here as well, matching Equals; the left and right configurations
+        /// are hashed by content.
         /// </summary>
         public int GetHashCode(IRcAppBlob rcAppBlob)
         {
@@ -46,7 +46,11 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes.EqualityCompar
             hashCode = (hashCode * 127) + rcAppBlob.FittingSoftwareName.GetHashCode();
             hashCode = (hashCode * 127) + rcAppBlob.FittingSoftwareVersion.GetHashCode();
             hashCode = (hashCode * 127) + rcAppBlob.RcAppBlobVersion.GetHashCode();
-            hashCode = (hashCode * 127) + rcAppBlob.HiFittingConfigurations.GetHashCode();
+            var hiFittingConfigurationEqualityComparer = new HiFittingConfigurationEqualityComparer();
+            var itemLeft = rcAppBlob.HiFittingConfigurations.ItemLeft;
+            var itemRight = rcAppBlob.HiFittingConfigurations.ItemRight;
+            hashCode = (hashCode * 127) + (itemLeft == null ? 0 : hiFittingConfigurationEqualityComparer.GetHashCode(itemLeft));
+            hashCode = (hashCode * 127) + (itemRight == null ? 0 : hiFittingConfigurationEqualityComparer.GetHashCode(itemRight));
 
             return hashCode;
         }
