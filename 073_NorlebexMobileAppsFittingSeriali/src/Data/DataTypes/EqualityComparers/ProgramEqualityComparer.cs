@@ -47,9 +47,8 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes.EqualityCompar
             hashCode = (hashCode * 17) + program.ProgramType.GetHashCode();
             hashCode = (hashCode * 17) + program.TogglePosition.GetHashCode();
             hashCode = (hashCode * 17) + program.TranslatedCustomName.GetHashCode();
-            // Uses the list's reference hash while Equals compares contents, so hashing is not
-            // consistent with Equals.
-            hashCode = (hashCode * 17) + program.HiFeatures.GetHashCode();
+            // Feature count of the list, consistent with the content comparison in Equals.
+            hashCode = (hashCode * 17) + program.HiFeatures.Count();
 
             return hashCode;
         }

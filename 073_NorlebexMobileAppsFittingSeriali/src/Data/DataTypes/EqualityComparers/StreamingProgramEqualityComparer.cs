@@ -38,8 +38,8 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes.EqualityCompar
             var hashCode = 449;
 
             hashCode = (hashCode * 17) + program.StreamingProgramAccessType.GetHashCode();
-            // Reference hash of the feature collection, while Equals compares it by content.
-            hashCode = (hashCode * 17) + program.HiFeatures.GetHashCode();
+            // Feature count of the collection, consistent with the content comparison in Equals.
+            hashCode = (hashCode * 17) + program.HiFeatures.Count();
 
             return hashCode;
         }
