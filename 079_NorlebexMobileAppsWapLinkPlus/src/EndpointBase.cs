@@ -16,6 +16,7 @@ namespace Norlebex.MobileApps.WapLinkPlus
         private TProtocolCtrl _protocolCtrl;
         private AsyncLock _wapLock;
         private bool _closed;
+        private int _tearDownStarted;
         private readonly CancellationTokenSource _openCts = new CancellationTokenSource();
 
         public abstract TProtocolCtrlCallbacks ProtocolCtrlCallbacks { get; }
@@ -112,9 +113,17 @@ namespace Norlebex.MobileApps.WapLinkPlus
                 return;
             }
 
+            if (Interlocked.Exchange(ref _tearDownStarted, 1) != 0)
+            {
+                return;
+            }
+
             try
             {
-                await ProtocolCtrl.TearDownAndWrapExceptionsAsync(Configuration.WapLinkPlusTimeoutMilliseconds);
+                using (await _wapLock.LockAsync())
+                {
+                    await ProtocolCtrl.TearDownAndWrapExceptionsAsync(Configuration.WapLinkPlusTimeoutMilliseconds);
+                }
             }
             catch(WapLinkPlusException e)
             {
