@@ -27,7 +27,7 @@ namespace Norlebex.MobileApps.Library.WapLinkPlus
         {
             // Formats with the invariant culture so numbers and dates in protocol log lines do not
             // depend on the phone's locale.
-            LogService.Log(this, LogSeverity.Debug, string.Format(CultureInfo.InvariantCulture, format, args));
+            LogService.Log(this, LogSeverity.Debug, "{0}", string.Format(CultureInfo.InvariantCulture, format, args));
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace Norlebex.MobileApps.Library.WapLinkPlus
         {
             // Same invariant formatting as DebugFormat; a format string whose items do not match
             // args throws FormatException here.
-            LogService.Log(this, LogSeverity.Info, string.Format(CultureInfo.InvariantCulture, format, args));
+            LogService.Log(this, LogSeverity.Info, "{0}", string.Format(CultureInfo.InvariantCulture, format, args));
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace Norlebex.MobileApps.Library.WapLinkPlus
         public void WarnFormat(string format, params object[] args)
         {
             // Invariant formatting as in DebugFormat.
-            LogService.Log(this, LogSeverity.Warning, string.Format(CultureInfo.InvariantCulture, format, args));
+            LogService.Log(this, LogSeverity.Warning, "{0}", string.Format(CultureInfo.InvariantCulture, format, args));
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Norlebex.MobileApps.WapLinkPlus
 		/// </summary>
 		public void DebugFormat(string format, params object[] args)
 		{
-			LogService.Log(this, LogSeverity.Debug, string.Format(CultureInfo.InvariantCulture, format, args));
+			LogService.Log(this, LogSeverity.Debug, "{0}", string.Format(CultureInfo.InvariantCulture, format, args));
 		}
 
 		public void Info(string message, Exception ex = null)
@@ -35,7 +35,7 @@ namespace Norlebex.MobileApps.WapLinkPlus
 
 		public void InfoFormat(string format, params object[] args)
 		{
-			LogService.Log(this, LogSeverity.Info, string.Format(CultureInfo.InvariantCulture, format, args));
+			LogService.Log(this, LogSeverity.Info, "{0}", string.Format(CultureInfo.InvariantCulture, format, args));
 		}
 
 		public void Warn(string message, Exception ex = null)
@@ -52,7 +52,7 @@ namespace Norlebex.MobileApps.WapLinkPlus
 
 		public void WarnFormat(string format, params object[] args)
 		{
-			LogService.Log(this, LogSeverity.Warn, string.Format(CultureInfo.InvariantCulture, format, args));
+			LogService.Log(this, LogSeverity.Warn, "{0}", string.Format(CultureInfo.InvariantCulture, format, args));
 		}
 	}
 }
