@@ -137,10 +137,12 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiAbstraction
          ref IList<ushort> requestFragment,
          int responseLength)
       {
-         // On the first id the current batch is still empty, so an empty batch can be stored here
-         // if that id alone is over the limit. An object longer than 133 bytes always ends up in a
-         // batch by itself.
-         requestFragments.Add(requestFragment);
+         // On the first id the current batch is still empty, so it is only stored when it holds
+         // ids. An object longer than 133 bytes always ends up in a batch by itself.
+         if (requestFragment.Count > 0)
+         {
+            requestFragments.Add(requestFragment);
+         }
          requestFragment = new List<ushort>() { (ushort)objectId };
          return responseLength;
       }
