@@ -144,7 +144,12 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // Iterates a snapshot so callbacks may register or unregister during dispatch without
             // invalidating the loop.
-            foreach (var cb in _callbacksPool.ToArray())
+            IDeviceControlMasterCallbacks[] snapshot;
+            lock (_callbacksPool)
+            {
+                snapshot = _callbacksPool.ToArray();
+            }
+            foreach (var cb in snapshot)
             {
                 cb.BatteryLevelChangedInd(this, msg);
             }
