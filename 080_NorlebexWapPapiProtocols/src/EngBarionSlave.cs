@@ -91,7 +91,13 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // Iterating a copy of the pool lets a listener register or unregister during dispatch
             // without invalidating the enumeration.
-            foreach (var cb in _callbacksPool.ToArray())
+            IEngBarionSlaveCallbacks[] snapshot;
+            lock (_callbacksPool)
+            {
+                snapshot = _callbacksPool.ToArray();
+            }
+
+            foreach (var cb in snapshot)
             {
                 cb.SimulateButtonPressReq(this, msg);
             }
