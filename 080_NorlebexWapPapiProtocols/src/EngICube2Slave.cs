@@ -113,7 +113,12 @@ namespace Norlebex.Wap.Papi.Protocols
             // Iterates a snapshot so a listener can register or unregister during the callback
             // without invalidating the enumeration; a listener removed mid-dispatch still receives
             // this request.
-            foreach (IEngICube2SlaveCallbacks callbacks in this._callbacksPool.ToArray())
+            IEngICube2SlaveCallbacks[] snapshot;
+            lock (_callbacksPool)
+            {
+                snapshot = this._callbacksPool.ToArray();
+            }
+            foreach (IEngICube2SlaveCallbacks callbacks in snapshot)
             {
                 callbacks.SimulateButtonPressReq(this, msg);
             }
@@ -122,7 +127,12 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngICube2MessageHandler.TryHandleTestAntennaSwitchReq(EngICube2.TestAntennaSwitchReq msg)
         {
-            foreach (IEngICube2SlaveCallbacks callbacks in this._callbacksPool.ToArray())
+            IEngICube2SlaveCallbacks[] snapshot;
+            lock (_callbacksPool)
+            {
+                snapshot = this._callbacksPool.ToArray();
+            }
+            foreach (IEngICube2SlaveCallbacks callbacks in snapshot)
             {
                 callbacks.TestAntennaSwitchReq(this, msg);
             }
