@@ -188,10 +188,15 @@ namespace Norlebex.Wap.Papi.Protocols {
             }
             base.TearDown(timeout);
         }
+        private IIfariBatterySlaveCallbacks[] CopyCallbacks() {
+            lock (_callbacksPool) {
+                return _callbacksPool.ToArray();
+            }
+        }
         bool IIfariBatteryMessageHandler.TryHandleEnableChargerTestModeReq(IfariBattery.EnableChargerTestModeReq msg) {
             // The pool is copied before the loop so callbacks can register or unregister during
-            // dispatch. The copy is taken without the lock.
-            foreach (var callback in _callbacksPool.ToArray()) {
+            // dispatch. The copy is taken under the lock that guards its changes.
+            foreach (var callback in CopyCallbacks()) {
                 callback.EnableChargerTestModeReq(this, msg);
             }
             // Returns true even with an empty pool, so such a request is dropped without a
@@ -199,13 +204,13 @@ namespace Norlebex.Wap.Papi.Protocols {
             return true;
         }
         bool IIfariBatteryMessageHandler.TryHandleGetGasGaugeMonitoringStateReq(IfariBattery.GetGasGaugeMonitoringStateReq msg) {
-            foreach (var callback in _callbacksPool.ToArray()) {
+            foreach (var callback in CopyCallbacks()) {
                 callback.GetGasGaugeMonitoringStateReq(this, msg);
             }
             return true;
         }
         bool IIfariBatteryMessageHandler.TryHandleCheckChargerStatusReq(IfariBattery.CheckChargerStatusReq msg) {
-            foreach (var callback in _callbacksPool.ToArray()) {
+            foreach (var callback in CopyCallbacks()) {
                 callback.CheckChargerStatusReq(this, msg);
             }
             return true;
