@@ -104,8 +104,8 @@ namespace Norlebex.Wap.Papi.Protocols
     bool IIfariBluetoothMessageHandler.TryHandleEnableTestModeReq(EnableTestModeReq msg)
     {
       // Iterating over a snapshot lets a listener register or unregister during dispatch without
-      // breaking the loop. The copy is taken without the lock.
-      foreach (var cb in _callbacksPool.ToArray())
+      // breaking the loop. The copy is taken under the lock.
+      foreach (var cb in SnapshotCallbacks())
       {
         cb.EnableTestModeReq(this, msg);
       }
@@ -117,7 +117,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
     bool IIfariBluetoothMessageHandler.TryHandleClearPairingTableReq(ClearPairingTableReq msg)
     {
-      foreach (var cb in _callbacksPool.ToArray())
+      foreach (var cb in SnapshotCallbacks())
       {
         cb.ClearPairingTableReq(this, msg);
       }
@@ -127,7 +127,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
     bool IIfariBluetoothMessageHandler.TryHandleAddToPairingTableReq(AddToPairingTableReq msg)
     {
-      foreach (var cb in _callbacksPool.ToArray())
+      foreach (var cb in SnapshotCallbacks())
       {
         cb.AddToPairingTableReq(this, msg);
       }
@@ -157,6 +157,14 @@ namespace Norlebex.Wap.Papi.Protocols
     }
 
     #endregion
+
+    private IIfariBluetoothSlaveCallbacks[] SnapshotCallbacks()
+    {
+      lock (_callbacksPool)
+      {
+        return _callbacksPool.ToArray();
+      }
+    }
 
     private static T SafeCast<T>(object value) where T : class
     {
