@@ -94,8 +94,8 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IIfariComPilot2MessageHandler.TryHandleEnableButtonTestModeReq(IfariComPilot2.EnableButtonTestModeReq msg)
         {
             // Handlers run over a copy of the pool, so a handler that registers or unregisters
-            // during dispatch does not break the loop. The copy is taken without the lock.
-            foreach (var handler in _callbacksPool.ToArray())
+            // during dispatch does not break the loop. The copy is taken under the lock.
+            foreach (var handler in CopyCallbacks())
                 handler.EnableButtonTestModeReq(this, msg);
             // Always true: the request counts as handled even when the pool is empty and no
             // handler runs.
@@ -103,13 +103,13 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IIfariComPilot2MessageHandler.TryHandleGetButtonPressStateReq(IfariComPilot2.GetButtonPressStateReq msg)
         {
-            foreach (var handler in _callbacksPool.ToArray())
+            foreach (var handler in CopyCallbacks())
                 handler.GetButtonPressStateReq(this, msg);
             return true;
         }
         bool IIfariComPilot2MessageHandler.TryHandleLedTestReq(IfariComPilot2.LedTestReq msg)
         {
-            foreach (var handler in _callbacksPool.ToArray())
+            foreach (var handler in CopyCallbacks())
                 handler.LedTestReq(this, msg);
             return true;
         }
@@ -129,6 +129,12 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IIfariComPilot2MessageHandler.TryHandleLedTestRsp(IfariComPilot2.LedTestRsp msg)
         {
             return false;
+        }
+
+        private IIfariComPilot2SlaveCallbacks[] CopyCallbacks()
+        {
+            lock (_callbacksPool)
+                return _callbacksPool.ToArray();
         }
 
         private static T SafeCast<T>(object value)
