@@ -255,7 +255,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // The pool is copied first, so a callback may register or unregister callbacks without
             // breaking the loop.
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.AccInfoReq(this, msg);
             }
@@ -267,7 +267,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IAccessoryInfoMessageHandler.TryHandleAccDescrReq(AccessoryInfo.AccDescrReq msg)
         {
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.AccDescrReq(this, msg);
             }

@@ -99,7 +99,7 @@ namespace Norlebex.Wap.Papi.Protocols
             // A copy of the pool is iterated, so a callback may register or unregister callbacks
             // without breaking the loop; this read does not take the lock that the pool changes
             // use.
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.SetUniqueIdReq(this, msg);
             }
@@ -111,7 +111,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IAccessoryMessageHandler.TryHandleSetAccTypeVersionReq(
             Accessory.SetAccTypeVersionReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.SetAccTypeVersionReq(this, msg);
             }
@@ -121,7 +121,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IAccessoryMessageHandler.TryHandleSetSerialNumberCustomReq(
             Accessory.SetSerialNumberCustomReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.SetSerialNumberCustomReq(this, msg);
             }

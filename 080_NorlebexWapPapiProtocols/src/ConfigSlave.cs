@@ -125,7 +125,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // The request is sent to a copy of the pool, so a callback that registers or
             // unregisters does not break the loop.
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             foreach (var item in callbacks) { item.ReadItemReq(this, msg); }
             // True even when the pool is empty, so a request that no handler saw is not logged as
             // spurious.
@@ -134,21 +134,21 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IConfigMessageHandler.TryHandleWriteBeginReq(Config.WriteBeginReq msg)
         {
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             foreach (var item in callbacks) { item.WriteBeginReq(this, msg); }
             return true;
         }
 
         bool IConfigMessageHandler.TryHandleWriteItemReq(Config.WriteItemReq msg)
         {
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             foreach (var item in callbacks) { item.WriteItemReq(this, msg); }
             return true;
         }
 
         bool IConfigMessageHandler.TryHandleWriteEndReq(Config.WriteEndReq msg)
         {
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             foreach (var item in callbacks) { item.WriteEndReq(this, msg); }
             return true;
         }

@@ -100,7 +100,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool ICustomActionMessageHandler.TryHandleExecuteReq(CustomAction.ExecuteReq msg)
         {
             // Runs over a copy so callbacks may register or unregister while being called.
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             foreach (var item in callbacks) { item.ExecuteReq(this, msg); }
             // True even with no callbacks registered, so the request is not logged as spurious.
             return true;

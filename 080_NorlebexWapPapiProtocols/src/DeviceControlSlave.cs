@@ -100,7 +100,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // Every registered callback sees each request, dispatched over a snapshot of the list;
             // true is returned even when the list is empty, so no spurious warning is logged.
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.GetBatteryLevelReq(this, msg);
             }
@@ -109,7 +109,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IDeviceControlMessageHandler.TryHandleSetAccModeReq(DeviceControl.SetAccModeReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.SetAccModeReq(this, msg);
             }
@@ -118,7 +118,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IDeviceControlMessageHandler.TryHandleRebootReq(DeviceControl.RebootReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.RebootReq(this, msg);
             }

@@ -585,9 +585,9 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IEngAudioMessageHandler.TryHandleAudioTestReq(EngAudio.AudioTestReq msg)
         {
             // Callbacks run on a snapshot of the pool, so a callback can register or unregister
-            // without breaking the loop. The snapshot is taken without the lock that Register and
+            // without breaking the loop. The snapshot is taken under the lock that Register and
             // Unregister use.
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             foreach (var callbackElement in callbacks)
             {
                 callbackElement.AudioTestReq(this, msg);
@@ -606,7 +606,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <returns>true iff the message is successfully being handled</returns>
         bool IEngAudioMessageHandler.TryHandleAudioLoopbackTestReq(EngAudio.AudioLoopbackTestReq msg)
         {
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             foreach (var callbackElement in callbacks)
             {
                 callbackElement.AudioLoopbackTestReq(this, msg);
@@ -622,7 +622,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <returns>true iff the message is successfully being handled</returns>
         bool IEngAudioMessageHandler.TryHandleSetTxLevelVolatileReq(EngAudio.SetTxLevelVolatileReq msg)
         {
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             foreach (var callbackElement in callbacks)
             {
                 callbackElement.SetTxLevelVolatileReq(this, msg);
@@ -638,7 +638,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <returns>true iff the message is successfully being handled</returns>
         bool IEngAudioMessageHandler.TryHandlePlayTTSMessageReq(EngAudio.PlayTTSMessageReq msg)
         {
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             foreach (var callbackElement in callbacks)
             {
                 callbackElement.PlayTTSMessageReq(this, msg);
@@ -654,7 +654,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <returns>true iff the message is successfully being handled</returns>
         bool IEngAudioMessageHandler.TryHandleAudioPlayerReq(EngAudio.AudioPlayerReq msg)
         {
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             foreach (var callbackElement in callbacks)
             {
                 callbackElement.AudioPlayerReq(this, msg);

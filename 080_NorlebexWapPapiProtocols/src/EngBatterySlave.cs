@@ -86,7 +86,7 @@ namespace Norlebex.Wap.Papi.Protocols
     {
       // Iterates over a snapshot, so a listener that registers or unregisters during the call does
       // not break the loop; every listener registered at that moment gets the request.
-      foreach (var callbacks in _callbacksPool.ToArray())
+      foreach (var callbacks in _callbacksPool.ToArrayLocked())
       {
         callbacks.GetInfoReq(this, msg);
       }
@@ -95,7 +95,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
     bool IEngBatteryMessageHandler.TryHandleGetCountersReq(EngBattery.GetCountersReq msg)
     {
-      foreach (var callbacks in _callbacksPool.ToArray())
+      foreach (var callbacks in _callbacksPool.ToArrayLocked())
       {
         callbacks.GetCountersReq(this, msg);
       }

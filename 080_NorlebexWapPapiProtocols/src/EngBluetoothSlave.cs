@@ -114,11 +114,11 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngBluetoothMessageHandler.TryHandleSetPsKeyReq(EngBluetooth.SetPsKeyReq msg)
         {
-            // A snapshot copy is iterated without the lock, so a callback may register or
+            // A snapshot copy is iterated outside the lock, so a callback may register or
             // unregister handlers without breaking the loop. A handler added during dispatch does
             // not see the current message. An exception thrown by one handler stops the remaining
             // ones.
-            foreach (var c in _callbacksPool.ToArray()) c.SetPsKeyReq(this, msg);
+            foreach (var c in _callbacksPool.ToArrayLocked()) c.SetPsKeyReq(this, msg);
             // Always true, even when the pool is empty, so a request is handled whether or not
             // anyone replies.
             return true;
@@ -126,37 +126,37 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngBluetoothMessageHandler.TryHandleGetPsKeyReq(EngBluetooth.GetPsKeyReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray()) c.GetPsKeyReq(this, msg);
+            foreach (var c in _callbacksPool.ToArrayLocked()) c.GetPsKeyReq(this, msg);
             return true;
         }
 
         bool IEngBluetoothMessageHandler.TryHandleStartPairingModeReq(EngBluetooth.StartPairingModeReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray()) c.StartPairingModeReq(this, msg);
+            foreach (var c in _callbacksPool.ToArrayLocked()) c.StartPairingModeReq(this, msg);
             return true;
         }
 
         bool IEngBluetoothMessageHandler.TryHandleIsPairingModeActiveReq(EngBluetooth.IsPairingModeActiveReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray()) c.IsPairingModeActiveReq(this, msg);
+            foreach (var c in _callbacksPool.ToArrayLocked()) c.IsPairingModeActiveReq(this, msg);
             return true;
         }
 
         bool IEngBluetoothMessageHandler.TryHandleGetBcFeatureLevelReq(EngBluetooth.GetBcFeatureLevelReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray()) c.GetBcFeatureLevelReq(this, msg);
+            foreach (var c in _callbacksPool.ToArrayLocked()) c.GetBcFeatureLevelReq(this, msg);
             return true;
         }
 
         bool IEngBluetoothMessageHandler.TryHandleSetBcFeatureLevelReq(EngBluetooth.SetBcFeatureLevelReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray()) c.SetBcFeatureLevelReq(this, msg);
+            foreach (var c in _callbacksPool.ToArrayLocked()) c.SetBcFeatureLevelReq(this, msg);
             return true;
         }
 
         bool IEngBluetoothMessageHandler.TryHandleStopPairingModeReq(EngBluetooth.StopPairingModeReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray()) c.StopPairingModeReq(this, msg);
+            foreach (var c in _callbacksPool.ToArrayLocked()) c.StopPairingModeReq(this, msg);
             return true;
         }
 

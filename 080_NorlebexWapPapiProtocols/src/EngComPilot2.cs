@@ -500,7 +500,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// </summary>
         bool IEngComPilot2MessageHandler.TryHandleSimulateButtonPressReq(EngComPilot2.SimulateButtonPressReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SimulateButtonPressReq(this, msg);
             }
@@ -509,7 +509,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngComPilot2MessageHandler.TryHandleCheckModelStateReq(EngComPilot2.CheckModelStateReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.CheckModelStateReq(this, msg);
             }

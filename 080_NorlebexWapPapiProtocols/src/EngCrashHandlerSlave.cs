@@ -89,7 +89,7 @@ namespace Norlebex.Wap.Papi.Protocols
 		bool IEngCrashHandlerMessageHandler.TryHandleGetInfoReq(EngCrashHandler.GetInfoReq msg)
 		{
 			// Received GetInfoReq for EngCrashHandler
-		    foreach (var callback in _callbacksPool.ToArray())
+		    foreach (var callback in _callbacksPool.ToArrayLocked())
 		    {
 		        callback.GetInfoReq(this, msg);
 		    }
@@ -109,7 +109,7 @@ namespace Norlebex.Wap.Papi.Protocols
 		bool IEngCrashHandlerMessageHandler.TryHandleResetInfoInd(EngCrashHandler.ResetInfoInd msg)
 		{
 			// Received ResetInfoInd for EngCrashHandler
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.ResetInfoInd(this, msg);
             }

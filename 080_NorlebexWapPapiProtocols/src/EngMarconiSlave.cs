@@ -171,9 +171,9 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IEngMarconiMessageHandler.TryHandleGetVersionReq(EngMarconi.GetVersionReq msg)
         {
             // ToArray copies the list, so a callback may register or unregister during dispatch
-            // without invalidating the loop. The copy is taken without the lock. Returning true
+            // without invalidating the loop. The copy is taken under the lock. Returning true
             // marks the request handled even when no callbacks are registered.
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.GetVersionReq(this, msg);
             }
@@ -182,7 +182,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleGetPowerStateReq(EngMarconi.GetPowerStateReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.GetPowerStateReq(this, msg);
             }
@@ -191,7 +191,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleChangePowerStateReq(EngMarconi.ChangePowerStateReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.ChangePowerStateReq(this, msg);
             }
@@ -200,7 +200,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleResetReq(EngMarconi.ResetReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.ResetReq(this, msg);
             }
@@ -209,7 +209,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleSpiThroughputTestReq(EngMarconi.SpiThroughputTestReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SpiThroughputTestReq(this, msg);
             }
@@ -218,7 +218,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleGetLinkStatisticsReq(EngMarconi.GetLinkStatisticsReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.GetLinkStatisticsReq(this, msg);
             }
@@ -227,7 +227,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleBerTxBurstTestReq(EngMarconi.BerTxBurstTestReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.BerTxBurstTestReq(this, msg);
             }
@@ -236,7 +236,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleTrimmDeviceReq(EngMarconi.TrimmDeviceReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.TrimmDeviceReq(this, msg);
             }
@@ -245,7 +245,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleSetTunnelModeReq(EngMarconi.SetTunnelModeReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SetTunnelModeReq(this, msg);
             }
@@ -254,7 +254,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleTunnelSendReq(EngMarconi.TunnelSendReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.TunnelSendReq(this, msg);
             }
@@ -263,7 +263,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleTunnelReceiveReq(EngMarconi.TunnelReceiveReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.TunnelReceiveReq(this, msg);
             }
@@ -272,7 +272,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleBerRxEndlessReq(EngMarconi.BerRxEndlessReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.BerRxEndlessReq(this, msg);
             }
@@ -281,7 +281,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngMarconiMessageHandler.TryHandleGetBerRxStatisticsReq(EngMarconi.GetBerRxStatisticsReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.GetBerRxStatisticsReq(this, msg);
             }

@@ -73,8 +73,8 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IEngNanoComMessageHandler.TryHandleSimulateButtonPressReq(EngNanoCom.SimulateButtonPressReq msg)
         {
             // ToArray takes a snapshot so callbacks can register or unregister during dispatch
-            // without changing the list being iterated; the snapshot is taken without the lock.
-            foreach (var callback in _callbacksPool.ToArray())
+            // without changing the list being iterated; the snapshot is taken under the lock.
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.SimulateButtonPressReq(this, msg);
             // Always reported as handled, even when no callbacks are registered.
             return true;
@@ -82,7 +82,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngNanoComMessageHandler.TryHandleCheckModelStateReq(EngNanoCom.CheckModelStateReq msg)
         {
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.CheckModelStateReq(this, msg);
             return true;
         }

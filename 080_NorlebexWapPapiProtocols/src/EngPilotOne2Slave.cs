@@ -66,7 +66,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IEngPilotOne2MessageHandler.TryHandleSimulateButtonPressReq(EngPilotOne2.SimulateButtonPressReq msg)
         {
             // Iterates over a snapshot so callbacks can change the pool during dispatch.
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.SimulateButtonPressReq(this, msg);
             // Always reported as handled, even when no callbacks are registered.
             return true;

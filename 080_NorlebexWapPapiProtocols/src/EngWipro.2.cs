@@ -210,7 +210,7 @@ namespace Norlebex.Wap.Papi.Protocols
             // Copy under no lock so a listener may register or unregister from inside its callback
             // without breaking the loop; every listener in the copy is called, even one removed
             // meanwhile.
-            var callbacksArray = _callbacksPool.ToArray();
+            var callbacksArray = _callbacksPool.ToArrayLocked();
             foreach (var callbacks in callbacksArray)
             {
                 callbacks.PseudoRandomNoiseTxReq(this, msg);
@@ -228,7 +228,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IEngWiproMessageHandler.TryHandleHciRequestReq(
             EngWipro.HciRequestReq msg)
         {
-            var callbacksArray = _callbacksPool.ToArray();
+            var callbacksArray = _callbacksPool.ToArrayLocked();
             foreach (var callbacks in callbacksArray)
             {
                 callbacks.HciRequestReq(this, msg);
@@ -244,7 +244,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IEngWiproMessageHandler.TryHandleHciInfoRequestReq(
             EngWipro.HciInfoRequestReq msg)
         {
-            var callbacksArray = _callbacksPool.ToArray();
+            var callbacksArray = _callbacksPool.ToArrayLocked();
             foreach (var callbacks in callbacksArray)
             {
                 callbacks.HciInfoRequestReq(this, msg);
@@ -260,7 +260,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IEngWiproMessageHandler.TryHandleHciVersionRequestReq(
             EngWipro.HciVersionRequestReq msg)
         {
-            var callbacksArray = _callbacksPool.ToArray();
+            var callbacksArray = _callbacksPool.ToArrayLocked();
             foreach (var callbacks in callbacksArray)
             {
                 callbacks.HciVersionRequestReq(this, msg);

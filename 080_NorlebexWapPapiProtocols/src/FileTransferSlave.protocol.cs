@@ -119,7 +119,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // The snapshot lets a callback register or unregister while the loop runs without
             // breaking the enumeration.
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
                 cb.GetSupportedFileTypesReq(this, msg);
 
             // Handled even when no callback is registered.
@@ -128,7 +128,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IFileTransferMessageHandler.TryHandleStartTransferReq(FileTransfer.StartTransferReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
                 cb.StartTransferReq(this, msg);
 
             return true;
@@ -136,7 +136,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IFileTransferMessageHandler.TryHandleFinishTransferReq(FileTransfer.FinishTransferReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
                 cb.FinishTransferReq(this, msg);
 
             return true;
@@ -144,7 +144,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IFileTransferMessageHandler.TryHandleGetPendingTransferStatusReq(FileTransfer.GetPendingTransferStatusReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
                 cb.GetPendingTransferStatusReq(this, msg);
 
             return true;
@@ -175,7 +175,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // Each fragment goes to the callbacks as it arrives; nothing is assembled on this
             // side.
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
                 cb.FragmentInd(this, msg);
 
             return true;

@@ -133,7 +133,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IFittingMessageHandler.TryHandleOrderConfirmStartReq(Fitting.OrderConfirmStartReq msg)
         {
             // Dispatches over a snapshot so callbacks may change the pool while being called.
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
                 cb.OrderConfirmStartReq(this, msg);
 
             return true;
@@ -163,7 +163,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IFittingMessageHandler.TryHandleOrderConfirmStartV2Ind(Fitting.OrderConfirmStartV2Ind msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
                 cb.OrderConfirmStartV2Ind(this, msg);
 
             return true;
@@ -180,7 +180,7 @@ namespace Norlebex.Wap.Papi.Protocols
             {
                 msg = completeMsg;
 
-                foreach (var cb in _callbacksPool.ToArray())
+                foreach (var cb in _callbacksPool.ToArrayLocked())
                     cb.OrderConfirmInd(this, msg);
             }
 
@@ -189,7 +189,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IFittingMessageHandler.TryHandleInstrumentLostInd(Fitting.InstrumentLostInd msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
                 cb.InstrumentLostInd(this, msg);
 
             return true;
@@ -197,7 +197,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IFittingMessageHandler.TryHandleInstrumentLostP3Ind(Fitting.InstrumentLostP3Ind msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
                 cb.InstrumentLostP3Ind(this, msg);
 
             return true;
@@ -205,7 +205,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IFittingMessageHandler.TryHandleFittingDeviceErrorInd(Fitting.FittingDeviceErrorInd msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
                 cb.FittingDeviceErrorInd(this, msg);
 
             return true;

@@ -152,7 +152,7 @@ namespace Norlebex.Wap.Papi.Protocols
 		bool IFittingMessageHandler.TryHandleOrderRequestStartReq(Fitting.OrderRequestStartReq msg) {
 			// Iterates a snapshot so a callback may register or unregister listeners during
 			// dispatch without invalidating the enumeration.
-			foreach (var cb in _callbacksPool.ToArray()) {
+			foreach (var cb in _callbacksPool.ToArrayLocked()) {
 				cb.OrderRequestStartReq(this, msg);
 			}//for
 			// Returning true marks the message as handled even when no callback is registered, so
@@ -180,7 +180,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		/// <summary>handles message of type 'OrderRequestStartV2Ind'</summary>
 		bool IFittingMessageHandler.TryHandleOrderRequestStartV2Ind(Fitting.OrderRequestStartV2Ind msg) {
-			foreach(var cb in _callbacksPool.ToArray()) {
+			foreach(var cb in _callbacksPool.ToArrayLocked()) {
 				cb.OrderRequestStartV2Ind(this, msg);
 			}//for
 			return true;
@@ -197,7 +197,7 @@ namespace Norlebex.Wap.Papi.Protocols
 			}//if ..!
 			// From here on msg is the assembled message, not the last fragment.
 			msg = completedMsg;
-			foreach (var cb in _callbacksPool.ToArray()) {
+			foreach (var cb in _callbacksPool.ToArrayLocked()) {
 				cb.OrderRequestInd(this, msg);
 			}//for
 			return true;

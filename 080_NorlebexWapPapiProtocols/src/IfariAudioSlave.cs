@@ -162,7 +162,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // The snapshot keeps the loop valid if a callback unregisters itself. If one callback
             // throws, the callbacks after it are skipped and the exception reaches the caller.
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.EnableTestModeReq(this, msg);
             }
@@ -174,7 +174,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariAudioMessageHandler.TryHandleGetAnalogAudioDetectionStateReq(IfariAudio.GetAnalogAudioDetectionStateReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.GetAnalogAudioDetectionStateReq(this, msg);
             }
@@ -184,7 +184,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariAudioMessageHandler.TryHandleRunMicCalibrationReq(IfariAudio.RunMicCalibrationReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.RunMicCalibrationReq(this, msg);
             }
@@ -194,7 +194,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariAudioMessageHandler.TryHandleWriteLicenseKeyTTSReq(IfariAudio.WriteLicenseKeyTTSReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.WriteLicenseKeyTTSReq(this, msg);
             }
@@ -204,7 +204,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariAudioMessageHandler.TryHandleCheckLicenseKeyTTSReq(IfariAudio.CheckLicenseKeyTTSReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.CheckLicenseKeyTTSReq(this, msg);
             }
@@ -214,7 +214,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariAudioMessageHandler.TryHandleWriteLicenseKeyCVCReq(IfariAudio.WriteLicenseKeyCVCReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.WriteLicenseKeyCVCReq(this, msg);
             }
@@ -224,7 +224,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariAudioMessageHandler.TryHandleCheckLicenseKeyCVCReq(IfariAudio.CheckLicenseKeyCVCReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.CheckLicenseKeyCVCReq(this, msg);
             }
@@ -234,7 +234,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariAudioMessageHandler.TryHandleReadLicenseKeyTTSReq(IfariAudio.ReadLicenseKeyTTSReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.ReadLicenseKeyTTSReq(this, msg);
             }
@@ -244,7 +244,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariAudioMessageHandler.TryHandleReadLicenseKeyCVCReq(IfariAudio.ReadLicenseKeyCVCReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.ReadLicenseKeyCVCReq(this, msg);
             }
@@ -254,7 +254,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariAudioMessageHandler.TryHandleSetupWssReq(IfariAudio.SetupWssReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.SetupWssReq(this, msg);
             }
@@ -264,7 +264,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariAudioMessageHandler.TryHandleRunMicCalibrationWbReq(IfariAudio.RunMicCalibrationWbReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.RunMicCalibrationWbReq(this, msg);
             }

@@ -106,8 +106,8 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IIfariGenericMessageHandler.TryHandleGetProductionDataReq(IfariGeneric.GetProductionDataReq msg)
         {
             // Iterates a snapshot copy, so a callback may register or unregister during dispatch
-            // without breaking the loop. The copy is taken without the lock.
-            foreach (var slaveEntry in this._callbacksPool.ToArray())
+            // without breaking the loop. The copy is taken under the lock.
+            foreach (var slaveEntry in this._callbacksPool.ToArrayLocked())
             {
                 slaveEntry.GetProductionDataReq(this, msg);
             }
@@ -119,7 +119,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariGenericMessageHandler.TryHandleSetProductionDataReq(IfariGeneric.SetProductionDataReq msg)
         {
-            foreach (var slaveEntry in this._callbacksPool.ToArray())
+            foreach (var slaveEntry in this._callbacksPool.ToArrayLocked())
             {
                 slaveEntry.SetProductionDataReq(this, msg);
             }
@@ -129,7 +129,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariGenericMessageHandler.TryHandleSetConfigSimulateUsbPluggedReq(IfariGeneric.SetConfigSimulateUsbPluggedReq msg)
         {
-            foreach (var slaveEntry in this._callbacksPool.ToArray())
+            foreach (var slaveEntry in this._callbacksPool.ToArrayLocked())
             {
                 slaveEntry.SetConfigSimulateUsbPluggedReq(this, msg);
             }

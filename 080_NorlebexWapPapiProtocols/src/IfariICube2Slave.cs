@@ -100,21 +100,21 @@ namespace Norlebex.Wap.Papi.Protocols
             // Iterates a copy so a callback may register or unregister during dispatch; every
             // registered callback sees the request, and the request counts as handled even if the
             // pool is empty.
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.EnableButtonTestModeReq(this, msg);
             return true;
         }
 
         Boolean IIfariICube2MessageHandler.TryHandleGetButtonPressStateReq(IfariICube2.GetButtonPressStateReq msg)
         {
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.GetButtonPressStateReq(this, msg);
             return true;
         }
 
         Boolean IIfariICube2MessageHandler.TryHandleLedTestReq(IfariICube2.LedTestReq msg)
         {
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.LedTestReq(this, msg);
             return true;
         }

@@ -192,11 +192,11 @@ namespace Norlebex.Wap.Papi.Protocols {
 
         bool IIfariMarconiMessageHandler.TryHandleEnableTestModeReq(IfariMarconi.EnableTestModeReq msg)
         {
-            // The request handlers read a snapshot of the pool taken without the lock, so a
+            // The request handlers read a snapshot of the pool taken under the lock, so a
             // callback may register or unregister during dispatch without breaking the loop.
             // Callbacks run in registration order, and an exception thrown by one stops the
             // callbacks after it.
-            foreach (var c in _callbacksPool.ToArray())
+            foreach (var c in _callbacksPool.ToArrayLocked())
             {
                 c.EnableTestModeReq(this, msg);
             }
@@ -207,7 +207,7 @@ namespace Norlebex.Wap.Papi.Protocols {
 
         bool IIfariMarconiMessageHandler.TryHandleContinuousWaveTxReq(IfariMarconi.ContinuousWaveTxReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray())
+            foreach (var c in _callbacksPool.ToArrayLocked())
             {
                 c.ContinuousWaveTxReq(this, msg);
             }
@@ -216,7 +216,7 @@ namespace Norlebex.Wap.Papi.Protocols {
 
         bool IIfariMarconiMessageHandler.TryHandleBerTxReq(IfariMarconi.BerTxReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray())
+            foreach (var c in _callbacksPool.ToArrayLocked())
             {
                 c.BerTxReq(this, msg);
             }
@@ -225,7 +225,7 @@ namespace Norlebex.Wap.Papi.Protocols {
 
         bool IIfariMarconiMessageHandler.TryHandleBerRxReq(IfariMarconi.BerRxReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray())
+            foreach (var c in _callbacksPool.ToArrayLocked())
             {
                 c.BerRxReq(this, msg);
             }
@@ -234,7 +234,7 @@ namespace Norlebex.Wap.Papi.Protocols {
 
         bool IIfariMarconiMessageHandler.TryHandleSendRcCommandReq(IfariMarconi.SendRcCommandReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray())
+            foreach (var c in _callbacksPool.ToArrayLocked())
             {
                 c.SendRcCommandReq(this, msg);
             }
@@ -243,7 +243,7 @@ namespace Norlebex.Wap.Papi.Protocols {
 
         bool IIfariMarconiMessageHandler.TryHandleSendHpPingReq(IfariMarconi.SendHpPingReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray())
+            foreach (var c in _callbacksPool.ToArrayLocked())
             {
                 c.SendHpPingReq(this, msg);
             }
@@ -252,7 +252,7 @@ namespace Norlebex.Wap.Papi.Protocols {
 
         bool IIfariMarconiMessageHandler.TryHandleAutomaticTrimmingReq(IfariMarconi.AutomaticTrimmingReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray())
+            foreach (var c in _callbacksPool.ToArrayLocked())
             {
                 c.AutomaticTrimmingReq(this, msg);
             }
@@ -261,7 +261,7 @@ namespace Norlebex.Wap.Papi.Protocols {
 
         bool IIfariMarconiMessageHandler.TryHandleGetTrimmingDataReq(IfariMarconi.GetTrimmingDataReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray())
+            foreach (var c in _callbacksPool.ToArrayLocked())
             {
                 c.GetTrimmingDataReq(this, msg);
             }
@@ -270,7 +270,7 @@ namespace Norlebex.Wap.Papi.Protocols {
 
         bool IIfariMarconiMessageHandler.TryHandleSetConfigTxPowerReq(IfariMarconi.SetConfigTxPowerReq msg)
         {
-            foreach (var c in _callbacksPool.ToArray())
+            foreach (var c in _callbacksPool.ToArrayLocked())
             {
                 c.SetConfigTxPowerReq(this, msg);
             }

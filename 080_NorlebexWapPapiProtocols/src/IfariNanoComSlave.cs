@@ -78,7 +78,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // ToArray iterates a copy, so a callback may register or unregister during dispatch
             // without breaking the loop.
-            foreach (var i in _callbacksPool.ToArray())
+            foreach (var i in _callbacksPool.ToArrayLocked())
                 i.EnableButtonTestModeReq(this, msg);
 
             // Returns true even when the pool is empty, so the request is counted as handled
@@ -88,7 +88,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariNanoComMessageHandler.TryHandleGetButtonPressStateReq(IfariNanoCom.GetButtonPressStateReq msg)
         {
-            foreach (var i in _callbacksPool.ToArray())
+            foreach (var i in _callbacksPool.ToArrayLocked())
                 i.GetButtonPressStateReq(this, msg);
 
             return true;
@@ -96,7 +96,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariNanoComMessageHandler.TryHandleLedTestReq(IfariNanoCom.LedTestReq msg)
         {
-            foreach (var i in _callbacksPool.ToArray())
+            foreach (var i in _callbacksPool.ToArrayLocked())
                 i.LedTestReq(this, msg);
 
             return true;

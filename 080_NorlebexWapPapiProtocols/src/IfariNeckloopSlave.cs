@@ -96,7 +96,7 @@ namespace Norlebex.Wap.Papi.Protocols
     {
      // Iterates over a copy, so callbacks may register or unregister while being notified without
      // breaking the loop.
-     foreach (var callback in _callbacksPool.ToArray())
+     foreach (var callback in _callbacksPool.ToArrayLocked())
       {
        callback.IsNeckloopPluggedReq(this, msg);
       }
@@ -107,7 +107,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
    bool IIfariNeckloopMessageHandler.TryHandleSelfTuningReq(Protocols.IfariNeckloop.SelfTuningReq msg)
     {
-     foreach (var callback in _callbacksPool.ToArray())
+     foreach (var callback in _callbacksPool.ToArrayLocked())
       {
        callback.SelfTuningReq(this, msg);
       }

@@ -625,7 +625,7 @@ namespace Norlebex.Wap.Papi.Protocols
             // ToArray takes a snapshot so callbacks may register or unregister during the loop
             // without breaking enumeration. With no callbacks registered the request is still
             // reported as handled and no response is sent.
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.EnableButtonTestModeReq(this, msg);
             }
@@ -634,7 +634,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IIfariPilotOne2MessageHandler.TryHandleGetButtonPressStateReq(IfariPilotOne2.GetButtonPressStateReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.GetButtonPressStateReq(this, msg);
             }
@@ -642,7 +642,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IIfariPilotOne2MessageHandler.TryHandleLedTestModeReq(IfariPilotOne2.LedTestModeReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.LedTestModeReq(this, msg);
             }

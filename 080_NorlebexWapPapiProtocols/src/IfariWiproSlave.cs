@@ -95,7 +95,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // Iterating over a snapshot lets callbacks register or unregister during dispatch
             // without breaking the loop.
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.EnableTestModeReq(this, msg);
             }
@@ -106,7 +106,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariWiproMessageHandler.TryHandleContinuousWaveTxReq(IfariWipro.ContinuousWaveTxReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.ContinuousWaveTxReq(this, msg);
             }
@@ -115,7 +115,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IIfariWiproMessageHandler.TryHandleHighBandwidthPingReq(IfariWipro.HighBandwidthPingReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray())
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.HighBandwidthPingReq(this, msg);
             }

@@ -217,9 +217,9 @@ namespace Norlebex.Wap.Papi.Protocols
         /// </summary>
         bool ILinkControlMessageHandler.TryHandlePingReq(LinkControl.PingReq msg)
         {
-            // looks a bit frightening but that's thread-safe as ToArray takes a snapshot
+            // looks a bit frightening but that's thread-safe as a snapshot is taken under the lock
             // Within callbacks there could be UnregisterCallbacks or RegisterCallbacks calls!
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.PingReq(this, msg);
 
             return true;

@@ -165,9 +165,9 @@ namespace Norlebex.Wap.Papi.Protocols
         #region ILinkControlMessageHandler
         bool ILinkControlMessageHandler.TryHandlePingReq(LinkControl.PingReq msg)
         {
-            // looks a bit frightening but that's thread-safe as ToArray takes a snapshot
+            // looks a bit frightening but that's thread-safe as a snapshot is taken under the lock
             // Within callbacks there could be UnregisterCallbacks or RegisterCallbacks calls!
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in SnapshotCallbacks())
                 callback.PingReq(this, msg);
 
             return true;
@@ -179,7 +179,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// </summary>
         bool ILinkControlMessageHandler.TryHandleConnectReq(LinkControl.ConnectReq msg)
         {
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in SnapshotCallbacks())
                 callback.ConnectReq(this, msg);
 
             return true;
@@ -187,7 +187,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool ILinkControlMessageHandler.TryHandleGetLinkTypesReq(LinkControl.GetLinkTypesReq msg)
         {
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in SnapshotCallbacks())
                 callback.GetLinkTypesReq(this, msg);
 
             return true;
@@ -195,7 +195,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool ILinkControlMessageHandler.TryHandleOpenLinkReq(LinkControl.OpenLinkReq msg)
         {
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in SnapshotCallbacks())
                 callback.OpenLinkReq(this, msg);
 
             return true;
@@ -203,7 +203,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool ILinkControlMessageHandler.TryHandleCloseLinkReq(LinkControl.CloseLinkReq msg)
         {
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in SnapshotCallbacks())
                 callback.CloseLinkReq(this, msg);
 
             return true;
@@ -211,7 +211,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool ILinkControlMessageHandler.TryHandleGetOpenLinksReq(LinkControl.GetOpenLinksReq msg)
         {
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in SnapshotCallbacks())
                 callback.GetOpenLinksReq(this, msg);
 
             return true;
@@ -259,12 +259,20 @@ namespace Norlebex.Wap.Papi.Protocols
         /// </summary>
         bool ILinkControlMessageHandler.TryHandleDisconnectedInd(LinkControl.DisconnectedInd msg)
         {
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in SnapshotCallbacks())
                 callback.DisconnectedInd(this, msg);
 
             return true;
         }
         #endregion
+
+        private ILinkControlSlaveCallbacks[] SnapshotCallbacks()
+        {
+            lock (_callbacksPool)
+            {
+                return _callbacksPool.ToArray();
+            }
+        }
 
         /// <summary>
         /// Checks a null argument first, then turns a type mismatch into an ArgumentException

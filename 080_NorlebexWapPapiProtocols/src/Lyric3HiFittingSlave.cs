@@ -181,25 +181,25 @@ namespace Norlebex.Wap.Papi.Protocols
             // ToArray takes a snapshot, so a callback that registers or unregisters during
             // dispatch does not break the enumeration. The request counts as handled even when the
             // pool is empty.
-            foreach (var cb in _callbacksPool.ToArray()) cb.ReadoutMessageReq(this, msg);
+            foreach (var cb in _callbacksPool.ToArrayLocked()) cb.ReadoutMessageReq(this, msg);
             return true;
         }
 
         bool ILyric3HiFittingMessageHandler.TryHandleUserMessageReq(Lyric3HiFitting.UserMessageReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray()) cb.UserMessageReq(this, msg);
+            foreach (var cb in _callbacksPool.ToArrayLocked()) cb.UserMessageReq(this, msg);
             return true;
         }
 
         bool ILyric3HiFittingMessageHandler.TryHandleManufacturerMessageReq(Lyric3HiFitting.ManufacturerMessageReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray()) cb.ManufacturerMessageReq(this, msg);
+            foreach (var cb in _callbacksPool.ToArrayLocked()) cb.ManufacturerMessageReq(this, msg);
             return true;
         }
 
         bool ILyric3HiFittingMessageHandler.TryHandleAudiologistMessageReq(Lyric3HiFitting.AudiologistMessageReq msg)
         {
-            foreach (var cb in _callbacksPool.ToArray()) cb.AudiologistMessageReq(this, msg);
+            foreach (var cb in _callbacksPool.ToArrayLocked()) cb.AudiologistMessageReq(this, msg);
             return true;
         }
 

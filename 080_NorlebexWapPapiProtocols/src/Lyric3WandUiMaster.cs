@@ -177,7 +177,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool ILyric3WandUiMessageHandler.TryHandleButtonPressedInd(Lyric3WandUi.ButtonPressedInd msg)
         {
             // invoke all callbacks unconditionally
-            foreach(var i in _callbacksPool.ToArray())
+            foreach(var i in _callbacksPool.ToArrayLocked())
             {
                 i.ButtonPressedInd(this, msg);
             }

@@ -160,7 +160,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool ILyric3WandUiMessageHandler.TryHandleGetStatusReq(Lyric3WandUi.GetStatusReq msg)
         {
             // invoke all callbacks unconditionally
-            foreach(var i in _callbacksPool.ToArray())
+            foreach(var i in _callbacksPool.ToArrayLocked())
             {
                 i.GetStatusReq(this, msg);
             }
@@ -170,7 +170,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool ILyric3WandUiMessageHandler.TryHandleOverrideLedModeReq(Lyric3WandUi.OverrideLedModeReq msg)
         {
             // invoke all callbacks unconditionally
-            foreach(var i in _callbacksPool.ToArray())
+            foreach(var i in _callbacksPool.ToArrayLocked())
             {
                 i.OverrideLedModeReq(this, msg);
             }

@@ -91,7 +91,7 @@ namespace Norlebex.Wap.Papi.Protocols
     {
       // The snapshot lets a callback register or unregister during dispatch without breaking the
       // loop over the list.
-      foreach (var cb in _callbacksPool.ToArray())
+      foreach (var cb in _callbacksPool.ToArrayLocked())
       {
          cb.GetObjectsReq(this, msg);
       }

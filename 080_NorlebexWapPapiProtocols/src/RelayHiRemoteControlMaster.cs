@@ -340,7 +340,7 @@ namespace Norlebex.Wap.Papi.Protocols
             // Dispatch runs over a snapshot, so a listener may register or unregister from inside
             // its own callback without breaking the loop. A listener added or removed during
             // dispatch takes effect from the next indication.
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.ProgramChangeInd(this, msg);
             }
@@ -351,7 +351,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayHiRemoteControlMessageHandler.TryHandleProgramChangeNextInd(RelayHiRemoteControl.ProgramChangeNextInd msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.ProgramChangeNextInd(this, msg);
             }

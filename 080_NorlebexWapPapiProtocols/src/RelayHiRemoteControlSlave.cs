@@ -162,7 +162,7 @@ namespace Norlebex.Wap.Papi.Protocols
             // listeners while being notified does not change the list being enumerated. Each
             // request is handed to every listener in the order they were added, and the request
             // always counts as handled, even when the pool is empty.
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.VolumeUpReq(this, msg);
             }
@@ -172,7 +172,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayHiRemoteControlMessageHandler.TryHandleVolumeDownReq(RelayHiRemoteControl.VolumeDownReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.VolumeDownReq(this, msg);
             }
@@ -182,7 +182,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayHiRemoteControlMessageHandler.TryHandleSetVolumeReq(RelayHiRemoteControl.SetVolumeReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SetVolumeReq(this, msg);
             }
@@ -192,7 +192,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayHiRemoteControlMessageHandler.TryHandleMicMuteReq(RelayHiRemoteControl.MicMuteReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.MicMuteReq(this, msg);
             }
@@ -202,7 +202,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayHiRemoteControlMessageHandler.TryHandleMicUnmuteReq(RelayHiRemoteControl.MicUnmuteReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.MicUnmuteReq(this, msg);
             }
@@ -212,7 +212,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayHiRemoteControlMessageHandler.TryHandleSetZoomReq(RelayHiRemoteControl.SetZoomReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SetZoomReq(this, msg);
             }
@@ -222,7 +222,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayHiRemoteControlMessageHandler.TryHandleSetProgramNextReq(RelayHiRemoteControl.SetProgramNextReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SetProgramNextReq(this, msg);
             }
@@ -232,7 +232,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayHiRemoteControlMessageHandler.TryHandleSetProgramReq(RelayHiRemoteControl.SetProgramReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SetProgramReq(this, msg);
             }
@@ -242,7 +242,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayHiRemoteControlMessageHandler.TryHandleSendBeepReq(RelayHiRemoteControl.SendBeepReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SendBeepReq(this, msg);
             }
@@ -252,7 +252,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayHiRemoteControlMessageHandler.TryHandleSendBeep2Req(RelayHiRemoteControl.SendBeep2Req msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SendBeep2Req(this, msg);
             }

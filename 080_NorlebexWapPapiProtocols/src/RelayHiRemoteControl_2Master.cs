@@ -374,7 +374,7 @@ namespace Norlebex.Wap.Papi.Protocols
             // callbacks from inside its handler does not change the list being enumerated. Without
             // the copy, foreach over the live List would throw InvalidOperationException on such a
             // change.
-            var callbacksList = _callbacksPool.ToArray();
+            var callbacksList = _callbacksPool.ToArrayLocked();
             foreach (var callbacks in callbacksList)
             {
                 callbacks.ProgramChangeInd(this, msg);
@@ -388,7 +388,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // The list is copied for the same reason as in the program-change handler, so
             // listeners may change the pool during dispatch.
-            var callbacksList = _callbacksPool.ToArray();
+            var callbacksList = _callbacksPool.ToArrayLocked();
             foreach (var callbacks in callbacksList)
             {
                 callbacks.ProgramChangeNextInd(this, msg);

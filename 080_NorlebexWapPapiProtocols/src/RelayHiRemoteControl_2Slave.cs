@@ -339,7 +339,7 @@ namespace Norlebex.Wap.Papi.Protocols
             // The pool is copied before iterating so a listener may register or unregister
             // callbacks from inside its handler without invalidating the enumeration; changes made
             // during dispatch take effect only from the next message.
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 // Every registered listener receives the request, in registration order. If one
                 // throws, the remaining listeners are skipped and the exception reaches the caller
@@ -354,7 +354,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <summary><see cref="IRelayHiRemoteControl_2MessageHandler.TryHandleVolumeDownReq"/></summary>
         bool IRelayHiRemoteControl_2MessageHandler.TryHandleVolumeDownReq(RelayHiRemoteControl_2.VolumeDownReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.VolumeDownReq(this, msg);
             }
@@ -364,7 +364,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <summary><see cref="IRelayHiRemoteControl_2MessageHandler.TryHandleSetVolumeReq"/></summary>
         bool IRelayHiRemoteControl_2MessageHandler.TryHandleSetVolumeReq(RelayHiRemoteControl_2.SetVolumeReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SetVolumeReq(this, msg);
             }
@@ -374,7 +374,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <summary><see cref="IRelayHiRemoteControl_2MessageHandler.TryHandleMicMuteReq"/></summary>
         bool IRelayHiRemoteControl_2MessageHandler.TryHandleMicMuteReq(RelayHiRemoteControl_2.MicMuteReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.MicMuteReq(this, msg);
             }
@@ -384,7 +384,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <summary><see cref="IRelayHiRemoteControl_2MessageHandler.TryHandleMicUnmuteReq"/></summary>
         bool IRelayHiRemoteControl_2MessageHandler.TryHandleMicUnmuteReq(RelayHiRemoteControl_2.MicUnmuteReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.MicUnmuteReq(this, msg);
             }
@@ -394,7 +394,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <summary><see cref="IRelayHiRemoteControl_2MessageHandler.TryHandleSetZoomReq"/></summary>
         bool IRelayHiRemoteControl_2MessageHandler.TryHandleSetZoomReq(RelayHiRemoteControl_2.SetZoomReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SetZoomReq(this, msg);
             }
@@ -404,7 +404,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <summary><see cref="IRelayHiRemoteControl_2MessageHandler.TryHandleSetProgramNextReq"/></summary>
         bool IRelayHiRemoteControl_2MessageHandler.TryHandleSetProgramNextReq(RelayHiRemoteControl_2.SetProgramNextReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SetProgramNextReq(this, msg);
             }
@@ -414,7 +414,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <summary><see cref="IRelayHiRemoteControl_2MessageHandler.TryHandleSetProgramReq"/></summary>
         bool IRelayHiRemoteControl_2MessageHandler.TryHandleSetProgramReq(RelayHiRemoteControl_2.SetProgramReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SetProgramReq(this, msg);
             }
@@ -424,7 +424,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <summary><see cref="IRelayHiRemoteControl_2MessageHandler.TryHandleSendBeepReq"/></summary>
         bool IRelayHiRemoteControl_2MessageHandler.TryHandleSendBeepReq(RelayHiRemoteControl_2.SendBeepReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SendBeepReq(this, msg);
             }
@@ -434,7 +434,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <summary><see cref="IRelayHiRemoteControl_2MessageHandler.TryHandleBalanceIndexUpReq"/></summary>
         bool IRelayHiRemoteControl_2MessageHandler.TryHandleBalanceIndexUpReq(RelayHiRemoteControl_2.BalanceIndexUpReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.BalanceIndexUpReq(this, msg);
             }
@@ -444,7 +444,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <summary><see cref="IRelayHiRemoteControl_2MessageHandler.TryHandleBalanceIndexDownReq"/></summary>
         bool IRelayHiRemoteControl_2MessageHandler.TryHandleBalanceIndexDownReq(RelayHiRemoteControl_2.BalanceIndexDownReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.BalanceIndexDownReq(this, msg);
             }
@@ -454,7 +454,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// <summary><see cref="IRelayHiRemoteControl_2MessageHandler.TryHandleSetBalanceIndexReq"/></summary>
         bool IRelayHiRemoteControl_2MessageHandler.TryHandleSetBalanceIndexReq(RelayHiRemoteControl_2.SetBalanceIndexReq msg)
         {
-            foreach (var callbacks in _callbacksPool.ToArray())
+            foreach (var callbacks in _callbacksPool.ToArrayLocked())
             {
                 callbacks.SetBalanceIndexReq(this, msg);
             }

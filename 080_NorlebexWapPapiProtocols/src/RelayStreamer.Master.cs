@@ -555,7 +555,7 @@ namespace Norlebex.Wap.Papi.Protocols
             // The list is copied with ToArray before the loop, so a callback that registers or
             // unregisters during dispatch does not change the collection being enumerated. Such a
             // change takes effect from the next indication.
-            foreach (var callback in _callbacksPool.ToArray())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.KeysActionInd(this,msg);
             }

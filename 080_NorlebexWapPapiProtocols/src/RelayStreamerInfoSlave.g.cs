@@ -74,7 +74,7 @@ public class RelayStreamerInfoSlave : ProtocolCtrlBase
 
     bool IRelayStreamerInfoMessageHandler.TryHandleGetTypeVersionReq(RelayStreamerInfo.GetTypeVersionReq msg)
     {
-        var callbacks = _callbacksPool.ToArray();
+        var callbacks = _callbacksPool.ToArrayLocked();
         foreach (var item in callbacks)
         {
             item.GetTypeVersionReq(this, msg);
@@ -84,7 +84,7 @@ public class RelayStreamerInfoSlave : ProtocolCtrlBase
 
     bool IRelayStreamerInfoMessageHandler.TryHandleGetUniqueIdReq(RelayStreamerInfo.GetUniqueIdReq msg)
     {
-        var callbacks = _callbacksPool.ToArray();
+        var callbacks = _callbacksPool.ToArrayLocked();
         foreach (var item in callbacks)
         {
             item.GetUniqueIdReq(this, msg);

@@ -216,10 +216,10 @@ namespace Norlebex.Wap.Papi.Protocols
 		{
 			// Iterates a snapshot taken with ToArray so a handler that registers or unregisters
 			// callbacks during dispatch does not modify the list being enumerated. The snapshot
-			// itself is taken without the lock that guards the list elsewhere. Every registered
+			// itself is taken under the lock that guards the list elsewhere. Every registered
 			// handler receives the request, so each may send its own response for the same
 			// sequence id.
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.IsNeckloopPluggedReq(this, msg);
 			}
@@ -228,7 +228,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleIsRcFunctionEnabledReq(RelayStreamer.IsRcFunctionEnabledReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.IsRcFunctionEnabledReq(this, msg);
 			}
@@ -237,7 +237,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleGetFittingBlobInfoReq(RelayStreamer.GetFittingBlobInfoReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.GetFittingBlobInfoReq(this, msg);
 			}
@@ -246,7 +246,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleGetFittingBlobReq(RelayStreamer.GetFittingBlobReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.GetFittingBlobReq(this, msg);
 			}
@@ -255,7 +255,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleStartPairingModeReq(RelayStreamer.StartPairingModeReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.StartPairingModeReq(this, msg);
 			}
@@ -264,7 +264,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleIsInPairingModeReq(RelayStreamer.IsInPairingModeReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.IsInPairingModeReq(this, msg);
 			}
@@ -273,7 +273,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleConfigGetReq(RelayStreamer.ConfigGetReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.ConfigGetReq(this, msg);
 			}
@@ -282,7 +282,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleConfigSetReq(RelayStreamer.ConfigSetReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.ConfigSetReq(this, msg);
 			}
@@ -291,7 +291,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleConfigSaveReq(RelayStreamer.ConfigSaveReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.ConfigSaveReq(this, msg);
 			}
@@ -300,7 +300,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleKeysLockReq(RelayStreamer.KeysLockReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.KeysLockReq(this, msg);
 			}
@@ -309,7 +309,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleKeysUnlockReq(RelayStreamer.KeysUnlockReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.KeysUnlockReq(this, msg);
 			}
@@ -318,7 +318,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleGetApiVersionReq(RelayStreamer.GetApiVersionReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.GetApiVersionReq(this, msg);
 			}
@@ -327,7 +327,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleRebootDeviceReq(RelayStreamer.RebootDeviceReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.RebootDeviceReq(this, msg);
 			}
@@ -336,7 +336,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleConfigGetStringReq(RelayStreamer.ConfigGetStringReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.ConfigGetStringReq(this, msg);
 			}
@@ -345,7 +345,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleConfigSetStringReq(RelayStreamer.ConfigSetStringReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.ConfigSetStringReq(this, msg);
 			}
@@ -354,7 +354,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleIsConfigChangeableReq(RelayStreamer.IsConfigChangeableReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.IsConfigChangeableReq(this, msg);
 			}
@@ -363,7 +363,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
 		bool IRelayStreamerMessageHandler.TryHandleIsKeysLockedReq(RelayStreamer.IsKeysLockedReq msg)
 		{
-			foreach (var callbacks in _callbacksPool.ToArray())
+			foreach (var callbacks in _callbacksPool.ToArrayLocked())
 			{
 				callbacks.IsKeysLockedReq(this, msg);
 			}

@@ -554,7 +554,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // The indication is sent to a snapshot of the pool. A listener that registers or
             // unregisters during the loop does not change which callbacks get this indication.
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             // Every registered listener gets the indication in the order it was registered. The
             // constructor's callback is always first unless it has been unregistered.
             foreach (var callback in callbacks) callback.KeysActionInd(this, msg);
@@ -566,7 +566,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IRelayStreamer_2MessageHandler.TryHandleBatteryChangedInd(RelayStreamer_2.BatteryChangedInd msg)
         {
             // Snapshot of the pool, for the same reason as in TryHandleKeysActionInd.
-            var callbacks = _callbacksPool.ToArray();
+            var callbacks = _callbacksPool.ToArrayLocked();
             foreach (var callback in callbacks) callback.BatteryChangedInd(this, msg);
             return true;
         }

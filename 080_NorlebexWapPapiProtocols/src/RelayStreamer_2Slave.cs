@@ -229,13 +229,13 @@ namespace Norlebex.Wap.Papi.Protocols
 
         /// <summary>
         /// The pool is copied with ToArray so a callback may register or unregister during dispatch
-        /// without breaking the loop. The copy is taken without the lock. Returning true marks the
+        /// without breaking the loop. The copy is taken under the lock. Returning true marks the
         /// request as handled even when the pool is empty.
         /// </summary>
         bool IRelayStreamer_2MessageHandler.TryHandleIsNeckloopPluggedReq(RelayStreamer_2.IsNeckloopPluggedReq msg)
         {
             // If a callback throws, the remaining callbacks in the snapshot are skipped.
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.IsNeckloopPluggedReq(this, msg);
             }
@@ -244,7 +244,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleIsRcFunctionEnabledReq(RelayStreamer_2.IsRcFunctionEnabledReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.IsRcFunctionEnabledReq(this, msg);
             }
@@ -253,7 +253,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleGetFittingBlobInfoReq(RelayStreamer_2.GetFittingBlobInfoReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.GetFittingBlobInfoReq(this, msg);
             }
@@ -262,7 +262,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleGetFittingBlobReq(RelayStreamer_2.GetFittingBlobReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.GetFittingBlobReq(this, msg);
             }
@@ -271,7 +271,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleStartPairingModeReq(RelayStreamer_2.StartPairingModeReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.StartPairingModeReq(this, msg);
             }
@@ -280,7 +280,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleIsInPairingModeReq(RelayStreamer_2.IsInPairingModeReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.IsInPairingModeReq(this, msg);
             }
@@ -289,7 +289,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleConfigGetReq(RelayStreamer_2.ConfigGetReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.ConfigGetReq(this, msg);
             }
@@ -298,7 +298,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleConfigSetReq(RelayStreamer_2.ConfigSetReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.ConfigSetReq(this, msg);
             }
@@ -307,7 +307,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleConfigSaveReq(RelayStreamer_2.ConfigSaveReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.ConfigSaveReq(this, msg);
             }
@@ -316,7 +316,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleKeysLockReq(RelayStreamer_2.KeysLockReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.KeysLockReq(this, msg);
             }
@@ -325,7 +325,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleKeysUnlockReq(RelayStreamer_2.KeysUnlockReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.KeysUnlockReq(this, msg);
             }
@@ -334,7 +334,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleRebootDeviceReq(RelayStreamer_2.RebootDeviceReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.RebootDeviceReq(this, msg);
             }
@@ -343,7 +343,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleConfigGetStringReq(RelayStreamer_2.ConfigGetStringReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.ConfigGetStringReq(this, msg);
             }
@@ -352,7 +352,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleConfigSetStringReq(RelayStreamer_2.ConfigSetStringReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.ConfigSetStringReq(this, msg);
             }
@@ -361,7 +361,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleIsConfigChangeableReq(RelayStreamer_2.IsConfigChangeableReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.IsConfigChangeableReq(this, msg);
             }
@@ -370,7 +370,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleIsKeysLockedReq(RelayStreamer_2.IsKeysLockedReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.IsKeysLockedReq(this, msg);
             }
@@ -379,7 +379,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IRelayStreamer_2MessageHandler.TryHandleGetBatteryReq(RelayStreamer_2.GetBatteryReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.GetBatteryReq(this, msg);
             }

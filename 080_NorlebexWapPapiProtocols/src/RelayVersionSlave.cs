@@ -81,7 +81,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// </summary>
         bool IRelayVersionMessageHandler.TryHandleGetApiVersionReq(RelayVersion.GetApiVersionReq msg)
         {
-            foreach (var item in _callbacksPool.ToArray())
+            foreach (var item in _callbacksPool.ToArrayLocked())
             {
                 item.GetApiVersionReq(this, msg);
             }

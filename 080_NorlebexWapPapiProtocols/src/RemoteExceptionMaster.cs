@@ -175,7 +175,7 @@ namespace Norlebex.Wap.Papi.Protocols
     /// </summary>
     bool IRemoteExceptionMessageHandler.TryHandleExceptionInd(RemoteException.ExceptionInd msg)
     {
-      foreach (var cb in _callbacksPool.ToArray())
+      foreach (var cb in _callbacksPool.ToArrayLocked())
       {
         cb.ExceptionInd(this, msg);
       }
@@ -187,7 +187,7 @@ namespace Norlebex.Wap.Papi.Protocols
     /// </summary>
     bool IRemoteExceptionMessageHandler.TryHandleLinkExceptionInd(RemoteException.LinkExceptionInd msg)
     {
-      foreach (var cb in _callbacksPool.ToArray())
+      foreach (var cb in _callbacksPool.ToArrayLocked())
       {
         cb.LinkExceptionInd(this, msg);
       }
@@ -199,7 +199,7 @@ namespace Norlebex.Wap.Papi.Protocols
     /// </summary>
     bool IRemoteExceptionMessageHandler.TryHandlePtclExceptionInd(RemoteException.PtclExceptionInd msg)
     {
-      foreach (var cb in _callbacksPool.ToArray())
+      foreach (var cb in _callbacksPool.ToArrayLocked())
       {
         cb.PtclExceptionInd(this, msg);
       }

@@ -105,7 +105,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool ITestAppMessageHandler.TryHandleStateEnteredInd(TestApp.StateEnteredInd msg)
         {
             // copy callbacks to avoid keeping the lock ready in the callbacks somehow
-            var callbacksLockFree = _callbacksPool.ToArray();
+            var callbacksLockFree = _callbacksPool.ToArrayLocked();
 
             foreach (var cb in callbacksLockFree)
             {
