@@ -326,7 +326,7 @@ namespace Norlebex.Wap.Papi.Protocols
             var maxChunk = (ctrl.MaxMsgSize - 10) / 2;
             ushort chunkCount = (ushort)(target.Length / maxChunk);
             ushort remainingLength = (ushort)(target.Length % maxChunk);
-            ushort roundCount = (ushort)(chunkCount + (remainingLength > 0 ? 1 : 0));
+            ushort roundCount = (ushort)(chunkCount + (remainingLength > 0 || target.Length == 0 ? 1 : 0));
             ushort bufferSize = (ushort)(maxChunk < target.Length ? maxChunk : target.Length);
             target.IteratorLength = 0;
             target.Iterator = 0;

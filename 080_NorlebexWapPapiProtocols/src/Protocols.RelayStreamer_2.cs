@@ -1566,10 +1566,9 @@ public static class RelayStreamer_2
         // fragment is sent.
         byte info_full_msg_num = (byte) (info_sarr.Length / info_num_messages);
         byte info_last_msg_elem_num = (byte) (info_sarr.Length % info_num_messages);
-        byte info_count = (byte) (info_full_msg_num + (info_last_msg_elem_num > 0 ? 1 : 0));
+        byte info_count = (byte) (info_full_msg_num + (info_last_msg_elem_num > 0 || info_sarr.Length == 0 ? 1 : 0));
         // When the whole Guid fits in one fragment, the chunk size shrinks to Length, so Length 5
-        // sends one fragment of 5 bytes. When Length is 0, info_count is 0 and nothing at all is
-        // sent.
+        // sends one fragment of 5 bytes. When Length is 0, one empty fragment is sent.
         byte info_max_num_elem = (byte) (info_num_messages < info_sarr.Length ? info_num_messages : info_sarr.Length);
         // Iterator and IteratorLength are reset here and then advanced in place on the caller's
         // object. After the call they describe the last fragment sent, not the whole Guid.
@@ -1614,9 +1613,9 @@ public static class RelayStreamer_2
         uint blob_num_messages = (ctrl.MaxMsgSize - 10) / 1;
         ushort blob_full_msg_num = (ushort) (blob_sarr.Length / blob_num_messages);
         ushort blob_last_msg_elem_num = (ushort) (blob_sarr.Length % blob_num_messages);
-        ushort blob_count = (ushort) (blob_full_msg_num + (blob_last_msg_elem_num > 0 ? 1 : 0));
+        ushort blob_count = (ushort) (blob_full_msg_num + (blob_last_msg_elem_num > 0 || blob_sarr.Length == 0 ? 1 : 0));
         // A blob shorter than one fragment is sent in a single message of exactly its length. An
-        // empty blob produces no messages at all.
+        // empty blob is sent as one empty message.
         ushort blob_max_num_elem = (ushort) (blob_num_messages < blob_sarr.Length ? blob_num_messages : blob_sarr.Length);
         // These fields are overwritten on the caller's Blob while it is being sent. They are left
         // pointing at the last fragment when the method returns.

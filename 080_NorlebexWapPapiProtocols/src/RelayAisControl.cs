@@ -623,9 +623,9 @@ namespace Norlebex.Wap.Papi.Protocols {
 			// so 3 messages go out, at offsets 0, 8 and 16 with lengths 8, 8 and 4.
 			var fullMessages = (byte)(fullList.Length / maxItemsPerMessage);
 			var remainingLength = (byte)(fullList.Length % maxItemsPerMessage);
-			// An empty list gives 0 full fragments and no remainder, so the loop never runs and no
-			// response is sent at all.
-			var totalMessages = (byte)(fullMessages + (remainingLength>0 ? 1 : 0));
+			// An empty list gives 0 full fragments and no remainder, so a single empty fragment is
+			// sent as the response.
+			var totalMessages = (byte)(fullMessages + ((remainingLength>0 || fullList.Length==0) ? 1 : 0));
 			// Full fragments carry maxItemsPerMessage items. When the whole list fits in one
 			// message this is the list length, but fullMessages is then 0 or 1, so the clamp
 			// matters only for the single-fragment case.

@@ -1223,8 +1223,8 @@ namespace Norlebex.Wap.Papi.Protocols
 			var wholeMsgs = (Byte) (lm.Length / capacity);
 			var lastMsgLen = (Byte) (lm.Length % capacity);
 			// A trailing partial fragment is sent only when the length is not an exact multiple of
-			// capacity. A Length of 0 gives zero fragments, so no message is sent at all.
-			var totalMsgs = (Byte) (wholeMsgs + (lastMsgLen > 0 ? 1 : 0));
+			// capacity, or as the one empty fragment of a Length of 0.
+			var totalMsgs = (Byte) (wholeMsgs + (lastMsgLen > 0 || lm.Length == 0 ? 1 : 0));
 			// When the whole value fits in one fragment, the fragment length is the value length
 			// itself, not the full capacity.
 			var msgFragmentLen = (Byte) (capacity < lm.Length ? capacity : lm.Length);
@@ -1262,7 +1262,7 @@ namespace Norlebex.Wap.Papi.Protocols
 			// UInt16, so the quotient and remainder both fit.
 			var wholeMsgs = (UInt16) (lm.Length / capacity);
 			var lastMsgLen = (UInt16) (lm.Length % capacity);
-			var totalMsgs = (UInt16) (wholeMsgs + (lastMsgLen > 0 ? 1 : 0));
+			var totalMsgs = (UInt16) (wholeMsgs + (lastMsgLen > 0 || lm.Length == 0 ? 1 : 0));
 			var msgFragmentLen = (UInt16) (capacity < lm.Length ? capacity : lm.Length);
 			lm.IteratorLength = 0;
 			lm.Iterator = 0;

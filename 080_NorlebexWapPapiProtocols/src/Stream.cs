@@ -342,7 +342,7 @@ namespace Norlebex.Wap.Papi.Protocols
             uint _maxMsgPayloadLength = (ctrl.MaxMsgSize - 9U) / 2;
             ushort _numFullMessages = (ushort)(_list.Length / _maxMsgPayloadLength);
             ushort _remainingLength = (ushort)(_list.Length % _maxMsgPayloadLength);
-            ushort _numMessages = (ushort)(_numFullMessages + ((_remainingLength > 0) ? (1) : (0)));
+            ushort _numMessages = (ushort)(_numFullMessages + ((_remainingLength > 0 || _list.Length == 0) ? (1) : (0)));
             ushort _IteratorLength = (ushort)((_maxMsgPayloadLength < _list.Length) ? (_maxMsgPayloadLength) : (_list.Length));
             _list.IteratorLength = 0;
             _list.Iterator = 0;
