@@ -211,7 +211,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
       var lastFragPayloadSize = (byte)(msg.Length%fragmentPayloadSize);
 
-      var totalFragments = (byte)(fragments + ((lastFragPayloadSize > 0) ? 1 : 0));
+      var totalFragments = (byte)(fragments + ((lastFragPayloadSize > 0 || fragments == 0) ? 1 : 0));
 
       // Clamps the full-fragment size to the payload length, so a payload that fits in one
       // fragment is sent with its real length rather than the buffer capacity.
