@@ -176,7 +176,9 @@ namespace Norlebex.Wap.Papi.Protocols
     /// </summary>
     bool IRemoteExceptionMessageHandler.TryHandleExceptionInd(RemoteException.ExceptionInd msg)
     {
-      foreach (var cb in _callbacksPool.ToArray())
+      IRemoteExceptionSlaveCallbacks[] snapshot;
+      lock (_callbacksPool) { snapshot = _callbacksPool.ToArray(); }
+      foreach (var cb in snapshot)
       {
         cb.ExceptionInd(this, msg);
       }
@@ -188,7 +190,9 @@ namespace Norlebex.Wap.Papi.Protocols
     /// </summary>
     bool IRemoteExceptionMessageHandler.TryHandleLinkExceptionInd(RemoteException.LinkExceptionInd msg)
     {
-      foreach (var cb in _callbacksPool.ToArray())
+      IRemoteExceptionSlaveCallbacks[] snapshot;
+      lock (_callbacksPool) { snapshot = _callbacksPool.ToArray(); }
+      foreach (var cb in snapshot)
       {
         cb.LinkExceptionInd(this, msg);
       }
@@ -200,7 +204,9 @@ namespace Norlebex.Wap.Papi.Protocols
     /// </summary>
     bool IRemoteExceptionMessageHandler.TryHandlePtclExceptionInd(RemoteException.PtclExceptionInd msg)
     {
-      foreach (var cb in _callbacksPool.ToArray())
+      IRemoteExceptionSlaveCallbacks[] snapshot;
+      lock (_callbacksPool) { snapshot = _callbacksPool.ToArray(); }
+      foreach (var cb in snapshot)
       {
         cb.PtclExceptionInd(this, msg);
       }
