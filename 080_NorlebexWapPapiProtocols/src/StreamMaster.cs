@@ -190,7 +190,11 @@ namespace Norlebex.Wap.Papi.Protocols
                 msg = fullMessage;
 
                 // copy callbacks to avoid keeping the lock ready in the callbacks somehow
-                var callbacksLockFree = _callbacksPool.ToArray();
+                IStreamMasterCallbacks[] callbacksLockFree;
+                lock (_callbacksPool)
+                {
+                    callbacksLockFree = _callbacksPool.ToArray();
+                }
 
                 foreach (var cb in callbacksLockFree)
                 {
