@@ -121,7 +121,11 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IStreamMessageHandler.TryHandleGetSupportedTypesReq(Stream.GetSupportedTypesReq msg)
         {
             // copy callbacks to avoid keeping the lock ready in the callbacks somehow
-            var callbacksLockFree = _callbacksPool.ToArray();
+            IStreamSlaveCallbacks[] callbacksLockFree;
+            lock (_callbacksPool)
+            {
+                callbacksLockFree = _callbacksPool.ToArray();
+            }
 
             foreach (var cb in callbacksLockFree)
             {
@@ -134,7 +138,11 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IStreamMessageHandler.TryHandleStartReq(Stream.StartReq msg)
         {
             // copy callbacks to avoid keeping the lock ready in the callbacks somehow
-            var callbacksLockFree = _callbacksPool.ToArray();
+            IStreamSlaveCallbacks[] callbacksLockFree;
+            lock (_callbacksPool)
+            {
+                callbacksLockFree = _callbacksPool.ToArray();
+            }
 
             foreach (var cb in callbacksLockFree)
             {
@@ -147,7 +155,11 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IStreamMessageHandler.TryHandleStopReq(Stream.StopReq msg)
         {
             // copy callbacks to avoid keeping the lock ready in the callbacks somehow
-            var callbacksLockFree = _callbacksPool.ToArray();
+            IStreamSlaveCallbacks[] callbacksLockFree;
+            lock (_callbacksPool)
+            {
+                callbacksLockFree = _callbacksPool.ToArray();
+            }
 
             foreach (var cb in callbacksLockFree)
             {
@@ -185,7 +197,11 @@ namespace Norlebex.Wap.Papi.Protocols
                 msg = fullMessage;
 
                 // copy callbacks to avoid keeping the lock ready in the callbacks somehow
-                var callbacksLockFree = _callbacksPool.ToArray();
+                IStreamSlaveCallbacks[] callbacksLockFree;
+                lock (_callbacksPool)
+                {
+                    callbacksLockFree = _callbacksPool.ToArray();
+                }
 
                 foreach (var cb in callbacksLockFree)
                 {
