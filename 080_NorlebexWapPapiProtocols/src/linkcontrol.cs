@@ -437,7 +437,7 @@ public static class LinkControl {
 
         uint nrOfFullMsgs = list.Length / maxListSize;
         uint restMsg = list.Length % maxListSize;
-        uint nrOfMsgs = (uint) (nrOfFullMsgs + ((restMsg > 0) ? 1 : 0));
+        uint nrOfMsgs = (uint) (nrOfFullMsgs + ((restMsg > 0 || list.Length == 0) ? 1 : 0));
         uint maxFrameSize = (maxListSize < list.Length) ? maxListSize : list.Length;
         list.IteratorLength = 0;
         list.Iterator = 0;
@@ -473,7 +473,7 @@ public static class LinkControl {
 
         uint nrOfFullMsgs = list.Length / maxListSize;
         uint restMsg = list.Length % maxListSize;
-        uint nrOfMsgs = (uint) (nrOfFullMsgs + ((restMsg > 0) ? 1 : 0));
+        uint nrOfMsgs = (uint) (nrOfFullMsgs + ((restMsg > 0 || list.Length == 0) ? 1 : 0));
         uint maxFrameSize = (maxListSize < list.Length) ? maxListSize : list.Length;
         list.IteratorLength = 0;
         list.Iterator = 0;
