@@ -2,11 +2,16 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using Android.App;
 using Norlebex.MobileApps.Core.Presentation.Localization;
+using Norlebex.MobileApps.Core.Threading;
 using Norlebex.MobileApps.Infrastructure.Storage;
 using Norlebex.MobileApps.Localization;
+using Norlebex.MobileApps.Model.Communication;
 using Norlebex.MobileApps.ModelServices.Services;
 using Norlebex.MobileApps.Tests.Helpers;
+using Norlebex.MobileApps.UserInterface.PairingWorkflow;
 using Norlebex.MobileApps.UserInterface.RemoteControl;
 using Norlebex.MobileApps.UserInterface.Settings.AppSettings.Language;
 using Xunit;
@@ -67,6 +72,34 @@ namespace Norlebex.MobileApps.Tests.Services
                     Directory.Delete(data, true);
                 }
             }
+        }
+
+        [Fact]
+        public void TheConnectionTestFailsWhenNoStreamerStatusArrivesInTime()
+        {
+            using (new Helpers.App())
+            {
+                DemoRemote.Run(() => Helpers.App.Resolve<IDemoService>().EnableDemoCommand.Execute(null));
+                var pairing = Helpers.App.Resolve<IPairingService>();
+                DemoRemote.Run(() => pairing.StartDiscoveryCommand.Execute(null));
+                Helpers.App.WaitFor(() => pairing.Settings.DiscoveredDevices.Any(), "demo streamer discovered");
+
+                var connection = Helpers.App.Resolve<IConnectionService>();
+                var test = new ConnectionValidationAsyncWrapper(connection, new SilentStreamerStatus(),
+                    Helpers.App.Resolve<IMainThreadDispatcher>(), TimeSpan.FromSeconds(5));
+                var result = AndroidHost.Invoke(() => test.TestConnection(pairing.Settings.DiscoveredDevices.Single(), CancellationToken.None)).Result;
+
+                Assert.Equal(ConnectionFailure.Timeout, result);
+                Assert.NotEqual(DeviceConnectionState.Connected, connection.Settings.ConnectionState);
+            }
+        }
+
+        /// <summary>A streamer status that never reports an update.</summary>
+        private sealed class SilentStreamerStatus : IStreamerStatusService
+        {
+            public IStreamerStatusSettings Settings => null;
+
+            public event EventHandler SettingsUpdated { add { } remove { } }
         }
     }
 }
