@@ -251,6 +251,21 @@ namespace Norlebex.MobileApps.Tests.App
         });
 
         [Fact]
+        public void ClosingTheConnectionWhileBluetoothIsOffDisconnects() => Isolated.Run(() =>
+        {
+            using (new Helpers.App(streamer: true))
+            {
+                Pair();
+                var connection = Helpers.App.Resolve<IConnectionService>();
+                AndroidHost.Invoke(() => Android.Bluetooth.BluetoothAdapter.DefaultAdapter.Disable());
+                Helpers.App.WaitFor(() => connection.Settings.ConnectionState == DeviceConnectionState.Connecting, "waiting for Bluetooth");
+
+                AndroidHost.Invoke(() => connection.CloseConnectionCommand.Execute(null));
+                Helpers.App.WaitFor(() => connection.Settings.ConnectionState == DeviceConnectionState.Disconnected, "disconnected");
+            }
+        });
+
+        [Fact]
         public void ASecondStartAfterPairingGoesToTheRemote() => Isolated.Run(nameof(ASecondStartAfterPairingGoesToTheRemote),
             () =>
             {
