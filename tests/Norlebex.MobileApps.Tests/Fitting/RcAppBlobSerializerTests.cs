@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Norlebex.MobileApps.FittingSerialization.Core.RcAppBlob;
@@ -52,6 +53,17 @@ namespace Norlebex.MobileApps.Tests.Fitting
             Assert.True(new RcAppBlobEqualityComparer().Equals(blob, back));
             var zoom = back.HiFittingConfigurations[Side.Left].Programs.ElementAt(1).HiFeatures.OfType<IZoomControlFeature>().Single();
             Assert.Equal(ZoomPosition.Front, zoom.Value);
+        }
+
+        [Fact]
+        public void ADeserializedBlobIsFoundInAHashSetOfTheOriginal()
+        {
+            IRcAppBlobSerializer serializer = new RcAppBlobSerializer();
+            var bytes = Serialize(serializer, out var blob);
+            var back = serializer.Deserialize(new MemoryStream(bytes));
+
+            Assert.True(new HashSet<IRcAppBlob>(new[] { blob }, new RcAppBlobEqualityComparer()).Contains(back));
+            Assert.True(new HashSet<IRcAppBlob>(new[] { blob }, new RcAppBlobTimestampAgnosticEqualityComparer()).Contains(back));
         }
 
         [Fact]
