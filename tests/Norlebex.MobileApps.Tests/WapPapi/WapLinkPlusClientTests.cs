@@ -41,6 +41,45 @@ namespace Norlebex.MobileApps.Tests.WapPapi
             }
         }
 
+        private sealed class NoAudioSources : IRelayAisControlSlaveCallbacks, IRelayAisControlMasterCallbacks
+        {
+            public void GetAllAisReq(IRelayAisControlSlave sender, RelayAisControl.GetAllAisReq msg)
+            {
+                sender.SendGetAllAisRsp(msg.sequenceId, RelayAisControl.Result.Ok, new RelayAisControl.AisList(new RelayAisControl.Source[0]));
+            }
+
+            public void GetAisNameReq(IRelayAisControlSlave sender, RelayAisControl.GetAisNameReq msg) { }
+            public void GetAisSourceReq(IRelayAisControlSlave sender, RelayAisControl.GetAisSourceReq msg) { }
+            public void AisSourceActivateReq(IRelayAisControlSlave sender, RelayAisControl.AisSourceActivateReq msg) { }
+            public void AisSourceDeactivateReq(IRelayAisControlSlave sender, RelayAisControl.AisSourceDeactivateReq msg) { }
+            public void PhoneCallActionReq(IRelayAisControlSlave sender, RelayAisControl.PhoneCallActionReq msg) { }
+            public void AisVolumeUpReq(IRelayAisControlSlave sender, RelayAisControl.AisVolumeUpReq msg) { }
+            public void AisVolumeDownReq(IRelayAisControlSlave sender, RelayAisControl.AisVolumeDownReq msg) { }
+            public void IsStreamingEnabledReq(IRelayAisControlSlave sender, RelayAisControl.IsStreamingEnabledReq msg) { }
+            public void AisChangeInd(IRelayAisControlMaster sender, RelayAisControl.AisChangeInd msg) { }
+            public void AisStateChangeInd(IRelayAisControlMaster sender, RelayAisControl.AisStateChangeInd msg) { }
+            public void BTMaxDeviceInd(IRelayAisControlMaster sender, RelayAisControl.BTMaxDeviceInd msg) { }
+            public void StreamingEnabledInd(IRelayAisControlMaster sender, RelayAisControl.StreamingEnabledInd msg) { }
+        }
+
+        [Fact]
+        public void AnEmptyAudioSourceListIsAnswered()
+        {
+            var toSlave = new BytePipe();
+            var toMaster = new BytePipe();
+            var log = new SilentLog();
+            using (var slave = new WapLinkPlusClient(new PipeTransport(toSlave, toMaster), log, log, ClientRole.Slave))
+            {
+                slave.Run<IRelayAisControlSlave>(1000, new NoAudioSources());
+                using (var master = new WapLinkPlusClient(new PipeTransport(toMaster, toSlave), log, log, ClientRole.Master))
+                {
+                    var sources = master.Run<IRelayAisControlMaster>(1000, new NoAudioSources()).SendGetAllAisReq(1000).Get().aisSources;
+
+                    Assert.Empty(sources.Elements);
+                }
+            }
+        }
+
         [Fact]
         public void FramesAreCheckedWithCrc16Ccitt()
         {
