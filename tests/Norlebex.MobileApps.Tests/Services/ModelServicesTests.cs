@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Norlebex.MobileApps.CommunicationProvider.Fitting;
+using Norlebex.MobileApps.CommunicationProvider.Fitting.HiFeatures;
 using Norlebex.MobileApps.Composition;
+using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Library.IoC;
 using Norlebex.MobileApps.Model.Common;
+using Norlebex.MobileApps.Model.Fitting;
 using Norlebex.MobileApps.ModelServices.Configuration;
 using Norlebex.MobileApps.ModelServices.Services;
 using Norlebex.MobileApps.Tests.Helpers;
@@ -17,6 +22,23 @@ namespace Norlebex.MobileApps.Tests.Services
         private sealed class ShortDiscoveryTimeout : IPairingConfiguration
         {
             public TimeSpan AccessoryDiscoveryTimeout => TimeSpan.FromSeconds(2);
+        }
+
+        private sealed class FittedPair : IFittingDataManager
+        {
+            public FittedPair(PrivateLabel label)
+            {
+                HiFittingDescriptions = new SideCollection<IHiFittingDescription>(Hi(Side.Left, label), Hi(Side.Right, label));
+            }
+
+            public bool HasFittingData => true;
+            public IFittingDescription FittingDescription { get; } = new FittingDescription("Fitting", new Version(1, 0), DateTime.Now, Sides.Both, HiAssignmentType.Binaural);
+            public ISideCollection<IHiFittingDescription> HiFittingDescriptions { get; }
+            public ISideCollection<IEnumerable<IHiFeature>> GlobalFeatures { get; } = new SideCollection<IEnumerable<IHiFeature>>(new IHiFeature[0], new IHiFeature[0]);
+            public event EventHandler<EventArgs<bool>> FittingDataChanged { add { } remove { } }
+
+            private static IHiFittingDescription Hi(Side side, PrivateLabel label) =>
+                new HiFittingDescription(side, "HI", new Version(1, 0), label, new IFittedToggleProgram[0], new IFittedStreamingProgram[0], new IHiFeature[0]);
         }
 
         [Fact]
@@ -106,6 +128,15 @@ namespace Norlebex.MobileApps.Tests.Services
                 Assert.False(summary.IsCrosSystem);
                 Assert.False(summary.AreHearingInstrumentsIncompatible);
             }
+        }
+
+        [Fact]
+        public void TheFittingSummaryOfHearingAidsWithAnUnknownLabelReportsTheLabelUnknown()
+        {
+            var summary = new FittingSummaryService(new FittedPair(PrivateLabel.Unknown)).Settings;
+            Assert.True(summary.IsValid);
+            Assert.Equal(Sides.Both, summary.HearingInstrumentSides);
+            Assert.Equal(PrivateLabel.Unknown, summary.PrivateLabelSideAgnostic);
         }
 
         [Fact]
