@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Norlebex.MobileApps.CommunicationProvider;
 using Norlebex.MobileApps.CommunicationProvider.Fitting;
 using Norlebex.MobileApps.CommunicationProvider.Fitting.HiFeatures;
+using Norlebex.MobileApps.CommunicationProvider.Relay.HiFeature;
 using Norlebex.MobileApps.Composition;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Library.IoC;
+using Norlebex.MobileApps.Model.Analytics;
 using Norlebex.MobileApps.Model.Common;
 using Norlebex.MobileApps.Model.Fitting;
+using Norlebex.MobileApps.Model.ProgramManagement;
 using Norlebex.MobileApps.ModelServices.Configuration;
 using Norlebex.MobileApps.ModelServices.Services;
 using Norlebex.MobileApps.Tests.Helpers;
@@ -59,6 +63,28 @@ namespace Norlebex.MobileApps.Tests.Services
                 DemoRemote.Run(() => programs.MoveToNextToggleProgramCommand.Execute(null));
                 Helpers.App.WaitFor(() => active() == "Automatic", "the first program after the last");
             }
+        }
+
+        private sealed class HearingAidVolumeButtons : IVolumeNotificationRelay, IDefaultAnalyticsLogger
+        {
+            public RelayStatus Status => RelayStatus.Connected;
+            public event EventHandler<EventArgs<RelayStatus>> StatusChanged { add { } remove { } }
+            public event EventHandler<EventArgs<VolumeDirection>> VolumeChanged;
+            public void Press(VolumeDirection direction) => VolumeChanged?.Invoke(this, new EventArgs<VolumeDirection>(direction));
+
+            public bool IsValid => true;
+            public void LogEvent(AnalyticEventCategory category, AnalyticEventAction action, AnalyticEventLabel label, IReadOnlyDictionary<uint, string> customDimensions = null) { }
+            public void LogTiming(AnalyticEventCategory category, AnalyticEventAction name, AnalyticEventLabel label, long value, IReadOnlyDictionary<uint, string> customDimensions = null) { }
+            public void LogException(string description, Exception exception) { }
+            public void LogFatalException(string description, Exception exception) { }
+        }
+
+        [Fact]
+        public void AVolumeButtonPressedOnTheHearingAidBeforeAnyProgramIsActiveIsIgnored()
+        {
+            var buttons = new HearingAidVolumeButtons();
+            new ActiveProgramStateManager(buttons, buttons);
+            buttons.Press(VolumeDirection.Up);
         }
 
         [Fact]
