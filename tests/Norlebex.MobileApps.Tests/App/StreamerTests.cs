@@ -1,10 +1,14 @@
 using System;
 using Android.App;
 using Android.Widget;
+using Norlebex.MobileApps.Composition;
 using Norlebex.MobileApps.FittingSerialization.Data.Enums;
+using Norlebex.MobileApps.Library.IoC;
 using Norlebex.MobileApps.Model.Communication;
+using Norlebex.MobileApps.ModelServices.Configuration;
 using Norlebex.MobileApps.ModelServices.Services;
 using Norlebex.MobileApps.Tests.Helpers;
+using Norlebex.MobileApps.Tests.Services;
 using Norlebex.Wap.Papi.Protocols;
 using Xunit;
 using EndUserProgramId = Norlebex.Wap.Papi.Protocols.RelayHiRemoteControl_2.EndUserProgramId;
@@ -64,6 +68,28 @@ namespace Norlebex.MobileApps.Tests.App
                 Search();
                 AndroidHost.Back();
                 Search();
+            }
+        });
+
+        [Fact]
+        public void BackOnTheNoStreamerFoundMessageSearchesAgain() => Isolated.Run(() =>
+        {
+            using (new Helpers.App())
+            {
+                ((IContainerRegistration)CompositionRoot.Container).RegisterSingletonInstance<IPairingConfiguration>(new ModelServicesTests.ShortDiscoveryTimeout());
+                Helpers.App.Click("introduction_start_button");
+                Helpers.App.Click("ok_button");
+                Helpers.App.WaitForScreen("PairingIntroductionActivity");
+                Helpers.App.Click("ContinueButton");
+                Helpers.App.WaitForScreen("PairingInstructionsActivity");
+                Helpers.App.Click("PairingInstructions_ConnectButton");
+                Helpers.App.WaitForScreen("AccessoryDiscoveryActivity");
+                var pairing = Helpers.App.Resolve<IPairingService>();
+                Helpers.App.WaitFor(() => AndroidHost.ShownDialogs.Count == 1 && !pairing.Settings.IsDiscovering, "the message that no streamer was found");
+
+                AndroidHost.Back();
+                Helpers.App.WaitFor(() => AndroidHost.ShownDialogs.Count == 0 && pairing.Settings.IsDiscovering, "a new search");
+                Assert.Equal("AccessoryDiscoveryActivity", Helpers.App.Screen);
             }
         });
 

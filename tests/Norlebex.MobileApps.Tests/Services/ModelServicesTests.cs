@@ -23,7 +23,7 @@ namespace Norlebex.MobileApps.Tests.Services
     [Collection(AppCollection.Name)]
     public class ModelServicesTests
     {
-        private sealed class ShortDiscoveryTimeout : IPairingConfiguration
+        internal sealed class ShortDiscoveryTimeout : IPairingConfiguration
         {
             public TimeSpan AccessoryDiscoveryTimeout => TimeSpan.FromSeconds(2);
         }
