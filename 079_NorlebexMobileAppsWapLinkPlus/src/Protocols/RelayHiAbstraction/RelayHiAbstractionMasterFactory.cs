@@ -31,7 +31,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiAbstraction
         public override PtclTypes PtclType
         {
             // Protocol type number that identifies this protocol to the factory infrastructure.
-            get { return (PtclTypes)49; }
+            get { return PtclTypes.RelayHiAbstraction; }
         }
         #endregion
     }
