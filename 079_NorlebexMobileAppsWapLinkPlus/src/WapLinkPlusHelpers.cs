@@ -19,8 +19,7 @@ namespace Norlebex.MobileApps.WapLinkPlus
     /// <exception cref="WapLinkPlusException">Thrown if anything goes wrong.</exception>
     public static void WrapExceptions(Action action)
     {
-      // Logging of unexpected exceptions has been introduced because of JIRA SVD-357 (SND-7733).
-      // It should be easier searching for exceptions which are coming from the WAP.
+      // Unexpected exceptions are logged, so that exceptions coming from the WAP are easier to find.
 
       Guard.ArgumentNotNull(action, "action");
 

@@ -111,7 +111,7 @@ namespace Norlebex.MobileApps.ModelServices.Services
         /// </summary>
         private bool CloseConnectionCommandCanExecute(object arg)
         {
-            // We have to check if the connection is still ongoing - Issue 329545
+            // A connection that is still being set up can be closed too.
             return _deviceConnection.ConnectionState != DeviceConnectionState.Disconnected;
         }
 
