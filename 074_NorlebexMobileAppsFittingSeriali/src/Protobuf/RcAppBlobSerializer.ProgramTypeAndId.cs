@@ -25,144 +25,144 @@ namespace Norlebex.MobileApps.FittingSerialization
 				ProtoWriter.ThrowEnumException(protoWriter, instance);
 				break;
 			case ProgramType.Undefined:
-				ProtoWriter.WriteInt32((int) 0, protoWriter);
+				ProtoWriter.WriteInt32(0, protoWriter);
 				break;
 			case ProgramType.Auto:
-				ProtoWriter.WriteInt32((int) 1, protoWriter);
+				ProtoWriter.WriteInt32(1, protoWriter);
 				break;
 			case ProgramType.Mute:
-				ProtoWriter.WriteInt32((int) 2, protoWriter);
+				ProtoWriter.WriteInt32(2, protoWriter);
 				break;
 			case ProgramType.SpeechInQuiet:
-				ProtoWriter.WriteInt32((int) 3, protoWriter);
+				ProtoWriter.WriteInt32(3, protoWriter);
 				break;
 			case ProgramType.SpeechTvIComFmMic:
-				ProtoWriter.WriteInt32((int) 4, protoWriter);
+				ProtoWriter.WriteInt32(4, protoWriter);
 				break;
 			case ProgramType.SpeechTvIComMic:
-				ProtoWriter.WriteInt32((int) 5, protoWriter);
+				ProtoWriter.WriteInt32(5, protoWriter);
 				break;
 			case ProgramType.SpeechInNoise:
-				ProtoWriter.WriteInt32((int) 6, protoWriter);
+				ProtoWriter.WriteInt32(6, protoWriter);
 				break;
 			case ProgramType.SpeechInVeryLoudNoise:
-				ProtoWriter.WriteInt32((int) 7, protoWriter);
+				ProtoWriter.WriteInt32(7, protoWriter);
 				break;
 			case ProgramType.Music:
-				ProtoWriter.WriteInt32((int) 8, protoWriter);
+				ProtoWriter.WriteInt32(8, protoWriter);
 				break;
 			case ProgramType.MusicIComMic:
-				ProtoWriter.WriteInt32((int) 9, protoWriter);
+				ProtoWriter.WriteInt32(9, protoWriter);
 				break;
 			case ProgramType.MusicFmMic:
-				ProtoWriter.WriteInt32((int) 10, protoWriter);
+				ProtoWriter.WriteInt32(10, protoWriter);
 				break;
 			case ProgramType.Phone:
-				ProtoWriter.WriteInt32((int) 11, protoWriter);
+				ProtoWriter.WriteInt32(11, protoWriter);
 				break;
 			case ProgramType.PhoneTCoilMic:
-				ProtoWriter.WriteInt32((int) 12, protoWriter);
+				ProtoWriter.WriteInt32(12, protoWriter);
 				break;
 			case ProgramType.PhoneClickNTalkMic:
-				ProtoWriter.WriteInt32((int) 13, protoWriter);
+				ProtoWriter.WriteInt32(13, protoWriter);
 				break;
 			case ProgramType.SchoolFmMic:
-				ProtoWriter.WriteInt32((int) 14, protoWriter);
+				ProtoWriter.WriteInt32(14, protoWriter);
 				break;
 			case ProgramType.CalmSituationFm:
-				ProtoWriter.WriteInt32((int) 15, protoWriter);
+				ProtoWriter.WriteInt32(15, protoWriter);
 				break;
 			case ProgramType.PhoneFmMic:
-				ProtoWriter.WriteInt32((int) 16, protoWriter);
+				ProtoWriter.WriteInt32(16, protoWriter);
 				break;
 			case ProgramType.TvFmMic:
-				ProtoWriter.WriteInt32((int) 17, protoWriter);
+				ProtoWriter.WriteInt32(17, protoWriter);
 				break;
 			case ProgramType.ComfortInNoise:
-				ProtoWriter.WriteInt32((int) 18, protoWriter);
+				ProtoWriter.WriteInt32(18, protoWriter);
 				break;
 			case ProgramType.ManualDirection:
-				ProtoWriter.WriteInt32((int) 19, protoWriter);
+				ProtoWriter.WriteInt32(19, protoWriter);
 				break;
 			case ProgramType.ReverberantRoomQuiet:
-				ProtoWriter.WriteInt32((int) 20, protoWriter);
+				ProtoWriter.WriteInt32(20, protoWriter);
 				break;
 			case ProgramType.Custom:
-				ProtoWriter.WriteInt32((int) 21, protoWriter);
+				ProtoWriter.WriteInt32(21, protoWriter);
 				break;
 			case ProgramType.TvTCoilMic:
-				ProtoWriter.WriteInt32((int) 22, protoWriter);
+				ProtoWriter.WriteInt32(22, protoWriter);
 				break;
 			case ProgramType.PublicBuildingsTCoilMic:
-				ProtoWriter.WriteInt32((int) 23, protoWriter);
+				ProtoWriter.WriteInt32(23, protoWriter);
 				break;
 			case ProgramType.Measurement:
-				ProtoWriter.WriteInt32((int) 24, protoWriter);
+				ProtoWriter.WriteInt32(24, protoWriter);
 				break;
 			case ProgramType.NoProgram:
-				ProtoWriter.WriteInt32((int) 25, protoWriter);
+				ProtoWriter.WriteInt32(25, protoWriter);
 				break;
 			case ProgramType.ComfortInVeryLoudNoise:
-				ProtoWriter.WriteInt32((int) 26, protoWriter);
+				ProtoWriter.WriteInt32(26, protoWriter);
 				break;
 			case ProgramType.PhoneICom:
-				ProtoWriter.WriteInt32((int) 27, protoWriter);
+				ProtoWriter.WriteInt32(27, protoWriter);
 				break;
 			case ProgramType.AutoStereoZoom:
-				ProtoWriter.WriteInt32((int) 28, protoWriter);
+				ProtoWriter.WriteInt32(28, protoWriter);
 				break;
 			case ProgramType.BinauralWindNoiseCanceller:
-				ProtoWriter.WriteInt32((int) 29, protoWriter);
+				ProtoWriter.WriteInt32(29, protoWriter);
 				break;
 			case ProgramType.ScenarioTest:
-				ProtoWriter.WriteInt32((int) 30, protoWriter);
+				ProtoWriter.WriteInt32(30, protoWriter);
 				break;
 			case ProgramType.SpeechInNoiseWithOmniNoiseFloor:
-				ProtoWriter.WriteInt32((int) 31, protoWriter);
+				ProtoWriter.WriteInt32(31, protoWriter);
 				break;
 			case ProgramType.MuteProgram:
-				ProtoWriter.WriteInt32((int) 32, protoWriter);
+				ProtoWriter.WriteInt32(32, protoWriter);
 				break;
 			case ProgramType.Quiet:
-				ProtoWriter.WriteInt32((int) 33, protoWriter);
+				ProtoWriter.WriteInt32(33, protoWriter);
 				break;
 			case ProgramType.ReverberantSpeech:
-				ProtoWriter.WriteInt32((int) 34, protoWriter);
+				ProtoWriter.WriteInt32(34, protoWriter);
 				break;
 			case ProgramType.InCar:
-				ProtoWriter.WriteInt32((int) 35, protoWriter);
+				ProtoWriter.WriteInt32(35, protoWriter);
 				break;
 			case ProgramType.Car:
-				ProtoWriter.WriteInt32((int) 36, protoWriter);
+				ProtoWriter.WriteInt32(36, protoWriter);
 				break;
 			case ProgramType.Conv1On1:
-				ProtoWriter.WriteInt32((int) 37, protoWriter);
+				ProtoWriter.WriteInt32(37, protoWriter);
 				break;
 			case ProgramType.ConvInSmallGroup:
-				ProtoWriter.WriteInt32((int) 38, protoWriter);
+				ProtoWriter.WriteInt32(38, protoWriter);
 				break;
 			case ProgramType.ConvInLargeGroup:
-				ProtoWriter.WriteInt32((int) 39, protoWriter);
+				ProtoWriter.WriteInt32(39, protoWriter);
 				break;
 			case ProgramType.ConvInNoise:
-				ProtoWriter.WriteInt32((int) 40, protoWriter);
+				ProtoWriter.WriteInt32(40, protoWriter);
 				break;
 			case ProgramType.CrosMute:
-				ProtoWriter.WriteInt32((int) 41, protoWriter);
+				ProtoWriter.WriteInt32(41, protoWriter);
 				break;
 			case ProgramType.CrosOmni:
-				ProtoWriter.WriteInt32((int) 42, protoWriter);
+				ProtoWriter.WriteInt32(42, protoWriter);
 				break;
 			case ProgramType.CrosBf:
-				ProtoWriter.WriteInt32((int) 43, protoWriter);
+				ProtoWriter.WriteInt32(43, protoWriter);
 				break;
 			case ProgramType.CrosBinBf:
-				ProtoWriter.WriteInt32((int) 44, protoWriter);
+				ProtoWriter.WriteInt32(44, protoWriter);
 				break;
 			// A new member needs the next free number, 46, and a matching case in Read. Reusing a
 			// number would make two members decode to the same one.
 			case ProgramType.NoiseNoSpeech:
-				ProtoWriter.WriteInt32((int) 45, protoWriter);
+				ProtoWriter.WriteInt32(45, protoWriter);
 				break;
 			}
 		}
@@ -181,144 +181,144 @@ namespace Norlebex.MobileApps.FittingSerialization
 			// Any number outside 0 to 45, negatives included, is rejected with an exception
 			// instead of being mapped to a default member.
 			default:
-				protoReader.ThrowEnumException(typeof(ProgramType), (int) fieldNumber);
+				protoReader.ThrowEnumException(typeof(ProgramType), fieldNumber);
 				break;
-			case (int) 0:
+			case 0:
 				value = ProgramType.Undefined;
 				break;
-			case (int) 1:
+			case 1:
 				value = ProgramType.Auto;
 				break;
-			case (int) 2:
+			case 2:
 				value = ProgramType.Mute;
 				break;
-			case (int) 3:
+			case 3:
 				value = ProgramType.SpeechInQuiet;
 				break;
-			case (int) 4:
+			case 4:
 				value = ProgramType.SpeechTvIComFmMic;
 				break;
-			case (int) 5:
+			case 5:
 				value = ProgramType.SpeechTvIComMic;
 				break;
-			case (int) 6:
+			case 6:
 				value = ProgramType.SpeechInNoise;
 				break;
-			case (int) 7:
+			case 7:
 				value = ProgramType.SpeechInVeryLoudNoise;
 				break;
-			case (int) 8:
+			case 8:
 				value = ProgramType.Music;
 				break;
-			case (int) 9:
+			case 9:
 				value = ProgramType.MusicIComMic;
 				break;
-			case (int) 10:
+			case 10:
 				value = ProgramType.MusicFmMic;
 				break;
-			case (int) 11:
+			case 11:
 				value = ProgramType.Phone;
 				break;
-			case (int) 12:
+			case 12:
 				value = ProgramType.PhoneTCoilMic;
 				break;
-			case (int) 13:
+			case 13:
 				value = ProgramType.PhoneClickNTalkMic;
 				break;
-			case (int) 14:
+			case 14:
 				value = ProgramType.SchoolFmMic;
 				break;
-			case (int) 15:
+			case 15:
 				value = ProgramType.CalmSituationFm;
 				break;
-			case (int) 16:
+			case 16:
 				value = ProgramType.PhoneFmMic;
 				break;
-			case (int) 17:
+			case 17:
 				value = ProgramType.TvFmMic;
 				break;
-			case (int) 18:
+			case 18:
 				value = ProgramType.ComfortInNoise;
 				break;
-			case (int) 19:
+			case 19:
 				value = ProgramType.ManualDirection;
 				break;
-			case (int) 20:
+			case 20:
 				value = ProgramType.ReverberantRoomQuiet;
 				break;
-			case (int) 21:
+			case 21:
 				value = ProgramType.Custom;
 				break;
-			case (int) 22:
+			case 22:
 				value = ProgramType.TvTCoilMic;
 				break;
-			case (int) 23:
+			case 23:
 				value = ProgramType.PublicBuildingsTCoilMic;
 				break;
-			case (int) 24:
+			case 24:
 				value = ProgramType.Measurement;
 				break;
-			case (int) 25:
+			case 25:
 				value = ProgramType.NoProgram;
 				break;
-			case (int) 26:
+			case 26:
 				value = ProgramType.ComfortInVeryLoudNoise;
 				break;
-			case (int) 27:
+			case 27:
 				value = ProgramType.PhoneICom;
 				break;
-			case (int) 28:
+			case 28:
 				value = ProgramType.AutoStereoZoom;
 				break;
-			case (int) 29:
+			case 29:
 				value = ProgramType.BinauralWindNoiseCanceller;
 				break;
-			case (int) 30:
+			case 30:
 				value = ProgramType.ScenarioTest;
 				break;
-			case (int) 31:
+			case 31:
 				value = ProgramType.SpeechInNoiseWithOmniNoiseFloor;
 				break;
-			case (int) 32:
+			case 32:
 				value = ProgramType.MuteProgram;
 				break;
-			case (int) 33:
+			case 33:
 				value = ProgramType.Quiet;
 				break;
-			case (int) 34:
+			case 34:
 				value = ProgramType.ReverberantSpeech;
 				break;
-			case (int) 35:
+			case 35:
 				value = ProgramType.InCar;
 				break;
-			case (int) 36:
+			case 36:
 				value = ProgramType.Car;
 				break;
-			case (int) 37:
+			case 37:
 				value = ProgramType.Conv1On1;
 				break;
-			case (int) 38:
+			case 38:
 				value = ProgramType.ConvInSmallGroup;
 				break;
-			case (int) 39:
+			case 39:
 				value = ProgramType.ConvInLargeGroup;
 				break;
-			case (int) 40:
+			case 40:
 				value = ProgramType.ConvInNoise;
 				break;
-			case (int) 41:
+			case 41:
 				value = ProgramType.CrosMute;
 				break;
-			case (int) 42:
+			case 42:
 				value = ProgramType.CrosOmni;
 				break;
-			case (int) 43:
+			case 43:
 				value = ProgramType.CrosBf;
 				break;
-			case (int) 44:
+			case 44:
 				value = ProgramType.CrosBinBf;
 				break;
-			case (int) 45:
+			case 45:
 				value = ProgramType.NoiseNoSpeech;
 				break;
 			}
@@ -339,61 +339,61 @@ namespace Norlebex.MobileApps.FittingSerialization
 				ProtoWriter.ThrowEnumException(protoWriter, instance);
 				break;
 			case ProgramId.Unknown:
-				ProtoWriter.WriteInt32((int) 0, protoWriter);
+				ProtoWriter.WriteInt32(0, protoWriter);
 				break;
 			case ProgramId.Auto:
-				ProtoWriter.WriteInt32((int) 1, protoWriter);
+				ProtoWriter.WriteInt32(1, protoWriter);
 				break;
 			case ProgramId.Manual01:
-				ProtoWriter.WriteInt32((int) 2, protoWriter);
+				ProtoWriter.WriteInt32(2, protoWriter);
 				break;
 			case ProgramId.Manual02:
-				ProtoWriter.WriteInt32((int) 3, protoWriter);
+				ProtoWriter.WriteInt32(3, protoWriter);
 				break;
 			case ProgramId.Manual03:
-				ProtoWriter.WriteInt32((int) 4, protoWriter);
+				ProtoWriter.WriteInt32(4, protoWriter);
 				break;
 			case ProgramId.Manual04:
-				ProtoWriter.WriteInt32((int) 5, protoWriter);
+				ProtoWriter.WriteInt32(5, protoWriter);
 				break;
 			case ProgramId.Manual05:
-				ProtoWriter.WriteInt32((int) 6, protoWriter);
+				ProtoWriter.WriteInt32(6, protoWriter);
 				break;
 			case ProgramId.Manual06:
-				ProtoWriter.WriteInt32((int) 7, protoWriter);
+				ProtoWriter.WriteInt32(7, protoWriter);
 				break;
 			case ProgramId.Manual07:
-				ProtoWriter.WriteInt32((int) 8, protoWriter);
+				ProtoWriter.WriteInt32(8, protoWriter);
 				break;
 			case ProgramId.Manual08:
-				ProtoWriter.WriteInt32((int) 9, protoWriter);
+				ProtoWriter.WriteInt32(9, protoWriter);
 				break;
 			// The numbers overlap with ProgramType's: 10 is Manual09 here but
 			// MusicFmMic for ProgramType, so a ProgramType number must never be decoded as a ProgramId, or
 			// the reverse.
 			case ProgramId.Manual09:
-				ProtoWriter.WriteInt32((int) 10, protoWriter);
+				ProtoWriter.WriteInt32(10, protoWriter);
 				break;
 			case ProgramId.Manual10:
-				ProtoWriter.WriteInt32((int) 11, protoWriter);
+				ProtoWriter.WriteInt32(11, protoWriter);
 				break;
 			case ProgramId.Manual11:
-				ProtoWriter.WriteInt32((int) 12, protoWriter);
+				ProtoWriter.WriteInt32(12, protoWriter);
 				break;
 			case ProgramId.Manual12:
-				ProtoWriter.WriteInt32((int) 13, protoWriter);
+				ProtoWriter.WriteInt32(13, protoWriter);
 				break;
 			case ProgramId.Manual13:
-				ProtoWriter.WriteInt32((int) 14, protoWriter);
+				ProtoWriter.WriteInt32(14, protoWriter);
 				break;
 			case ProgramId.Manual14:
-				ProtoWriter.WriteInt32((int) 15, protoWriter);
+				ProtoWriter.WriteInt32(15, protoWriter);
 				break;
 			case ProgramId.Manual15:
-				ProtoWriter.WriteInt32((int) 16, protoWriter);
+				ProtoWriter.WriteInt32(16, protoWriter);
 				break;
 			case ProgramId.Manual16:
-				ProtoWriter.WriteInt32((int) 17, protoWriter);
+				ProtoWriter.WriteInt32(17, protoWriter);
 				break;
 			}
 		}
@@ -408,60 +408,60 @@ namespace Norlebex.MobileApps.FittingSerialization
 			{
 			// Numbers 18 to 45 are valid for ProgramType but are rejected for ProgramId.
 			default:
-				protoReader.ThrowEnumException(typeof(ProgramId), (int) fieldNumber);
+				protoReader.ThrowEnumException(typeof(ProgramId), fieldNumber);
 				break;
-			case (int) 0:
+			case 0:
 				value = ProgramId.Unknown;
 				break;
-			case (int) 1:
+			case 1:
 				value = ProgramId.Auto;
 				break;
-			case (int) 2:
+			case 2:
 				value = ProgramId.Manual01;
 				break;
-			case (int) 3:
+			case 3:
 				value = ProgramId.Manual02;
 				break;
-			case (int) 4:
+			case 4:
 				value = ProgramId.Manual03;
 				break;
-			case (int) 5:
+			case 5:
 				value = ProgramId.Manual04;
 				break;
-			case (int) 6:
+			case 6:
 				value = ProgramId.Manual05;
 				break;
-			case (int) 7:
+			case 7:
 				value = ProgramId.Manual06;
 				break;
-			case (int) 8:
+			case 8:
 				value = ProgramId.Manual07;
 				break;
-			case (int) 9:
+			case 9:
 				value = ProgramId.Manual08;
 				break;
-			case (int) 10:
+			case 10:
 				value = ProgramId.Manual09;
 				break;
-			case (int) 11:
+			case 11:
 				value = ProgramId.Manual10;
 				break;
-			case (int) 12:
+			case 12:
 				value = ProgramId.Manual11;
 				break;
-			case (int) 13:
+			case 13:
 				value = ProgramId.Manual12;
 				break;
-			case (int) 14:
+			case 14:
 				value = ProgramId.Manual13;
 				break;
-			case (int) 15:
+			case 15:
 				value = ProgramId.Manual14;
 				break;
-			case (int) 16:
+			case 16:
 				value = ProgramId.Manual15;
 				break;
-			case (int) 17:
+			case 17:
 				value = ProgramId.Manual16;
 				break;
 			}
