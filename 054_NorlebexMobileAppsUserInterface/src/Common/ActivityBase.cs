@@ -99,7 +99,7 @@ namespace Norlebex.MobileApps.UserInterface.Common
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
             // Handle the action bar back navigation (Up button)
-            if ((int)item.ItemId == Android.Resource.Id.Home)
+            if (item.ItemId == Android.Resource.Id.Home)
             {
                 NavigateBack();
             }

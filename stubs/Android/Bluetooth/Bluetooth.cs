@@ -218,7 +218,7 @@ namespace Android.Bluetooth
                 return false;
             }
 
-            IBluetoothProfile proxy = profile == ProfileType.A2dp ? (IBluetoothProfile)BluetoothA2dp.Instance : BluetoothHeadset.Instance;
+            IBluetoothProfile proxy = profile == ProfileType.A2dp ? BluetoothA2dp.Instance : BluetoothHeadset.Instance;
             Looper.MainLooper.Post(() => listener.OnServiceConnected(profile, proxy));
             return true;
         }

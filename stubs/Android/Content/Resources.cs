@@ -423,7 +423,7 @@ namespace Android.Content.Res
             }
 
             var list = ParseReference(value) is var reference && reference != null && reference.Value.Kind == "color" ? LoadColorStateList(value) : null;
-            return list == null ? (Color?)null : new Color(list.DefaultColor);
+            return list == null ? null : new Color(list.DefaultColor);
         }
 
         internal static ColorStateList LoadColorStateList(string raw)
@@ -614,7 +614,7 @@ namespace Android.Content.Res
                             drawable = list;
                             break;
                         case "bitmap":
-                            drawable = new BitmapDrawable((Bitmap)null);
+                            drawable = new BitmapDrawable(null);
                             break;
                         default:
                             var shape = new GradientDrawable();

@@ -81,7 +81,7 @@ namespace Android.Content
                 foreach (var element in XDocument.Load(_file).Root.Elements())
                 {
                     var key = (string)element.Attribute("name");
-                    _values[key] = element.Name.LocalName == "boolean" ? (object)((string)element.Attribute("value") == "true") : element.Value;
+                    _values[key] = element.Name.LocalName == "boolean" ? (string)element.Attribute("value") == "true" : element.Value;
                 }
             }
         }

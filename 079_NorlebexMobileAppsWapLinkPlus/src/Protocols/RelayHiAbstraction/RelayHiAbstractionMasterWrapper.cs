@@ -245,7 +245,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayHiAbstraction
 
       private IDeviceObject ToBasSpatialObject(Serialization.BasSpatialObject basSpatialObject, byte[] rawBytes)
       {
-         return new Types.BasSpatialObject((BasSpatial)ToBasSpatial(basSpatialObject.BasSpatial), rawBytes);
+         return new Types.BasSpatialObject(ToBasSpatial(basSpatialObject.BasSpatial), rawBytes);
       }
 
       private BasSpatial ToBasSpatial(Serialization.BAS_SPATIAL_T basSpatial)

@@ -261,7 +261,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
 			// The config element and the encoded function both depend on the button, so the same
 			// DialingFunction can be written as a different value per button. The getter must
 			// decode with the matching per-button enum.
-			var rsp = await this.ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds, button.ToDialingConfigElement(), (int)function.ToWap(button)));
+			var rsp = await this.ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds, button.ToDialingConfigElement(), function.ToWap(button)));
             this.EnsureSuccessfulResult(rsp.status);
 		}
 		
@@ -296,7 +296,7 @@ namespace Norlebex.MobileApps.WapLinkPlus.Protocols.RelayStreamer.RelayStreamer1
 			Norlebex.MobileApps.Core.Logging.LogService.Log(this, LogSeverity.Info, "Sending SetDuringCallFunction Request. Function:{0} Button:{1}", function, button);
 			// As with dialing functions, both the element and the encoded value depend on the
 			// button. GetDuringCallFunctionForButtonAsync has to decode with the same pairing.
-			var rsp = await this.ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds, button.ToDuringCallConfigElement(), (int)function.ToWap(button)));
+			var rsp = await this.ProtectAsync(p => p.SendConfigSetReq(Configuration.WapLinkPlusTimeoutMilliseconds, button.ToDuringCallConfigElement(), function.ToWap(button)));
             this.EnsureSuccessfulResult(rsp.status);
 		}
 		
