@@ -175,13 +175,13 @@ namespace Norlebex.MobileApps.FittingSerialization
 		{
 			// Only the varint value is read here, so the caller must already have consumed the
 			// field header. Write, by contrast, emits its own header.
-			int fieldNumber = protoReader.ReadInt32();
-			switch (fieldNumber)
+			int wireNumber = protoReader.ReadInt32();
+			switch (wireNumber)
 			{
 			// Any number outside 0 to 45, negatives included, is rejected with an exception
 			// instead of being mapped to a default member.
 			default:
-				protoReader.ThrowEnumException(typeof(ProgramType), fieldNumber);
+				protoReader.ThrowEnumException(typeof(ProgramType), wireNumber);
 				break;
 			case 0:
 				value = ProgramType.Undefined;
@@ -403,12 +403,12 @@ namespace Norlebex.MobileApps.FittingSerialization
 		/// </summary>
 		static ProgramId Read(ProgramId value, ProtoReader protoReader)
 		{
-			int fieldNumber = protoReader.ReadInt32();
-			switch (fieldNumber)
+			int wireNumber = protoReader.ReadInt32();
+			switch (wireNumber)
 			{
 			// Numbers 18 to 45 are valid for ProgramType but are rejected for ProgramId.
 			default:
-				protoReader.ThrowEnumException(typeof(ProgramId), fieldNumber);
+				protoReader.ThrowEnumException(typeof(ProgramId), wireNumber);
 				break;
 			case 0:
 				value = ProgramId.Unknown;
