@@ -417,8 +417,7 @@ namespace Norlebex.MobileApps.FittingSerialization
                         }
                         // Version parts are plain Int32 varints; a negative part is still accepted
                         // and stored unchanged.
-                        int num2 = source.ReadInt32();
-                        obj.Major = num2;
+                        obj.Major = source.ReadInt32();
                         continue;
                     }
                     case 2:
@@ -429,8 +428,7 @@ namespace Norlebex.MobileApps.FittingSerialization
                             ProtoReader.NoteObject(version2, source);
                             obj = version2;
                         }
-                        int num3 = source.ReadInt32();
-                        obj.Minor = num3;
+                        obj.Minor = source.ReadInt32();
                         continue;
                     }
                     case 3:
@@ -441,8 +439,7 @@ namespace Norlebex.MobileApps.FittingSerialization
                             ProtoReader.NoteObject(version3, source);
                             obj = version3;
                         }
-                        int num4 = source.ReadInt32();
-                        obj.Build = num4;
+                        obj.Build = source.ReadInt32();
                         continue;
                     }
                     case 4:
@@ -453,8 +450,7 @@ namespace Norlebex.MobileApps.FittingSerialization
                             ProtoReader.NoteObject(version4, source);
                             obj = version4;
                         }
-                        int num5 = source.ReadInt32();
-                        obj.Revision = num5;
+                        obj.Revision = source.ReadInt32();
                         continue;
                     }
                     default:

@@ -44,8 +44,7 @@ namespace Norlebex.MobileApps.CommunicationProvider.Demo.Connectivity
                 throw new InvalidOperationException("Could not find default discovery profile.");
             }
 
-            var foo = new BulkObservableCollection<IDeviceDescriptor>(deviceDescriptions.Select(DeviceDescriptionExtensions.ToDeviceDescriptor));
-            return foo;
+            return new BulkObservableCollection<IDeviceDescriptor>(deviceDescriptions.Select(DeviceDescriptionExtensions.ToDeviceDescriptor));
         }
 
         private void RegisterForEvents()

@@ -67,12 +67,10 @@ namespace Norlebex.MobileApps.Core.Threading
         {
             if (IsCurrentThreadMain)
             {
-                T result = await func();
-                return result;
+                return await func();
             }
 
-            T resultInvokeInternal = await InvokeInternal(func);
-            return resultInvokeInternal;
+            return await InvokeInternal(func);
         }
 
 

@@ -143,8 +143,7 @@ namespace Norlebex.MobileApps.FittingSerialization
                                 obj = val;
                             }
 
-                            var val0 = reader.ReadBoolean();
-                            obj.CanMicBeMuted = val0;
+                            obj.CanMicBeMuted = reader.ReadBoolean();
                         }
 
                         break;
@@ -204,8 +203,7 @@ namespace Norlebex.MobileApps.FittingSerialization
                                 obj = val;
                             }
 
-                            var val0 = reader.ReadBoolean();
-                            obj.CanMicBeMuted = val0;
+                            obj.CanMicBeMuted = reader.ReadBoolean();
                         }
 
                         break;
@@ -420,8 +418,7 @@ namespace Norlebex.MobileApps.FittingSerialization
                                     break;
                             }
 
-                            var val0 = value0;
-                            obj.Value = val0;
+                            obj.Value = value0;
                         }
 
                         break;
