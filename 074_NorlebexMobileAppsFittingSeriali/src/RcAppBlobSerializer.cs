@@ -10,10 +10,10 @@ namespace Norlebex.MobileApps.FittingSerialization
         private static RcAppBlob Read(RcAppBlob obj, ProtoReader source)
         {
             SubItemToken token;
-            int num;
-            while ((num = source.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = source.ReadFieldHeader()) > 0)
             {
-                switch (num)
+                switch (field)
                 {
                     case 2:
                     {
@@ -208,12 +208,12 @@ namespace Norlebex.MobileApps.FittingSerialization
         private static Norlebex.MobileApps.FittingSerialization.Data.Interfaces.IApplicationCompatibilityInfo Read(Norlebex.MobileApps.FittingSerialization.Data.Interfaces.IApplicationCompatibilityInfo obj, ProtoReader source)
         {
             SubItemToken token;
-            int num;
+            int field;
             // A field header of zero or less means the end of this message or sub-item, which ends
             // the loop.
-            while ((num = source.ReadFieldHeader()) > 0)
+            while ((field = source.ReadFieldHeader()) > 0)
             {
-                switch (num)
+                switch (field)
                 {
                     case 1:
                     {
@@ -294,10 +294,10 @@ namespace Norlebex.MobileApps.FittingSerialization
         private static Norlebex.MobileApps.FittingSerialization.Data.DataTypes.ApplicationCompatibilityInfo Read(Norlebex.MobileApps.FittingSerialization.Data.DataTypes.ApplicationCompatibilityInfo obj, ProtoReader source)
         {
             SubItemToken token;
-            int num;
-            while ((num = source.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = source.ReadFieldHeader()) > 0)
             {
-                switch (num)
+                switch (field)
                 {
                     case 2:
                     {
@@ -402,10 +402,10 @@ namespace Norlebex.MobileApps.FittingSerialization
 
         private static Norlebex.MobileApps.FittingSerialization.Data.DataTypes.SerializableVersion Read(Norlebex.MobileApps.FittingSerialization.Data.DataTypes.SerializableVersion obj, ProtoReader source)
         {
-            int num;
-            while ((num = source.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = source.ReadFieldHeader()) > 0)
             {
-                switch (num)
+                switch (field)
                 {
                     case 1:
                     {
@@ -500,10 +500,10 @@ namespace Norlebex.MobileApps.FittingSerialization
         private static Norlebex.MobileApps.FittingSerialization.Data.Interfaces.IFittingConfiguration Read(Norlebex.MobileApps.FittingSerialization.Data.Interfaces.IFittingConfiguration obj, ProtoReader source)
         {
             SubItemToken token;
-            int num;
-            while ((num = source.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = source.ReadFieldHeader()) > 0)
             {
-                switch (num)
+                switch (field)
                 {
                     case 1:
                     {
@@ -622,10 +622,10 @@ namespace Norlebex.MobileApps.FittingSerialization
             // an unknown wire number throws before the store.
             Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType hiAssignmentType = default(Norlebex.MobileApps.FittingSerialization.Data.Enums.HiAssignmentType);
             Norlebex.MobileApps.FittingSerialization.Data.Enums.Side side = default(Norlebex.MobileApps.FittingSerialization.Data.Enums.Side);
-            int num;
-            while ((num = source.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = source.ReadFieldHeader()) > 0)
             {
-                switch (num)
+                switch (field)
                 {
                     case 2:
                     {

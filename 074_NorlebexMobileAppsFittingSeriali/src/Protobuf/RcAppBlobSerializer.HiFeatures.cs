@@ -11,8 +11,8 @@ namespace Norlebex.MobileApps.FittingSerialization
         /// </summary>
         private static Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.CrosBalanceFeature Read(Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.CrosBalanceFeature obj, ProtoBuf.ProtoReader reader)
         {
-            int num;
-            while ((num = reader.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
                 // The instance is created lazily on the first field so a caller-supplied object is
                 // reused. It is registered with NoteObject so reference tracking sees it.
@@ -50,8 +50,8 @@ namespace Norlebex.MobileApps.FittingSerialization
         /// </summary>
         private static Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.OutputFeature Read(Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.OutputFeature obj, ProtoBuf.ProtoReader reader)
         {
-            int num;
-            while ((num = reader.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
                 if (obj == null)
                 {
@@ -85,8 +85,8 @@ namespace Norlebex.MobileApps.FittingSerialization
         /// </summary>
         private static Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.SmartFocusFeature Read(Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.SmartFocusFeature obj, ProtoBuf.ProtoReader reader)
         {
-            int num;
-            while ((num = reader.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
                 if (obj == null)
                 {
@@ -127,10 +127,10 @@ namespace Norlebex.MobileApps.FittingSerialization
         /// </summary>
         private static Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.MuteFeature Read(Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.MuteFeature obj, ProtoBuf.ProtoReader reader)
         {
-            int num;
-            while ((num = reader.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                switch (num)
+                switch (field)
                 {
                     case 15:
                         {
@@ -189,10 +189,10 @@ namespace Norlebex.MobileApps.FittingSerialization
         /// </summary>
         private static Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.CrosMuteFeature Read(Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.CrosMuteFeature obj, ProtoBuf.ProtoReader reader)
         {
-            int num;
-            while ((num = reader.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                switch (num)
+                switch (field)
                 {
                     case 17:
                         {
@@ -364,10 +364,10 @@ namespace Norlebex.MobileApps.FittingSerialization
             // value0 is shared by the single value and every list entry. Each branch overwrites it
             // before use, so a value never carries over from one entry to the next.
             Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition value0 = default(Norlebex.MobileApps.FittingSerialization.Data.Enums.ZoomPosition);
-            int num;
-            while ((num = reader.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                switch (num)
+                switch (field)
                 {
                     case 4:
                         {
@@ -630,8 +630,8 @@ namespace Norlebex.MobileApps.FittingSerialization
         /// </summary>
         private static Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.ZoomControlFeature Read(Norlebex.MobileApps.FittingSerialization.Data.DataTypes.HiFeatures.ZoomControlFeature obj, ProtoBuf.ProtoReader reader)
         {
-            int num;
-            while ((num = reader.ReadFieldHeader()) > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
                 if (obj == null)
                 {

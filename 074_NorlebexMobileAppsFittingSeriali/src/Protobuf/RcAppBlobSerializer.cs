@@ -143,10 +143,10 @@ namespace Norlebex.MobileApps.FittingSerialization
 
 		private static IStreamingProgram Read(IStreamingProgram model, ProtoReader reader)
 		{
-			int num;
-			while ((num = reader.ReadFieldHeader()) > 0)
+			int field;
+			while ((field = reader.ReadFieldHeader()) > 0)
 			{
-				if (num == 1)
+				if (field == 1)
 				{
 					// An existing model of another IStreamingProgram type is merged into a fresh
 					// StreamingProgram before its fields are read.
