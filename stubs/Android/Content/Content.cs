@@ -260,18 +260,17 @@ namespace Android.Content
 
             foreach (var registration in matches)
             {
-                var r = registration;
-                r.Looper.Post(() =>
+                registration.Looper.Post(() =>
                 {
                     bool stillRegistered;
                     lock (Registrations)
                     {
-                        stillRegistered = Registrations.Contains(r);
+                        stillRegistered = Registrations.Contains(registration);
                     }
 
                     if (stillRegistered)
                     {
-                        r.Receiver.OnReceive(r.Context, intent);
+                        registration.Receiver.OnReceive(registration.Context, intent);
                     }
                 });
             }
