@@ -33,7 +33,7 @@ aapt package -f -m -M AndroidManifest.xml -S "$TMP/res" -I "$JAR" -J "$TMP/gen" 
 python3 - convert "$TMP/gen/R.txt" <<'EOF'
 import os, re, sys
 NS, LIB = "Norlebex.MobileApps.UserInterface", "Norlebex.MobileApps.UserInterface.Library"
-LIBFILE = "../../054_NorlebexMobileAppsUserInterface/src/Library/Resource.Designer.cs"
+LIBFILE = "UserInterface/Library/Resource.Designer.cs"
 KINDS = {"anim": "Animation", "animator": "Animator", "array": "Array", "attr": "Attribute", "bool": "Boolean", "color": "Color",
          "dimen": "Dimension", "drawable": "Drawable", "font": "Font", "fraction": "Fraction", "id": "Id", "integer": "Integer",
          "interpolator": "Interpolator", "layout": "Layout", "menu": "Menu", "mipmap": "Mipmap", "plurals": "Plurals", "raw": "Raw",
