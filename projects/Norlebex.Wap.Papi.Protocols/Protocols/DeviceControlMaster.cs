@@ -144,12 +144,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // Iterates a snapshot so callbacks may register or unregister during dispatch without
             // invalidating the loop.
-            IDeviceControlMasterCallbacks[] snapshot;
-            lock (_callbacksPool)
-            {
-                snapshot = _callbacksPool.ToArray();
-            }
-            foreach (var cb in snapshot)
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.BatteryLevelChangedInd(this, msg);
             }

@@ -91,13 +91,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // Iterating a copy of the pool lets a listener register or unregister during dispatch
             // without invalidating the enumeration.
-            IEngBarionSlaveCallbacks[] snapshot;
-            lock (_callbacksPool)
-            {
-                snapshot = _callbacksPool.ToArray();
-            }
-
-            foreach (var cb in snapshot)
+            foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.SimulateButtonPressReq(this, msg);
             }

@@ -145,7 +145,7 @@ namespace Norlebex.Wap.Papi.Protocols
             // A copy is iterated so that a callback which registers or unregisters during dispatch
             // does not change the list being enumerated. If one callback throws, the callbacks
             // after it are not called.
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.SetTraceLevelReq(this, msg);
             }
@@ -155,7 +155,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IEngGenericMessageHandler.TryHandleSetTestmodeReq(EngGeneric.SetTestmodeReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.SetTestmodeReq(this, msg);
             }
@@ -163,7 +163,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IEngGenericMessageHandler.TryHandleGetTestmodeReq(EngGeneric.GetTestmodeReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.GetTestmodeReq(this, msg);
             }
@@ -171,7 +171,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IEngGenericMessageHandler.TryHandleGetNrOfTestmodesReq(EngGeneric.GetNrOfTestmodesReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.GetNrOfTestmodesReq(this, msg);
             }
@@ -179,7 +179,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IEngGenericMessageHandler.TryHandleReadMemoryReq(EngGeneric.ReadMemoryReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.ReadMemoryReq(this, msg);
             }
@@ -187,7 +187,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IEngGenericMessageHandler.TryHandleWriteMemoryReq(EngGeneric.WriteMemoryReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.WriteMemoryReq(this, msg);
             }
@@ -195,7 +195,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IEngGenericMessageHandler.TryHandlePrintToDeviceLogReq(EngGeneric.PrintToDeviceLogReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.PrintToDeviceLogReq(this, msg);
             }
@@ -203,7 +203,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IEngGenericMessageHandler.TryHandleEnableSleepModeReq(EngGeneric.EnableSleepModeReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.EnableSleepModeReq(this, msg);
             }
@@ -211,7 +211,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IEngGenericMessageHandler.TryHandleSimulateUsbConnectionStateReq(EngGeneric.SimulateUsbConnectionStateReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.SimulateUsbConnectionStateReq(this, msg);
             }
@@ -219,7 +219,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IEngGenericMessageHandler.TryHandleLedDriverTestReq(EngGeneric.LedDriverTestReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.LedDriverTestReq(this, msg);
             }
@@ -227,7 +227,7 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IEngGenericMessageHandler.TryHandleEnableStopModeReq(EngGeneric.EnableStopModeReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
             {
                 callback.EnableStopModeReq(this, msg);
             }
@@ -290,14 +290,6 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IEngGenericMessageHandler.TryHandleEnableStopModeRsp(EngGeneric.EnableStopModeRsp msg)
         {
             return false;
-        }
-
-        private IEngGenericSlaveCallbacks[] SnapshotCallbacks()
-        {
-            lock (_callbacksPool)
-            {
-                return _callbacksPool.ToArray();
-            }
         }
 
         /// <summary>

@@ -113,12 +113,7 @@ namespace Norlebex.Wap.Papi.Protocols
             // Iterates a snapshot so a listener can register or unregister during the callback
             // without invalidating the enumeration; a listener removed mid-dispatch still receives
             // this request.
-            IEngICube2SlaveCallbacks[] snapshot;
-            lock (_callbacksPool)
-            {
-                snapshot = this._callbacksPool.ToArray();
-            }
-            foreach (IEngICube2SlaveCallbacks callbacks in snapshot)
+            foreach (IEngICube2SlaveCallbacks callbacks in this._callbacksPool.ToArrayLocked())
             {
                 callbacks.SimulateButtonPressReq(this, msg);
             }
@@ -127,12 +122,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool IEngICube2MessageHandler.TryHandleTestAntennaSwitchReq(EngICube2.TestAntennaSwitchReq msg)
         {
-            IEngICube2SlaveCallbacks[] snapshot;
-            lock (_callbacksPool)
-            {
-                snapshot = this._callbacksPool.ToArray();
-            }
-            foreach (IEngICube2SlaveCallbacks callbacks in snapshot)
+            foreach (IEngICube2SlaveCallbacks callbacks in this._callbacksPool.ToArrayLocked())
             {
                 callbacks.TestAntennaSwitchReq(this, msg);
             }

@@ -188,15 +188,10 @@ namespace Norlebex.Wap.Papi.Protocols {
             }
             base.TearDown(timeout);
         }
-        private IIfariBatterySlaveCallbacks[] CopyCallbacks() {
-            lock (_callbacksPool) {
-                return _callbacksPool.ToArray();
-            }
-        }
         bool IIfariBatteryMessageHandler.TryHandleEnableChargerTestModeReq(IfariBattery.EnableChargerTestModeReq msg) {
             // The pool is copied before the loop so callbacks can register or unregister during
             // dispatch. The copy is taken under the lock that guards its changes.
-            foreach (var callback in CopyCallbacks()) {
+            foreach (var callback in _callbacksPool.ToArrayLocked()) {
                 callback.EnableChargerTestModeReq(this, msg);
             }
             // Returns true even with an empty pool, so such a request is dropped without a
@@ -204,13 +199,13 @@ namespace Norlebex.Wap.Papi.Protocols {
             return true;
         }
         bool IIfariBatteryMessageHandler.TryHandleGetGasGaugeMonitoringStateReq(IfariBattery.GetGasGaugeMonitoringStateReq msg) {
-            foreach (var callback in CopyCallbacks()) {
+            foreach (var callback in _callbacksPool.ToArrayLocked()) {
                 callback.GetGasGaugeMonitoringStateReq(this, msg);
             }
             return true;
         }
         bool IIfariBatteryMessageHandler.TryHandleCheckChargerStatusReq(IfariBattery.CheckChargerStatusReq msg) {
-            foreach (var callback in CopyCallbacks()) {
+            foreach (var callback in _callbacksPool.ToArrayLocked()) {
                 callback.CheckChargerStatusReq(this, msg);
             }
             return true;

@@ -105,7 +105,7 @@ namespace Norlebex.Wap.Papi.Protocols
     {
       // Iterating over a snapshot lets a listener register or unregister during dispatch without
       // breaking the loop. The copy is taken under the lock.
-      foreach (var cb in SnapshotCallbacks())
+      foreach (var cb in _callbacksPool.ToArrayLocked())
       {
         cb.EnableTestModeReq(this, msg);
       }
@@ -117,7 +117,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
     bool IIfariBluetoothMessageHandler.TryHandleClearPairingTableReq(ClearPairingTableReq msg)
     {
-      foreach (var cb in SnapshotCallbacks())
+      foreach (var cb in _callbacksPool.ToArrayLocked())
       {
         cb.ClearPairingTableReq(this, msg);
       }
@@ -127,7 +127,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
     bool IIfariBluetoothMessageHandler.TryHandleAddToPairingTableReq(AddToPairingTableReq msg)
     {
-      foreach (var cb in SnapshotCallbacks())
+      foreach (var cb in _callbacksPool.ToArrayLocked())
       {
         cb.AddToPairingTableReq(this, msg);
       }
@@ -157,14 +157,6 @@ namespace Norlebex.Wap.Papi.Protocols
     }
 
     #endregion
-
-    private IIfariBluetoothSlaveCallbacks[] SnapshotCallbacks()
-    {
-      lock (_callbacksPool)
-      {
-        return _callbacksPool.ToArray();
-      }
-    }
 
     private static T SafeCast<T>(object value) where T : class
     {

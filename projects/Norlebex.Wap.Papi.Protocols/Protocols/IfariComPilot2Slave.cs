@@ -95,7 +95,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // Handlers run over a copy of the pool, so a handler that registers or unregisters
             // during dispatch does not break the loop. The copy is taken under the lock.
-            foreach (var handler in CopyCallbacks())
+            foreach (var handler in _callbacksPool.ToArrayLocked())
                 handler.EnableButtonTestModeReq(this, msg);
             // Always true: the request counts as handled even when the pool is empty and no
             // handler runs.
@@ -103,13 +103,13 @@ namespace Norlebex.Wap.Papi.Protocols
         }
         bool IIfariComPilot2MessageHandler.TryHandleGetButtonPressStateReq(IfariComPilot2.GetButtonPressStateReq msg)
         {
-            foreach (var handler in CopyCallbacks())
+            foreach (var handler in _callbacksPool.ToArrayLocked())
                 handler.GetButtonPressStateReq(this, msg);
             return true;
         }
         bool IIfariComPilot2MessageHandler.TryHandleLedTestReq(IfariComPilot2.LedTestReq msg)
         {
-            foreach (var handler in CopyCallbacks())
+            foreach (var handler in _callbacksPool.ToArrayLocked())
                 handler.LedTestReq(this, msg);
             return true;
         }
@@ -129,12 +129,6 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IIfariComPilot2MessageHandler.TryHandleLedTestRsp(IfariComPilot2.LedTestRsp msg)
         {
             return false;
-        }
-
-        private IIfariComPilot2SlaveCallbacks[] CopyCallbacks()
-        {
-            lock (_callbacksPool)
-                return _callbacksPool.ToArray();
         }
 
         private static T SafeCast<T>(object value)

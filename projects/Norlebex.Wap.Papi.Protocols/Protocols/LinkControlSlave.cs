@@ -167,7 +167,7 @@ namespace Norlebex.Wap.Papi.Protocols
         {
             // looks a bit frightening but that's thread-safe as a snapshot is taken under the lock
             // Within callbacks there could be UnregisterCallbacks or RegisterCallbacks calls!
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.PingReq(this, msg);
 
             return true;
@@ -179,7 +179,7 @@ namespace Norlebex.Wap.Papi.Protocols
         /// </summary>
         bool ILinkControlMessageHandler.TryHandleConnectReq(LinkControl.ConnectReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.ConnectReq(this, msg);
 
             return true;
@@ -187,7 +187,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool ILinkControlMessageHandler.TryHandleGetLinkTypesReq(LinkControl.GetLinkTypesReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.GetLinkTypesReq(this, msg);
 
             return true;
@@ -195,7 +195,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool ILinkControlMessageHandler.TryHandleOpenLinkReq(LinkControl.OpenLinkReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.OpenLinkReq(this, msg);
 
             return true;
@@ -203,7 +203,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool ILinkControlMessageHandler.TryHandleCloseLinkReq(LinkControl.CloseLinkReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.CloseLinkReq(this, msg);
 
             return true;
@@ -211,7 +211,7 @@ namespace Norlebex.Wap.Papi.Protocols
 
         bool ILinkControlMessageHandler.TryHandleGetOpenLinksReq(LinkControl.GetOpenLinksReq msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.GetOpenLinksReq(this, msg);
 
             return true;
@@ -259,20 +259,12 @@ namespace Norlebex.Wap.Papi.Protocols
         /// </summary>
         bool ILinkControlMessageHandler.TryHandleDisconnectedInd(LinkControl.DisconnectedInd msg)
         {
-            foreach (var callback in SnapshotCallbacks())
+            foreach (var callback in _callbacksPool.ToArrayLocked())
                 callback.DisconnectedInd(this, msg);
 
             return true;
         }
         #endregion
-
-        private ILinkControlSlaveCallbacks[] SnapshotCallbacks()
-        {
-            lock (_callbacksPool)
-            {
-                return _callbacksPool.ToArray();
-            }
-        }
 
         /// <summary>
         /// Checks a null argument first, then turns a type mismatch into an ArgumentException

@@ -310,34 +310,26 @@ namespace Norlebex.Wap.Papi.Protocols
     /// </summary>
     bool IRelayAisControlMessageHandler.TryHandleAisChangeInd(RelayAisControl.AisChangeInd msg)
     {
-      foreach (var cb in SnapshotCallbacks()) cb.AisChangeInd(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.AisChangeInd(this, msg);
       return true;
     }
     
     bool IRelayAisControlMessageHandler.TryHandleAisStateChangeInd(RelayAisControl.AisStateChangeInd msg)
     {
-      foreach (var cb in SnapshotCallbacks()) cb.AisStateChangeInd(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.AisStateChangeInd(this, msg);
       return true;
     }
     
     bool IRelayAisControlMessageHandler.TryHandleBTMaxDeviceInd(RelayAisControl.BTMaxDeviceInd msg)
     {
-      foreach (var cb in SnapshotCallbacks()) cb.BTMaxDeviceInd(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.BTMaxDeviceInd(this, msg);
       return true;
     }
     
     bool IRelayAisControlMessageHandler.TryHandleStreamingEnabledInd(RelayAisControl.StreamingEnabledInd msg)
     {
-      foreach (var cb in SnapshotCallbacks()) cb.StreamingEnabledInd(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.StreamingEnabledInd(this, msg);
       return true;
-    }
-    
-    private IRelayAisControlMasterCallbacks[] SnapshotCallbacks()
-    {
-      lock(_callbacksPool)
-      {
-        return _callbacksPool.ToArray();
-      }
     }
     
     /// <summary>

@@ -196,55 +196,55 @@ namespace Norlebex.Wap.Papi.Protocols
     /// </summary>
     bool IRelayAisControlMessageHandler.TryHandleGetAllAisReq(RelayAisControl.GetAllAisReq msg)
     {
-      foreach (var cb in CallbacksSnapshot()) cb.GetAllAisReq(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.GetAllAisReq(this, msg);
       return true;
     }
     
     bool IRelayAisControlMessageHandler.TryHandleGetAisNameReq(RelayAisControl.GetAisNameReq msg)
     {
-      foreach (var cb in CallbacksSnapshot()) cb.GetAisNameReq(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.GetAisNameReq(this, msg);
       return true;
     }
     
     bool IRelayAisControlMessageHandler.TryHandleGetAisSourceReq(RelayAisControl.GetAisSourceReq msg)
     {
-      foreach (var cb in CallbacksSnapshot()) cb.GetAisSourceReq(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.GetAisSourceReq(this, msg);
       return true;
     }
     
     bool IRelayAisControlMessageHandler.TryHandleAisSourceActivateReq(RelayAisControl.AisSourceActivateReq msg)
     {
-      foreach (var cb in CallbacksSnapshot()) cb.AisSourceActivateReq(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.AisSourceActivateReq(this, msg);
       return true;
     }
     
     bool IRelayAisControlMessageHandler.TryHandleAisSourceDeactivateReq(RelayAisControl.AisSourceDeactivateReq msg)
     {
-      foreach (var cb in CallbacksSnapshot()) cb.AisSourceDeactivateReq(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.AisSourceDeactivateReq(this, msg);
       return true;
     }
     
     bool IRelayAisControlMessageHandler.TryHandlePhoneCallActionReq(RelayAisControl.PhoneCallActionReq msg)
     {
-      foreach (var cb in CallbacksSnapshot()) cb.PhoneCallActionReq(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.PhoneCallActionReq(this, msg);
       return true;
     }
     
     bool IRelayAisControlMessageHandler.TryHandleAisVolumeUpReq(RelayAisControl.AisVolumeUpReq msg)
     {
-      foreach (var cb in CallbacksSnapshot()) cb.AisVolumeUpReq(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.AisVolumeUpReq(this, msg);
       return true;
     }
     
     bool IRelayAisControlMessageHandler.TryHandleAisVolumeDownReq(RelayAisControl.AisVolumeDownReq msg)
     {
-      foreach (var cb in CallbacksSnapshot()) cb.AisVolumeDownReq(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.AisVolumeDownReq(this, msg);
       return true;
     }
     
     bool IRelayAisControlMessageHandler.TryHandleIsStreamingEnabledReq(RelayAisControl.IsStreamingEnabledReq msg)
     {
-      foreach (var cb in CallbacksSnapshot()) cb.IsStreamingEnabledReq(this, msg);
+      foreach (var cb in _callbacksPool.ToArrayLocked()) cb.IsStreamingEnabledReq(this, msg);
       return true;
     }
     
@@ -314,14 +314,6 @@ namespace Norlebex.Wap.Papi.Protocols
     bool IRelayAisControlMessageHandler.TryHandleStreamingEnabledInd(RelayAisControl.StreamingEnabledInd msg)
     {
       return false;
-    }
-    
-    private IRelayAisControlSlaveCallbacks[] CallbacksSnapshot()
-    {
-      lock(_callbacksPool)
-      {
-        return _callbacksPool.ToArray();
-      }
     }
     
     /// <summary>

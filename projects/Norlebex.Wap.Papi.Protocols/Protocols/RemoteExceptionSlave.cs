@@ -176,9 +176,7 @@ namespace Norlebex.Wap.Papi.Protocols
     /// </summary>
     bool IRemoteExceptionMessageHandler.TryHandleExceptionInd(RemoteException.ExceptionInd msg)
     {
-      IRemoteExceptionSlaveCallbacks[] snapshot;
-      lock (_callbacksPool) { snapshot = _callbacksPool.ToArray(); }
-      foreach (var cb in snapshot)
+      foreach (var cb in _callbacksPool.ToArrayLocked())
       {
         cb.ExceptionInd(this, msg);
       }
@@ -190,9 +188,7 @@ namespace Norlebex.Wap.Papi.Protocols
     /// </summary>
     bool IRemoteExceptionMessageHandler.TryHandleLinkExceptionInd(RemoteException.LinkExceptionInd msg)
     {
-      IRemoteExceptionSlaveCallbacks[] snapshot;
-      lock (_callbacksPool) { snapshot = _callbacksPool.ToArray(); }
-      foreach (var cb in snapshot)
+      foreach (var cb in _callbacksPool.ToArrayLocked())
       {
         cb.LinkExceptionInd(this, msg);
       }
@@ -204,9 +200,7 @@ namespace Norlebex.Wap.Papi.Protocols
     /// </summary>
     bool IRemoteExceptionMessageHandler.TryHandlePtclExceptionInd(RemoteException.PtclExceptionInd msg)
     {
-      IRemoteExceptionSlaveCallbacks[] snapshot;
-      lock (_callbacksPool) { snapshot = _callbacksPool.ToArray(); }
-      foreach (var cb in snapshot)
+      foreach (var cb in _callbacksPool.ToArrayLocked())
       {
         cb.PtclExceptionInd(this, msg);
       }

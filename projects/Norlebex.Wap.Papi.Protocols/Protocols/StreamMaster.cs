@@ -190,11 +190,7 @@ namespace Norlebex.Wap.Papi.Protocols
                 msg = fullMessage;
 
                 // copy callbacks to avoid keeping the lock ready in the callbacks somehow
-                IStreamMasterCallbacks[] callbacksLockFree;
-                lock (_callbacksPool)
-                {
-                    callbacksLockFree = _callbacksPool.ToArray();
-                }
+                var callbacksLockFree = _callbacksPool.ToArrayLocked();
 
                 foreach (var cb in callbacksLockFree)
                 {

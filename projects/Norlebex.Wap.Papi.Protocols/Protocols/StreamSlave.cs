@@ -121,11 +121,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IStreamMessageHandler.TryHandleGetSupportedTypesReq(Stream.GetSupportedTypesReq msg)
         {
             // copy callbacks to avoid keeping the lock ready in the callbacks somehow
-            IStreamSlaveCallbacks[] callbacksLockFree;
-            lock (_callbacksPool)
-            {
-                callbacksLockFree = _callbacksPool.ToArray();
-            }
+            var callbacksLockFree = _callbacksPool.ToArrayLocked();
 
             foreach (var cb in callbacksLockFree)
             {
@@ -138,11 +134,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IStreamMessageHandler.TryHandleStartReq(Stream.StartReq msg)
         {
             // copy callbacks to avoid keeping the lock ready in the callbacks somehow
-            IStreamSlaveCallbacks[] callbacksLockFree;
-            lock (_callbacksPool)
-            {
-                callbacksLockFree = _callbacksPool.ToArray();
-            }
+            var callbacksLockFree = _callbacksPool.ToArrayLocked();
 
             foreach (var cb in callbacksLockFree)
             {
@@ -155,11 +147,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IStreamMessageHandler.TryHandleStopReq(Stream.StopReq msg)
         {
             // copy callbacks to avoid keeping the lock ready in the callbacks somehow
-            IStreamSlaveCallbacks[] callbacksLockFree;
-            lock (_callbacksPool)
-            {
-                callbacksLockFree = _callbacksPool.ToArray();
-            }
+            var callbacksLockFree = _callbacksPool.ToArrayLocked();
 
             foreach (var cb in callbacksLockFree)
             {
@@ -197,11 +185,7 @@ namespace Norlebex.Wap.Papi.Protocols
                 msg = fullMessage;
 
                 // copy callbacks to avoid keeping the lock ready in the callbacks somehow
-                IStreamSlaveCallbacks[] callbacksLockFree;
-                lock (_callbacksPool)
-                {
-                    callbacksLockFree = _callbacksPool.ToArray();
-                }
+                var callbacksLockFree = _callbacksPool.ToArrayLocked();
 
                 foreach (var cb in callbacksLockFree)
                 {
