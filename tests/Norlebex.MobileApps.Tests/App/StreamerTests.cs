@@ -154,6 +154,7 @@ namespace Norlebex.MobileApps.Tests.App
                 Helpers.App.WaitFor(() => app.Streamer.StreamVolume == volume + 1, "the stream louder");
                 Helpers.App.Click("PauseImageButton");
                 Helpers.App.WaitFor(() => app.Streamer.ActiveAudioSource == null, "the stream paused");
+                Helpers.App.WaitFor(() => AndroidHost.DescribeScreen().Contains("<StreamingResumeButtonStateListImage>"), "the resume button");
                 Helpers.App.Click("PauseImageButton");
                 Helpers.App.WaitFor(() => app.Streamer.ActiveAudioSource != null, "the stream resumed");
 
