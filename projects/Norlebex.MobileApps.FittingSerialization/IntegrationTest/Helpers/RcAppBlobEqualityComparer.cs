@@ -77,10 +77,8 @@ namespace Norlebex.MobileApps.FittingSerialization.IntegrationTest.Helpers
             hashCode = (hashCode * 37) + rcAppBlob.Timestamp.GetHashCode();
             // Left and right are hashed with the configuration comparer, so the hash follows Equals.
             HiFittingConfigurationEqualityComparer configCmp = new HiFittingConfigurationEqualityComparer();
-            IHiFittingConfiguration itemLeft = rcAppBlob.HiFittingConfigurations.ItemLeft;
-            IHiFittingConfiguration itemRight = rcAppBlob.HiFittingConfigurations.ItemRight;
-            hashCode = (hashCode * 37) + (itemLeft == null ? 0 : configCmp.GetHashCode(itemLeft));
-            hashCode = (hashCode * 37) + (itemRight == null ? 0 : configCmp.GetHashCode(itemRight));
+            hashCode = (hashCode * 37) + configCmp.GetHashCode(rcAppBlob.HiFittingConfigurations.ItemLeft);
+            hashCode = (hashCode * 37) + configCmp.GetHashCode(rcAppBlob.HiFittingConfigurations.ItemRight);
 
             return hashCode;
         }

@@ -43,10 +43,16 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes.EqualityCompar
         }
 
         /// <summary>
-        /// Collections contribute their counts, so configurations that Equals calls equal hash alike.
+        /// Collections contribute their counts, so configurations that Equals calls equal hash alike;
+        /// a missing configuration, which Equals also accepts, hashes to 0.
         /// </summary>
         public int GetHashCode(IHiFittingConfiguration hiFittingConfiguration)
         {
+            if (hiFittingConfiguration == null)
+            {
+                return 0;
+            }
+
             var hashCode = 271;
 
             hashCode = (hashCode * 31) + hiFittingConfiguration.HiType.GetHashCode();

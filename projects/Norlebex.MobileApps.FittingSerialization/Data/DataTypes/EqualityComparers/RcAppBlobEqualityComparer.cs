@@ -47,10 +47,8 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes.EqualityCompar
             hashCode = (hashCode * 37) + rcAppBlob.Timestamp.GetHashCode();
             // Hashes the left and right items with the nested comparer, so it follows Equals.
             var hiFittingConfigurationEqualityComparer = new HiFittingConfigurationEqualityComparer();
-            var itemLeft = rcAppBlob.HiFittingConfigurations.ItemLeft;
-            var itemRight = rcAppBlob.HiFittingConfigurations.ItemRight;
-            hashCode = (hashCode * 37) + (itemLeft == null ? 0 : hiFittingConfigurationEqualityComparer.GetHashCode(itemLeft));
-            hashCode = (hashCode * 37) + (itemRight == null ? 0 : hiFittingConfigurationEqualityComparer.GetHashCode(itemRight));
+            hashCode = (hashCode * 37) + hiFittingConfigurationEqualityComparer.GetHashCode(rcAppBlob.HiFittingConfigurations.ItemLeft);
+            hashCode = (hashCode * 37) + hiFittingConfigurationEqualityComparer.GetHashCode(rcAppBlob.HiFittingConfigurations.ItemRight);
 
             return hashCode;
         }

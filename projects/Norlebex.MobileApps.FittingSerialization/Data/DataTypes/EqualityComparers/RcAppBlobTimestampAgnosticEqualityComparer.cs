@@ -47,10 +47,8 @@ namespace Norlebex.MobileApps.FittingSerialization.Data.DataTypes.EqualityCompar
             hashCode = (hashCode * 127) + rcAppBlob.FittingSoftwareVersion.GetHashCode();
             hashCode = (hashCode * 127) + rcAppBlob.RcAppBlobVersion.GetHashCode();
             var hiFittingConfigurationEqualityComparer = new HiFittingConfigurationEqualityComparer();
-            var itemLeft = rcAppBlob.HiFittingConfigurations.ItemLeft;
-            var itemRight = rcAppBlob.HiFittingConfigurations.ItemRight;
-            hashCode = (hashCode * 127) + (itemLeft == null ? 0 : hiFittingConfigurationEqualityComparer.GetHashCode(itemLeft));
-            hashCode = (hashCode * 127) + (itemRight == null ? 0 : hiFittingConfigurationEqualityComparer.GetHashCode(itemRight));
+            hashCode = (hashCode * 127) + hiFittingConfigurationEqualityComparer.GetHashCode(rcAppBlob.HiFittingConfigurations.ItemLeft);
+            hashCode = (hashCode * 127) + hiFittingConfigurationEqualityComparer.GetHashCode(rcAppBlob.HiFittingConfigurations.ItemRight);
 
             return hashCode;
         }
