@@ -96,9 +96,8 @@ namespace Norlebex.Wap.Papi.Protocols
         #region IAccessoryMessageHandler
         bool IAccessoryMessageHandler.TryHandleSetUniqueIdReq(Accessory.SetUniqueIdReq msg)
         {
-            // A copy of the pool is iterated, so a callback may register or unregister callbacks
-            // without breaking the loop; this read does not take the lock that the pool changes
-            // use.
+            // A copy of the pool, taken under the lock that the pool changes use, is iterated, so a
+            // callback may register or unregister callbacks without breaking the loop.
             foreach (var cb in _callbacksPool.ToArrayLocked())
             {
                 cb.SetUniqueIdReq(this, msg);

@@ -207,7 +207,7 @@ namespace Norlebex.Wap.Papi.Protocols
         bool IEngWiproMessageHandler.TryHandlePseudoRandomNoiseTxReq(
             EngWipro.PseudoRandomNoiseTxReq msg)
         {
-            // Copy under no lock so a listener may register or unregister from inside its callback
+            // Copy under the lock so a listener may register or unregister from inside its callback
             // without breaking the loop; every listener in the copy is called, even one removed
             // meanwhile.
             var callbacksArray = _callbacksPool.ToArrayLocked();
