@@ -170,12 +170,12 @@ namespace Norlebex.MobileApps.UserInterface.Help.AccessoryConnectivity
 
         private void OnCheckRightHiCommandCanExecuteChanged(object sender, System.EventArgs e)
         {
-            this.RunOnUIThreadIfAttached(UpdateCheckLeftButton);
+            this.RunOnUIThreadIfAttached(UpdateCheckRightButton);
         }
 
         private void OnCheckLeftHiCommandCanExecuteChanged(object sender, System.EventArgs e)
         {
-            this.RunOnUIThreadIfAttached(UpdateCheckRightButton);
+            this.RunOnUIThreadIfAttached(UpdateCheckLeftButton);
         }
 
         /// <summary>
