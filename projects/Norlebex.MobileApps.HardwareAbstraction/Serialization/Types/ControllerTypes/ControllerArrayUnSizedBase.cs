@@ -107,6 +107,7 @@ namespace Norlebex.MobileApps.HardwareAbstraction.Serialization.Types.Controller
                 case ParamControllerType.Bool:
                 case ParamControllerType.Byte:
                 case ParamControllerType.Enum:
+                case ParamControllerType.SByte:
                     // One byte per item for these types, so the count must equal the array length.
                     if (ValueList.Count == values.Length)
                     {
@@ -175,7 +176,6 @@ namespace Norlebex.MobileApps.HardwareAbstraction.Serialization.Types.Controller
                         throw new ArgumentOutOfRangeException("values", "values array length mismatch");
                     }
                     break;
-                // SByte reaches this branch and is silently ignored, leaving the values unchanged.
                 default:
                     //not supported
                     break;
