@@ -170,13 +170,11 @@ namespace Norlebex.Wap.Papi.LinkLayer
                         Format.Invariant("invalid link Id received (expected: {0}, delivered: {1}", potLinkId, result.linkId));
                 }
 
-                // The controller is added even when the remote side rejects the request, so its
-                // link ID stays marked as used.
-                _controllers.Add(protoCtrl);
-
                 if (result.opened)
                 {
-                    // remote side accepted our request
+                    // remote side accepted our request; only an opened link is kept in the pool,
+                    // which marks its link ID as used
+                    _controllers.Add(protoCtrl);
                     protoCtrl.SetRunState(ClientRunState.Running, result.linkId, RemoteBufferSize - 8u - 2u);
                 }
                 else
