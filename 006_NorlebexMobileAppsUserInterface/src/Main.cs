@@ -27,8 +27,8 @@ namespace Norlebex.MobileApps.UserInterface
             AppDomain.CurrentDomain.UnhandledException += HandleUnhandledException;
             TaskScheduler.UnobservedTaskException += HandleUnobservedTaskException;
 
-            // The Java handler only writes the throwable to the console. It does not pass it on to
-            // any earlier default handler.
+            // The Java handler writes the throwable to the console, then passes it on to the
+            // earlier default handler.
             Thread.DefaultUncaughtExceptionHandler = new UncaughtExceptionHandler();
 
             BootstrapApplication();
@@ -36,9 +36,14 @@ namespace Norlebex.MobileApps.UserInterface
 
         private sealed class UncaughtExceptionHandler : Java.Lang.Object, Thread.IUncaughtExceptionHandler
         {
+            // The handler that was the default before this one; it ends the process, so each
+            // throwable is passed on to it after it is written.
+            private readonly Thread.IUncaughtExceptionHandler _previousHandler = Thread.DefaultUncaughtExceptionHandler;
+
             public void UncaughtException(Thread thread, Throwable ex)
             {
                 Console.WriteLine("UncaughtException: {0}", ex);
+                _previousHandler?.UncaughtException(thread, ex);
             }
         }
 

@@ -25,7 +25,7 @@ namespace Norlebex.MobileApps.UserInterface
 		public Main(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
 		{
 			// Exception hooks are installed before bootstrapping so failures during startup are
-			// also logged; the handlers only write to the console.
+			// also logged; the Java handler then passes the throwable on to the earlier default one.
 			AppDomain.CurrentDomain.UnhandledException += HandleUnhandledException;
 			TaskScheduler.UnobservedTaskException += HandleUnobservedTaskException;
 			Java.Lang.Thread.DefaultUncaughtExceptionHandler = new UncaughtExceptionHandler();
@@ -71,9 +71,14 @@ namespace Norlebex.MobileApps.UserInterface
 	
 		private sealed class UncaughtExceptionHandler : Java.Lang.Object, Java.Lang.Thread.IUncaughtExceptionHandler
 		{
+			// The handler that was the default before this one; it ends the process, so each
+			// throwable is passed on to it after it is written.
+			private readonly Java.Lang.Thread.IUncaughtExceptionHandler _previousHandler = Java.Lang.Thread.DefaultUncaughtExceptionHandler;
+
 			public void UncaughtException(Java.Lang.Thread thread, Java.Lang.Throwable ex)
 			{
 				Console.WriteLine("UncaughtException: {0}", ex);
+				_previousHandler?.UncaughtException(thread, ex);
 			}
 		}
 	}
