@@ -22,7 +22,7 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
         /// Container that hosts the pairing fragments; it is passed to each fragment so that later
         /// steps replace it in the same place.
         /// </summary>
-        private const int FragmentContainerId = 2131493025;
+        private const int FragmentContainerId = Resource.Id.fragment_container;
 
         private Toolbar ActivityToolbar
         {
