@@ -27,6 +27,10 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
         private ImageView _accessoryImageView;
         private readonly PairingConnectionViewModel _viewModel = CompositionRoot.Container.Resolve<PairingConnectionViewModel>();
 
+        public PairingConnectionFragment()
+        {
+        }
+
         public PairingConnectionFragment(int fragmentContainerId) : base(fragmentContainerId)
         {
         }

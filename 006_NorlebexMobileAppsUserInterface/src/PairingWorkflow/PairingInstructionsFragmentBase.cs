@@ -28,6 +28,14 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
 
         private readonly PairingInstructionsViewModel _viewModel = CompositionRoot.Container.Resolve<PairingInstructionsViewModel>();
 
+        /// <summary>
+        /// Used when Android recreates a step after a restore; the step then sits in the default
+        /// container, the one the pairing activity uses.
+        /// </summary>
+        protected PairingInstructionsFragmentBase(string stepTranslationKey) : this(Resource.Id.fragment_container, stepTranslationKey)
+        {
+        }
+
         protected PairingInstructionsFragmentBase(int fragmentContainerId, string stepTranslationKey) : base(fragmentContainerId)
         {
             // The step key becomes the last part of the translation key, so null is rejected here

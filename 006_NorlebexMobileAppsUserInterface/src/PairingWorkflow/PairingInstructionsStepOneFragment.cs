@@ -10,6 +10,10 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
     /// </summary>
     public sealed class PairingInstructionsStepOneFragment : PairingInstructionsFragmentBase
     {
+        public PairingInstructionsStepOneFragment() : base("StepOne")
+        {
+        }
+
         public PairingInstructionsStepOneFragment(int fragmentContainerId) : base(fragmentContainerId, "StepOne")
         {
         }

@@ -11,6 +11,10 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
     /// </summary>
     public class PairingInstructionsStepTwoFragment : PairingInstructionsFragmentBase
     {
+        public PairingInstructionsStepTwoFragment() : base("StepTwo")
+        {
+        }
+
         public PairingInstructionsStepTwoFragment(int fragmentContainerId) : base(fragmentContainerId, "StepTwo")
         {
         }

@@ -22,6 +22,10 @@ namespace Norlebex.MobileApps.UserInterface.PairingWorkflow
         private TextView _continueTextView;
         private readonly PairingIntroductionViewModel _viewModel = CompositionRoot.Container.Resolve<PairingIntroductionViewModel>();
 
+        public PairingIntroductionFragment()
+        {
+        }
+
         public PairingIntroductionFragment(int fragmentContainerId) : base(fragmentContainerId)
         {
         }
