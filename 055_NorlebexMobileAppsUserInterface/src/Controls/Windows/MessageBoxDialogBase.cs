@@ -35,6 +35,8 @@ namespace Norlebex.MobileApps.UserInterface.Controls.Windows
         protected MessageBoxDialogBase(ITranslationManager translationManager)
         {
             _translationManager = Guard.ArgumentNotNull(translationManager, "translationManager");
+            // Builds the buttons of the default set, Ok, which a dialog shows when no set is chosen.
+            InitializeMessageBoxButtons();
         }
 
         #endregion
