@@ -1,3 +1,5 @@
+using System;
+
 namespace Norlebex.MobileApps.Core.Presentation.Commands
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace Norlebex.MobileApps.Core.Presentation.Commands
     /// </summary>
     public sealed class CommandDecorator<TTargetParam> : CommandDecorator<TTargetParam, object>
     {
+        public CommandDecorator(ICommand<TTargetParam> baseCommand, Func<TTargetParam> parameterFunc)
+            : base(baseCommand, p => parameterFunc != null ? parameterFunc() : default(TTargetParam))
+        {
+        }
     }
 }
