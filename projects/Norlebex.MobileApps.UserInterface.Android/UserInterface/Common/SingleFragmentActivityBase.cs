@@ -63,14 +63,14 @@ namespace Norlebex.MobileApps.UserInterface.Common
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
-            // The content view and fragment are set before base.OnCreate, which then applies the
-            // translated title.
+            // The content view is set before base.OnCreate, which then applies the translated
+            // title and restores the fragments; the fragment is only looked up after that.
             View contentView = CreateContentView();
 
             SetContentView(contentView);
-            InitializeFragment();
 
             base.OnCreate(savedInstanceState);
+            InitializeFragment();
         }
 
         protected override void OnStart()

@@ -1,8 +1,5 @@
-using System.Linq;
 using Android.App;
 using Android.Content.PM;
-using Norlebex.MobileApps.Composition;
-using Norlebex.MobileApps.ProductCatalog.Streamer;
 using Norlebex.MobileApps.UserInterface.Common;
 
 namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
@@ -15,14 +12,7 @@ namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
     public sealed class DialingOptionsActivity : SingleFragmentActivityBase
     {
         public DialingOptionsActivity()
-            : this(CompositionRoot.Container.Resolve<AccessoryConfigurationViewModel>())
-        {
-        }
-
-        private DialingOptionsActivity(AccessoryConfigurationViewModel viewModel)
-            : base(new DialingOptionsFragment(
-                viewModel.SupportedButtons.Contains(StreamerButton.End) ? Resource.Layout.DialingFunctionView : Resource.Layout.DialingCallView,
-                viewModel.SupportedButtons, viewModel.ButtonConfigurationViewModelFactory), true)
+            : base(new DialingOptionsFragment(), true)
         {
         }
     }

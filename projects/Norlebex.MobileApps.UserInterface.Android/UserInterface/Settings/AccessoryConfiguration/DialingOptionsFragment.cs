@@ -10,6 +10,7 @@ using Android.Util;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
+using Norlebex.MobileApps.Composition;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Core.Presentation.Localization;
@@ -73,6 +74,21 @@ namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
         #endregion
 
         #region Construction
+
+        /// <summary>
+        /// Takes the buttons of the connected streamer; one with an End button gets the two-button
+        /// layout. Android also uses this constructor to recreate the fragment after a restore.
+        /// </summary>
+        public DialingOptionsFragment()
+            : this(CompositionRoot.Container.Resolve<AccessoryConfigurationViewModel>())
+        {
+        }
+
+        private DialingOptionsFragment(AccessoryConfigurationViewModel viewModel)
+            : this(viewModel.SupportedButtons.Contains(StreamerButton.End) ? Resource.Layout.DialingFunctionView : Resource.Layout.DialingCallView,
+                viewModel.SupportedButtons, viewModel.ButtonConfigurationViewModelFactory)
+        {
+        }
 
         public DialingOptionsFragment
         (

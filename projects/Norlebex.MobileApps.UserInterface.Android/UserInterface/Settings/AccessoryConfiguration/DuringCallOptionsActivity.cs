@@ -1,8 +1,5 @@
-using System.Linq;
 using Android.App;
 using Android.Content.PM;
-using Norlebex.MobileApps.Composition;
-using Norlebex.MobileApps.ProductCatalog.Streamer;
 using Norlebex.MobileApps.UserInterface.Common;
 
 namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
@@ -15,14 +12,7 @@ namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
     public sealed class DuringCallOptionsActivity : SingleFragmentActivityBase
     {
         public DuringCallOptionsActivity()
-            : this(CompositionRoot.Container.Resolve<AccessoryConfigurationViewModel>())
-        {
-        }
-
-        private DuringCallOptionsActivity(AccessoryConfigurationViewModel viewModel)
-            : base(new DuringCallOptionsFragment(
-                viewModel.SupportedButtons.Contains(StreamerButton.Function) ? Resource.Layout.accessoryconfigurationservices_duringcalloptions : Resource.Layout.DuringCallMainOptionsView,
-                viewModel.SupportedButtons, viewModel.ButtonConfigurationViewModelFactory), true)
+            : base(new DuringCallOptionsFragment(), true)
         {
         }
     }

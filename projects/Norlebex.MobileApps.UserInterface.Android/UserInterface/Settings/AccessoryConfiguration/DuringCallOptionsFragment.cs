@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Norlebex.MobileApps.Composition;
 using Norlebex.MobileApps.Core;
 using Norlebex.MobileApps.Core.Common.Events;
 using Norlebex.MobileApps.Localization;
@@ -23,6 +25,22 @@ namespace Norlebex.MobileApps.UserInterface.Settings.AccessoryConfiguration
     /// </summary>
     public sealed class DuringCallOptionsFragment : AndroidApp.Fragment
     {
+        /// <summary>
+        /// Takes the buttons of the connected streamer; one with a function button gets the
+        /// two-button layout. Android also uses this constructor to recreate the fragment after a
+        /// restore.
+        /// </summary>
+        public DuringCallOptionsFragment()
+            : this(CompositionRoot.Container.Resolve<AccessoryConfigurationViewModel>())
+        {
+        }
+
+        private DuringCallOptionsFragment(AccessoryConfigurationViewModel viewModel)
+            : this(viewModel.SupportedButtons.Contains(StreamerButton.Function) ? Resource.Layout.accessoryconfigurationservices_duringcalloptions : Resource.Layout.DuringCallMainOptionsView,
+                viewModel.SupportedButtons, viewModel.ButtonConfigurationViewModelFactory)
+        {
+        }
+
         /// <summary>
         /// buttons must be non-null, and each entry must be a key of AllButtonResources (Main or
         /// Function); any other value throws KeyNotFoundException in OnCreateView.
