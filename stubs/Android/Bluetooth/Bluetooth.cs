@@ -509,6 +509,12 @@ namespace Android.Bluetooth
         public void Close() => _closed.Set();
     }
 
+    public static class BluetoothProfile
+    {
+        public const string ExtraState = "android.bluetooth.profile.extra.STATE";
+        public const string ExtraPreviousState = "android.bluetooth.profile.extra.PREVIOUS_STATE";
+    }
+
     public interface IBluetoothProfile : IJavaObject
     {
         IList<BluetoothDevice> GetConnectedDevices();
@@ -571,8 +577,8 @@ namespace Android.Bluetooth
 
             BluetoothAdapter.SendBroadcast(new Intent(_action)
                 .Put(BluetoothDevice.ExtraDevice, device)
-                .Put(BluetoothAdapter.ExtraState, (int)ProfileState.Connected)
-                .Put(BluetoothAdapter.ExtraPreviousState, (int)ProfileState.Disconnected));
+                .Put(BluetoothProfile.ExtraState, (int)ProfileState.Connected)
+                .Put(BluetoothProfile.ExtraPreviousState, (int)ProfileState.Disconnected));
             return true;
         }
     }

@@ -73,11 +73,17 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client.Profiles
                     // call.
                     var cts = new CancellationTokenSource(
                         ConnectionParametersInternal.ProfileConnectionTimeout);
-                    // Any connection-state broadcast for this profile counts as success; its new
-                    // state is not checked.
-                    await receiver.WaitForIntentAsync(cts.Token);
-                    
-                    return true;
+                    // Broadcasts for other devices, and the connecting state on the way, are
+                    // passed over; the first end state of this device is the result.
+                    Intent intent;
+                    do
+                    {
+                        intent = await receiver.WaitForIntentAsync(cts.Token);
+                    }
+                    while ((intent.GetParcelableExtra(BluetoothDevice.ExtraDevice) as BluetoothDevice)?.Address != device.Address
+                        || intent.GetIntExtra(BluetoothProfile.ExtraState, 0) == (int)ProfileState.Connecting);
+
+                    return intent.GetIntExtra(BluetoothProfile.ExtraState, 0) == (int)ProfileState.Connected;
                 }
                 catch (OperationCanceledException)
                 {
