@@ -76,14 +76,16 @@ namespace Norlebex.MobileApps.Library.AccessoryBluetooth.Client.Profiles
                     // Broadcasts for other devices, and the connecting state on the way, are
                     // passed over; the first end state of this device is the result.
                     Intent intent;
+                    ProfileState state;
                     do
                     {
                         intent = await receiver.WaitForIntentAsync(cts.Token);
+                        state = (ProfileState)intent.GetIntExtra(BluetoothProfile.ExtraState, 0);
                     }
                     while ((intent.GetParcelableExtra(BluetoothDevice.ExtraDevice) as BluetoothDevice)?.Address != device.Address
-                        || intent.GetIntExtra(BluetoothProfile.ExtraState, 0) == (int)ProfileState.Connecting);
+                        || state == ProfileState.Connecting);
 
-                    return intent.GetIntExtra(BluetoothProfile.ExtraState, 0) == (int)ProfileState.Connected;
+                    return state == ProfileState.Connected;
                 }
                 catch (OperationCanceledException)
                 {
